@@ -1,0 +1,69 @@
+using UnityEngine;
+using Game_40000100;
+
+namespace Game_40000100 {
+public class EffectThunder_40000100 : MonoBehaviour {
+
+    float ExitTime;
+    float ReduceWidthRate;
+    float ReduceHeightRate;
+    float BeginReduceTime;
+    float AddWidthRate;
+    int OldHeight;
+    bool HasReduce = false;
+    bool IsFinish;
+    bool BeginMove = false;
+    UISprite MyUISprite;
+    int TargetWitdh;
+
+    void Awake() {
+        MyUISprite = GetComponent<UISprite>();
+        OldHeight = MyUISprite.height;
+    }
+
+    void Update() {
+        if (!BeginMove)
+            return;
+        if (!IsFinish) {
+            if (MyUISprite.width < TargetWitdh) {
+                MyUISprite.width += (int)(AddWidthRate * Time.deltaTime);
+            }
+            else {
+                IsFinish = true;
+                MyUISprite.width = TargetWitdh;
+            }
+        }
+
+        if (ExitTime > 0) {
+            ExitTime -= Time.deltaTime;
+            if (!HasReduce && ExitTime <= BeginReduceTime) {
+                HasReduce = true;
+                ReduceWidthRate = MyUISprite.width / BeginReduceTime;
+                ReduceHeightRate = (MyUISprite.height -10) / BeginReduceTime;
+            }
+            if (ExitTime <= 0) {
+                BeginMove = false;
+                GamePoolManager_40000100.Instance.ThunderSpawnPool.Despawn(transform);
+                return;
+            }
+        }
+        if (HasReduce) {
+            MyUISprite.width -= (int)(Time.deltaTime * ReduceWidthRate);
+            MyUISprite.height -= (int)(Time.deltaTime * ReduceHeightRate);
+        }
+    }
+
+    public void StartEffect(int widthDistance, float effectTime) {
+        MyUISprite.width = 1;
+        MyUISprite.height = OldHeight;
+        ExitTime = effectTime;
+        BeginReduceTime = 0.35f;
+        HasReduce = false;
+        TargetWitdh = widthDistance;
+        IsFinish = false;
+        BeginMove = true;
+        AddWidthRate = TargetWitdh / 0.25f;
+    }
+}
+
+}

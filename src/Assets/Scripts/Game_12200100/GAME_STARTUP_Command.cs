@@ -1,0 +1,20 @@
+using UnityEngine;
+using PureMVC.Interfaces;
+using PureMVC.Patterns;
+
+namespace Game_12200100
+{
+    //初始化共用的model层及view层数据对象
+    public class GAME_STARTUP_Command : SimpleCommand
+    {
+        // override 
+        public override void Execute( INotification notification )
+        {
+            Facade.RegisterProxy( new GameProxy() );
+
+            Facade.RegisterMediator( new GameMediator( notification.Body ) );
+
+            Facade.RegisterMediator(new netControllerMediator(NetController.Instance));
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+namespace Game_40000104
+{
+    public class UINet_40000104 : MonoBehaviour 
+    {
+        public UISpriteAnimation[] UISprite_Anis;
+
+        public void PlayAni()
+        {
+            for (int i = 0; i < UISprite_Anis.Length; i++)
+            {
+                UISprite_Anis[i].ResetToBeginning();
+            }
+        }
+    }
+}

@@ -1,0 +1,4 @@
+namespace DaltaRia
+{
+    public delegate void EvenDelegate<T>(T t);
+}

@@ -1,0 +1,12 @@
+namespace PureMVC.Interfaces
+{
+  public interface IProxy
+  {
+    string ProxyName { get; }
+
+    object Data { get; set; }
+
+    void OnRegister();
+    void OnRemove();
+  }
+}
