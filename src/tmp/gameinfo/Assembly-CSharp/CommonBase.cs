@@ -28,33 +28,33 @@ public class CommonBase : MonoBehaviour
 
     public void DestroyGameObject(GameObject destroyGO)
     {
-        if (ZENVABEXLoading.Instance != null)
+        if (Loading.Instance != null)
         {
-            ZENVABEXLoading.Instance.DestroyGameObject(destroyGO);
+            Loading.Instance.DestroyGameObject(destroyGO);
         }
     }
 
     public void ShowBoxMsg(string msg, NGUIButtonEvent.ButtonEvent confirmEvent)
     {
-        if (ZENVABEXLoading.Instance != null)
+        if (Loading.Instance != null)
         {
-            ZENVABEXLoading.Instance.ShowBoxMsg(msg, confirmEvent, false);
+            Loading.Instance.ShowBoxMsg(msg, confirmEvent, false);
         }
     }
 
     public void ShowBoxMsg(string msg, NGUIButtonEvent.ButtonEvent confirmEvent, bool isOnlyConfirm)
     {
-        if (ZENVABEXLoading.Instance != null)
+        if (Loading.Instance != null)
         {
-            ZENVABEXLoading.Instance.ShowBoxMsg(msg, confirmEvent, isOnlyConfirm);
+            Loading.Instance.ShowBoxMsg(msg, confirmEvent, isOnlyConfirm);
         }
     }
 
     public void ShowBoxMsg(string msg)
     {
-        if (ZENVABEXLoading.Instance != null)
+        if (Loading.Instance != null)
         {
-            ZENVABEXLoading.Instance.ShowBoxMsg(msg, delegate
+            Loading.Instance.ShowBoxMsg(msg, delegate
             {
 
             }, false);

@@ -35,7 +35,7 @@ public class UIFeedBack : MonoBehaviour
         if (mBytes.Length < 10)
         {
 
-            Singleton<ZENVABEXLoading>.Instance.ShowNoteMsg("建议信息太短，字符串长度最少为 10！");
+            Loading.Instance.ShowNoteMsg("建议信息太短，字符串长度最少为 10！");
             return;
         }
 
@@ -43,7 +43,7 @@ public class UIFeedBack : MonoBehaviour
         if (mBytes.Length > 200)
         {
 
-            Singleton<ZENVABEXLoading>.Instance.ShowNoteMsg("建议信息太长，字符串长度最大为 200！");
+            Loading.Instance.ShowNoteMsg("建议信息太长，字符串长度最大为 200！");
             return;
         }
         string str1 = "手机端建议反馈";

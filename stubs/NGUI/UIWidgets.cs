@@ -1,0 +1,181 @@
+// Stand-in for NGUI's widgets: they keep their state (text, sprite name, texture, alpha, size) and draw nothing.
+using System.Collections.Generic;
+using UnityEngine;
+
+public class UIWidget : MonoBehaviour
+{
+    public int depth;
+    public float alpha = 1f;
+    public int width = 100;
+    public int height = 100;
+
+    public void MakePixelPerfect()
+    {
+    }
+}
+
+public class UILabel : UIWidget
+{
+    private string mText = string.Empty;
+
+    public string text
+    {
+        get { return mText; }
+        set { mText = value ?? string.Empty; }
+    }
+}
+
+public class UISprite : UIWidget
+{
+    public string spriteName = string.Empty;
+}
+
+public class UITexture : UIWidget
+{
+    public Texture mainTexture;
+}
+
+public class UIPanel : MonoBehaviour
+{
+    public float alpha = 1f;
+    public Vector2 clipOffset;
+}
+
+/// <summary>A button: NGUI's OnClick message runs its onClick list.</summary>
+public class UIButton : MonoBehaviour
+{
+    public static UIButton current;
+
+    public List<EventDelegate> onClick = new List<EventDelegate>();
+    public bool isEnabled = true;
+
+    private GameObject mTweenTarget;
+
+    /// <summary>The object the button's colour tweens; NGUI sets it to the button itself.</summary>
+    public GameObject tweenTarget
+    {
+        get { return mTweenTarget ?? gameObject; }
+        set { mTweenTarget = value; }
+    }
+
+    protected virtual void OnClick()
+    {
+        if (isEnabled && enabled)
+        {
+            current = this;
+            EventDelegate.Execute(onClick);
+            current = null;
+        }
+    }
+}
+
+/// <summary>A text input: setting value runs onChange.</summary>
+public class UIInput : MonoBehaviour
+{
+    public static UIInput current;
+
+    public UILabel label;
+    public List<EventDelegate> onChange = new List<EventDelegate>();
+
+    private string mValue = string.Empty;
+
+    public string value
+    {
+        get { return mValue; }
+        set
+        {
+            value = value ?? string.Empty;
+            if (mValue != value)
+            {
+                mValue = value;
+                current = this;
+                EventDelegate.Execute(onChange);
+                current = null;
+            }
+        }
+    }
+}
+
+/// <summary>A check box; a click flips it, and setting value runs onChange.</summary>
+public class UIToggle : MonoBehaviour
+{
+    public static UIToggle current;
+
+    public List<EventDelegate> onChange = new List<EventDelegate>();
+
+    private bool mValue;
+
+    public bool value
+    {
+        get { return mValue; }
+        set
+        {
+            if (mValue != value)
+            {
+                mValue = value;
+                current = this;
+                EventDelegate.Execute(onChange);
+                current = null;
+            }
+        }
+    }
+
+    private void OnClick()
+    {
+        if (enabled)
+        {
+            value = !value;
+        }
+    }
+}
+
+public class UIProgressBar : MonoBehaviour
+{
+    public delegate void OnDragFinished();
+
+    public OnDragFinished onDragFinished;
+    public List<EventDelegate> onChange = new List<EventDelegate>();
+
+    private float mValue = 1f;
+
+    public float value
+    {
+        get { return mValue; }
+        set
+        {
+            value = Mathf.Clamp01(value);
+            if (mValue != value)
+            {
+                mValue = value;
+                EventDelegate.Execute(onChange);
+            }
+        }
+    }
+}
+
+public class UISlider : UIProgressBar
+{
+}
+
+/// <summary>A sprite animation: frames is the number of sprites it plays (none without art).</summary>
+public class UISpriteAnimation : MonoBehaviour
+{
+    public int framesPerSecond = 30;
+
+    public int frames
+    {
+        get { return 0; }
+    }
+
+    public void ResetToBeginning()
+    {
+    }
+}
+
+public static class NGUIDebug
+{
+    public static void Log(params object[] objs)
+    {
+        Debug.Log(string.Join(", ", objs));
+    }
+}

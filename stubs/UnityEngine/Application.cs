@@ -1,0 +1,90 @@
+// Stand-in for Unity's Application: scenes from the scene table, paths into the player's folders.
+using System.IO;
+using StandIn;
+
+namespace UnityEngine
+{
+    public static class Application
+    {
+        /// <summary>The app's own data: the scene table and StreamingAssets.</summary>
+        public static string dataPath
+        {
+            get { return Path.Combine(Engine.appFolder, "Data"); }
+        }
+
+        public static string streamingAssetsPath
+        {
+            get { return Path.Combine(dataPath, "StreamingAssets"); }
+        }
+
+        /// <summary>The run's data folder: PlayerPrefs and downloads.</summary>
+        public static string persistentDataPath
+        {
+            get { return Engine.dataFolder; }
+        }
+
+        public static bool isEditor
+        {
+            get { return false; }
+        }
+
+        public static int loadedLevel
+        {
+            get { return Engine.table.SceneIndex(Engine.loadedScene); }
+        }
+
+        public static string loadedLevelName
+        {
+            get { return Engine.loadedScene; }
+        }
+
+        public static void LoadLevel(string name)
+        {
+            Engine.QueueScene(name, null);
+        }
+
+        public static void LoadLevel(int index)
+        {
+            Engine.QueueScene(Engine.table.SceneName(index), null);
+        }
+
+        public static AsyncOperation LoadLevelAdditiveAsync(string name)
+        {
+            AsyncOperation operation = new AsyncOperation();
+            Engine.QueueScene(name, operation);
+            return operation;
+        }
+
+        public static void Quit()
+        {
+            Debug.Log("Application.Quit");
+            Engine.quitRequested = true;
+        }
+
+        public static void OpenURL(string url)
+        {
+            Debug.Log("Application.OpenURL " + url);
+        }
+    }
+
+    public static class Screen
+    {
+        public static int width
+        {
+            get { return 1136; }
+        }
+
+        public static int height
+        {
+            get { return 640; }
+        }
+    }
+
+    public static class SystemInfo
+    {
+        public static string deviceUniqueIdentifier
+        {
+            get { return "standin-device-0001"; }
+        }
+    }
+}

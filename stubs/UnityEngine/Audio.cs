@@ -1,0 +1,32 @@
+// Stand-in for Unity's AudioSource: it keeps its state (clip, volume, playing) and makes no sound.
+namespace UnityEngine
+{
+    public class AudioSource : Behaviour
+    {
+        public AudioClip clip;
+        public float volume = 1f;
+        public bool loop;
+        public bool mute;
+
+        private bool playing;
+
+        public bool isPlaying
+        {
+            get { return playing; }
+        }
+
+        public void Play()
+        {
+            playing = true;
+        }
+
+        public void Stop()
+        {
+            playing = false;
+        }
+
+        public void PlayOneShot(AudioClip clip)
+        {
+        }
+    }
+}

@@ -1,0 +1,359 @@
+// The stand-in engine's reader of the scene table: what Unity's scene and prefab files held, without art.
+// Each entry is a scene (the first is scene 0), a Resources path or an asset-bundle path; its lines name
+// the objects by path and the classes on each. The serialized fields that are still null are then filled as
+// Unity fills them from a scene with blank art (see Fill).
+//
+//   # a comment
+//   scene <name> | resource <path> | bundle <path>
+//   [!]<object path>[: <Class>[(<array field>=<length>,...)] ...]      ! = the object is stored inactive
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Loader;
+using System.Text.RegularExpressions;
+using UnityEngine;
+using Object = UnityEngine.Object;
+
+namespace StandIn
+{
+    internal class SceneTable
+    {
+        private class Line
+        {
+            public string Path;
+            public bool Inactive;
+            public List<KeyValuePair<string, Dictionary<string, int>>> Classes = new List<KeyValuePair<string, Dictionary<string, int>>>();
+        }
+
+        private class Entry
+        {
+            public string Kind;
+            public string Key;
+            public List<Line> Lines = new List<Line>();
+        }
+
+        private readonly List<Entry> entries = new List<Entry>();
+        private readonly Dictionary<string, List<GameObject>> assets = new Dictionary<string, List<GameObject>>();
+        private static readonly Dictionary<string, Type> types = new Dictionary<string, Type>();
+
+        public static SceneTable Load(string path)
+        {
+            SceneTable table = new SceneTable();
+            Entry entry = null;
+            foreach (string raw in File.ReadAllLines(path))
+            {
+                string text = raw.Split('#')[0].Trim();
+                if (text.Length == 0)
+                {
+                    continue;
+                }
+                Match head = Regex.Match(text, @"^(scene|resource|bundle)\s+(\S+)$");
+                if (head.Success)
+                {
+                    entry = new Entry { Kind = head.Groups[1].Value, Key = head.Groups[2].Value };
+                    table.entries.Add(entry);
+                    continue;
+                }
+                string[] parts = text.Split(new[] { ':' }, 2);
+                Line line = new Line { Path = parts[0].Trim().TrimStart('!'), Inactive = parts[0].Trim().StartsWith("!") };
+                if (parts.Length > 1)
+                {
+                    foreach (Match m in Regex.Matches(parts[1], @"([\w.]+)(?:\(([^)]*)\))?"))
+                    {
+                        Dictionary<string, int> lengths = m.Groups[2].Value.Split(',').Where(s => s.Contains("="))
+                            .ToDictionary(s => s.Split('=')[0].Trim(), s => int.Parse(s.Split('=')[1]));
+                        line.Classes.Add(new KeyValuePair<string, Dictionary<string, int>>(m.Groups[1].Value, lengths));
+                    }
+                }
+                entry.Lines.Add(line);
+            }
+            return table;
+        }
+
+        public string SceneName(int index)
+        {
+            return entries.Where(e => e.Kind == "scene").ElementAt(index).Key;
+        }
+
+        public int SceneIndex(string name)
+        {
+            return entries.Where(e => e.Kind == "scene").ToList().FindIndex(e => e.Key == name);
+        }
+
+        /// <summary>Builds a scene's objects; the caller wakes them.</summary>
+        public List<GameObject> BuildScene(string name)
+        {
+            Entry entry = entries.FirstOrDefault(e => e.Kind == "scene" && e.Key == name);
+            if (entry == null)
+            {
+                Debug.LogError("Scene '" + name + "' is not in the scene table");
+                return new List<GameObject>();
+            }
+            return Build(entry);
+        }
+
+        /// <summary>The prefab a Resources path holds; a path the table does not name gives a blank one.</summary>
+        public GameObject Resource(string path)
+        {
+            return Asset("resource", path, e => e.Key == path, path.Split('/').Last())[0];
+        }
+
+        /// <summary>The assets of a bundle, the main one first: the table's bundle whose path ends the url; else a blank one.</summary>
+        public GameObject[] Bundle(string url)
+        {
+            url = url.Replace('\\', '/');
+            string name = System.IO.Path.GetFileNameWithoutExtension(url);
+            return Asset("bundle", url, e => url.EndsWith(e.Key), name).ToArray();
+        }
+
+        private List<GameObject> Asset(string kind, string key, Func<Entry, bool> matches, string blankName)
+        {
+            Entry entry = entries.Where(e => e.Kind == kind && matches(e)).OrderByDescending(e => e.Key.Length).FirstOrDefault();
+            string cacheKey = kind + ":" + (entry == null ? key : entry.Key);
+            List<GameObject> asset;
+            if (!assets.TryGetValue(cacheKey, out asset))
+            {
+                bool wasBuildingAsset = Engine.buildingAsset;
+                Engine.buildingAsset = true;
+                try
+                {
+                    asset = entry == null ? new List<GameObject> { new GameObject(blankName) } : Build(entry);
+                }
+                finally
+                {
+                    Engine.buildingAsset = wasBuildingAsset;
+                }
+                assets[cacheKey] = asset;
+            }
+            return asset;
+        }
+
+        private List<GameObject> Build(Entry entry)
+        {
+            List<GameObject> roots = new List<GameObject>();
+            Engine.Assemble(() =>
+            {
+                Dictionary<string, GameObject> byPath = new Dictionary<string, GameObject>();
+                List<KeyValuePair<Component, Dictionary<string, int>>> built = new List<KeyValuePair<Component, Dictionary<string, int>>>();
+                foreach (Line line in entry.Lines)
+                {
+                    GameObject go = Ensure(line.Path, byPath, roots);
+                    if (line.Inactive)
+                    {
+                        go.SetActive(false);
+                    }
+                    foreach (KeyValuePair<string, Dictionary<string, int>> cls in line.Classes)
+                    {
+                        Type type = ResolveType(cls.Key);
+                        Component component = type == typeof(Transform) ? go.transform : go.GetComponent(type) ?? go.AddComponent(type);
+                        built.Add(new KeyValuePair<Component, Dictionary<string, int>>(component, cls.Value));
+                    }
+                }
+                HashSet<Component> filled = new HashSet<Component>();
+                for (int i = 0; i < built.Count; i++)
+                {
+                    if (filled.Add(built[i].Key))
+                    {
+                        Fill(built[i].Key, built[i].Value, roots, built);
+                    }
+                }
+            });
+            return roots;
+        }
+
+        private static GameObject Ensure(string path, Dictionary<string, GameObject> byPath, List<GameObject> roots)
+        {
+            GameObject go;
+            if (byPath.TryGetValue(path, out go))
+            {
+                return go;
+            }
+            int slash = path.LastIndexOf('/');
+            go = new GameObject(path.Substring(slash + 1));
+            if (slash < 0)
+            {
+                roots.Add(go);
+            }
+            else
+            {
+                go.transform.SetParent(Ensure(path.Substring(0, slash), byPath, roots).transform, false);
+            }
+            byPath[path] = go;
+            return go;
+        }
+
+        internal static Type ResolveType(string name)
+        {
+            lock (types)
+            {
+                Type type;
+                if (!types.TryGetValue(name, out type))
+                {
+                    IEnumerable<Type> all = AssemblyLoadContext.GetLoadContext(typeof(Engine).Assembly).Assemblies
+                        .SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null); } })
+                        .Where(t => typeof(Component).IsAssignableFrom(t));
+                    type = all.FirstOrDefault(t => t.FullName == name) ?? all.FirstOrDefault(t => t.Name == name);
+                    if (type == null)
+                    {
+                        throw new InvalidDataException("Scene table: no component class " + name);
+                    }
+                    types[name] = type;
+                }
+                return type;
+            }
+        }
+
+        /// <summary>The fields Unity serializes: public and not [NonSerialized], or [SerializeField].</summary>
+        internal static IEnumerable<FieldInfo> SerializedFields(Type type)
+        {
+            for (Type t = type; t != null && t.Assembly != typeof(Object).Assembly; t = t.BaseType)
+            {
+                foreach (FieldInfo field in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    bool serialized = (field.IsPublic && !field.IsNotSerialized) || field.IsDefined(typeof(SerializeField), true);
+                    if (serialized && !field.IsInitOnly && !typeof(Delegate).IsAssignableFrom(field.FieldType))
+                    {
+                        yield return field;
+                    }
+                }
+            }
+            if (type == typeof(Transform))
+            {
+                foreach (FieldInfo field in typeof(Transform).GetFields(BindingFlags.Instance | BindingFlags.Public))
+                {
+                    yield return field;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Fills what a scene with blank art leaves in a component's serialized fields. An object field that is
+        /// still null gets, in this order: a descendant named after the field; the component's own object or an
+        /// ancestor that carries the class; the one object of a manager class (a class with a static Instance);
+        /// else a blank child named after the field, carrying that component (a blank asset for art types).
+        /// An array field takes the length the table gives, its elements named field_0, field_1, ...
+        /// Strings, arrays and lists are never null, as in Unity.
+        /// </summary>
+        private static void Fill(Component component, Dictionary<string, int> lengths, List<GameObject> roots, List<KeyValuePair<Component, Dictionary<string, int>>> built)
+        {
+            foreach (FieldInfo field in SerializedFields(component.GetType()))
+            {
+                Type type = field.FieldType;
+                object value = field.GetValue(component);
+                int length;
+                if (type == typeof(string) && value == null)
+                {
+                    field.SetValue(component, string.Empty);
+                }
+                else if (type.IsArray)
+                {
+                    Array array = (Array)value;
+                    if (lengths.TryGetValue(field.Name, out length) || array == null)
+                    {
+                        Array resized = Array.CreateInstance(type.GetElementType(), lengths.TryGetValue(field.Name, out length) ? length : 0);
+                        if (array != null)
+                        {
+                            Array.Copy(array, resized, Math.Min(array.Length, resized.Length));
+                        }
+                        array = resized;
+                        field.SetValue(component, array);
+                    }
+                    if (typeof(Object).IsAssignableFrom(type.GetElementType()))
+                    {
+                        for (int i = 0; i < array.Length; i++)
+                        {
+                            if ((array.GetValue(i) as Object) == null)
+                            {
+                                array.SetValue(Resolve(component, field.Name + "_" + i, type.GetElementType(), roots, built), i);
+                            }
+                        }
+                    }
+                }
+                else if (value == null && type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+                {
+                    field.SetValue(component, Activator.CreateInstance(type));
+                }
+                else if (typeof(Object).IsAssignableFrom(type) && (value as Object) == null)
+                {
+                    field.SetValue(component, Resolve(component, field.Name, type, roots, built));
+                }
+            }
+        }
+
+        private static Object Resolve(Component owner, string name, Type type, List<GameObject> roots, List<KeyValuePair<Component, Dictionary<string, int>>> built)
+        {
+            if (!typeof(Component).IsAssignableFrom(type) && type != typeof(GameObject))
+            {
+                if (type.IsAbstract)
+                {
+                    return null;
+                }
+                Object art = (Object)Activator.CreateInstance(type, true);
+                art.name = name;
+                return art;
+            }
+            GameObject named = Descendants(owner.transform).FirstOrDefault(t => t.gameObject.name == name)?.gameObject;
+            if (named == null && typeof(Component).IsAssignableFrom(type) && type != typeof(Transform))
+            {
+                for (Transform t = owner.transform; t != null; t = t.parent)
+                {
+                    Component carried = t.GetComponent(type);
+                    if (carried != null)
+                    {
+                        return carried;
+                    }
+                }
+                if (type.GetMember("Instance", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Length > 0)
+                {
+                    Component manager = built.Select(b => b.Key).FirstOrDefault(type.IsInstanceOfType)
+                        ?? Engine.SceneObjects().Select(g => g.GetComponent(type)).FirstOrDefault(c => c != null);
+                    if (manager != null)
+                    {
+                        return manager;
+                    }
+                }
+            }
+            if (type.IsAbstract)
+            {
+                return null;
+            }
+            if (named == null)
+            {
+                named = new GameObject(name);
+                named.transform.SetParent(owner.transform, false);
+            }
+            if (type == typeof(GameObject))
+            {
+                return named;
+            }
+            if (type == typeof(Transform))
+            {
+                return named.transform;
+            }
+            Component component = named.GetComponent(type);
+            if (component == null)
+            {
+                component = named.AddComponent(type);
+                built.Add(new KeyValuePair<Component, Dictionary<string, int>>(component, new Dictionary<string, int>()));
+            }
+            return component;
+        }
+
+        private static IEnumerable<Transform> Descendants(Transform root)
+        {
+            Queue<Transform> queue = new Queue<Transform>(root.children);
+            while (queue.Count > 0)
+            {
+                Transform t = queue.Dequeue();
+                yield return t;
+                foreach (Transform child in t.children)
+                {
+                    queue.Enqueue(child);
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,30 @@
+// Stand-in for Unity's Time: each frame advances game time by a fixed step, so runs repeat.
+using StandIn;
+
+namespace UnityEngine
+{
+    public static class Time
+    {
+        public static float deltaTime
+        {
+            get { return Engine.FrameStep * timeScale; }
+        }
+
+        public static float time
+        {
+            get { return Engine.time; }
+        }
+
+        public static float realtimeSinceStartup
+        {
+            get { return Engine.time; }
+        }
+
+        public static int frameCount
+        {
+            get { return Engine.frameCount; }
+        }
+
+        public static float timeScale = 1f;
+    }
+}
