@@ -54,7 +54,7 @@ namespace StandIn
         private readonly Script script;
         private readonly string folder;
         private readonly bool anyPort;
-        private readonly Dictionary<string, TcpListener> listeners = new Dictionary<string, TcpListener>();
+        private readonly Dictionary<string, TcpListener> listeners = new Dictionary<string, TcpListener>(StringComparer.OrdinalIgnoreCase);
         private readonly List<TcpClient> clients = new List<TcpClient>();
         private readonly List<Received> received = new List<Received>();
         private volatile bool running;
@@ -89,7 +89,11 @@ namespace StandIn
                 listener.Start();
                 listeners[pair.Key] = listener;
                 Write("listening " + pair.Key + " on 127.0.0.1:" + Port(pair.Key));
+            }
+            foreach (KeyValuePair<string, TcpListener> pair in listeners)
+            {
                 string kind = pair.Key;
+                TcpListener listener = pair.Value;
                 new Thread(() => Accept(kind, listener)) { IsBackground = true, Name = "stand-in " + kind }.Start();
             }
         }
