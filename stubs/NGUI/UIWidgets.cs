@@ -179,3 +179,18 @@ public static class NGUIDebug
         Debug.Log(string.Join(", ", objs));
     }
 }
+
+/// <summary>NGUI's click-to-activate: a click sets its target's active state, as the editor wired it.</summary>
+public class UIButtonActivate : MonoBehaviour
+{
+    public GameObject target;
+    public bool state = true;
+
+    private void OnClick()
+    {
+        if (target != null)
+        {
+            target.SetActive(state);
+        }
+    }
+}

@@ -62,6 +62,12 @@ namespace StandIn
             LoadScene(table.SceneName(0), false);
         }
 
+        /// <summary>The program asked to end (Application.Quit).</summary>
+        public static bool QuitRequested
+        {
+            get { return quitRequested; }
+        }
+
         /// <summary>Runs one frame.</summary>
         public static void Frame()
         {

@@ -5,7 +5,9 @@
 //
 //   # a comment
 //   scene <name> | resource <path> | bundle <path>
-//   [!]<object path>[: <Class>[(<array field>=<length>,...)] ...]      ! = the object is stored inactive
+//   [!]<object path>[: <Class>[(<field>=<value>,...)] ...]      ! = the object is stored inactive
+// A value is an array field's length, a number or true/false for such a field, or the path of an object of the entry that an
+// object field refers to (as the editor wired it).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -25,7 +27,7 @@ namespace StandIn
         {
             public string Path;
             public bool Inactive;
-            public List<KeyValuePair<string, Dictionary<string, int>>> Classes = new List<KeyValuePair<string, Dictionary<string, int>>>();
+            public List<KeyValuePair<string, Dictionary<string, string>>> Classes = new List<KeyValuePair<string, Dictionary<string, string>>>();
         }
 
         private class Entry
@@ -63,9 +65,9 @@ namespace StandIn
                 {
                     foreach (Match m in Regex.Matches(parts[1], @"([\w.]+)(?:\(([^)]*)\))?"))
                     {
-                        Dictionary<string, int> lengths = m.Groups[2].Value.Split(',').Where(s => s.Contains("="))
-                            .ToDictionary(s => s.Split('=')[0].Trim(), s => int.Parse(s.Split('=')[1]));
-                        line.Classes.Add(new KeyValuePair<string, Dictionary<string, int>>(m.Groups[1].Value, lengths));
+                        Dictionary<string, string> lengths = m.Groups[2].Value.Split(',').Where(s => s.Contains("="))
+                            .ToDictionary(s => s.Split('=')[0].Trim(), s => s.Split('=')[1].Trim());
+                        line.Classes.Add(new KeyValuePair<string, Dictionary<string, string>>(m.Groups[1].Value, lengths));
                     }
                 }
                 entry.Lines.Add(line);
@@ -137,7 +139,7 @@ namespace StandIn
             Engine.Assemble(() =>
             {
                 Dictionary<string, GameObject> byPath = new Dictionary<string, GameObject>();
-                List<KeyValuePair<Component, Dictionary<string, int>>> built = new List<KeyValuePair<Component, Dictionary<string, int>>>();
+                List<KeyValuePair<Component, Dictionary<string, string>>> built = new List<KeyValuePair<Component, Dictionary<string, string>>>();
                 foreach (Line line in entry.Lines)
                 {
                     GameObject go = Ensure(line.Path, byPath, roots);
@@ -145,11 +147,11 @@ namespace StandIn
                     {
                         go.SetActive(false);
                     }
-                    foreach (KeyValuePair<string, Dictionary<string, int>> cls in line.Classes)
+                    foreach (KeyValuePair<string, Dictionary<string, string>> cls in line.Classes)
                     {
                         Type type = ResolveType(cls.Key);
                         Component component = type == typeof(Transform) ? go.transform : go.GetComponent(type) ?? go.AddComponent(type);
-                        built.Add(new KeyValuePair<Component, Dictionary<string, int>>(component, cls.Value));
+                        built.Add(new KeyValuePair<Component, Dictionary<string, string>>(component, cls.Value));
                     }
                 }
                 HashSet<Component> filled = new HashSet<Component>();
@@ -157,7 +159,7 @@ namespace StandIn
                 {
                     if (filled.Add(built[i].Key))
                     {
-                        Fill(built[i].Key, built[i].Value, roots, built);
+                        Fill(built[i].Key, built[i].Value, byPath, roots, built);
                     }
                 }
             });
@@ -192,7 +194,8 @@ namespace StandIn
                 Type type;
                 if (!types.TryGetValue(name, out type))
                 {
-                    IEnumerable<Type> all = AssemblyLoadContext.GetLoadContext(typeof(Engine).Assembly).Assemblies
+                    AssemblyLoadContext context = AssemblyLoadContext.GetLoadContext(typeof(Engine).Assembly);
+                    IEnumerable<Type> all = new[] { typeof(Engine).Assembly, context.LoadFromAssemblyName(new AssemblyName("Assembly-CSharp")) }
                         .SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null); } })
                         .Where(t => typeof(Component).IsAssignableFrom(t));
                     type = all.FirstOrDefault(t => t.FullName == name) ?? all.FirstOrDefault(t => t.Name == name);
@@ -230,30 +233,41 @@ namespace StandIn
         }
 
         /// <summary>
-        /// Fills what a scene with blank art leaves in a component's serialized fields. An object field that is
-        /// still null gets, in this order: a descendant named after the field; the component's own object or an
-        /// ancestor that carries the class; the one object of a manager class (a class with a static Instance);
-        /// else a blank child named after the field, carrying that component (a blank asset for art types).
-        /// An array field takes the length the table gives, its elements named field_0, field_1, ...
-        /// Strings, arrays and lists are never null, as in Unity.
+        /// Fills what a scene with blank art leaves in a component's serialized fields. First the table's values:
+        /// an array's length, a number or flag, or a referred object by path. An object field that is still null then
+        /// gets, in this order: a descendant named after the field; the component's own object or an ancestor
+        /// that carries the class; the one object of a manager class (a class with a static Instance); else a
+        /// blank child named after the field, carrying that component (a blank asset for art types). The
+        /// elements of an object array are named field_0, field_1, ... Strings, arrays and lists are never
+        /// null, as in Unity.
         /// </summary>
-        private static void Fill(Component component, Dictionary<string, int> lengths, List<GameObject> roots, List<KeyValuePair<Component, Dictionary<string, int>>> built)
+        private static void Fill(Component component, Dictionary<string, string> values, Dictionary<string, GameObject> byPath, List<GameObject> roots, List<KeyValuePair<Component, Dictionary<string, string>>> built)
         {
             foreach (FieldInfo field in SerializedFields(component.GetType()))
             {
                 Type type = field.FieldType;
                 object value = field.GetValue(component);
-                int length;
-                if (type == typeof(string) && value == null)
+                string given;
+                values.TryGetValue(field.Name, out given);
+                if (given != null && (type.IsPrimitive || type.IsEnum))
+                {
+                    field.SetValue(component, type.IsEnum ? Enum.Parse(type, given) : Convert.ChangeType(given, type, System.Globalization.CultureInfo.InvariantCulture));
+                }
+                else if (given != null && !type.IsArray)
+                {
+                    GameObject referred = byPath[given];
+                    field.SetValue(component, type == typeof(GameObject) ? (object)referred : type == typeof(Transform) ? referred.transform : referred.GetComponent(type));
+                }
+                else if (type == typeof(string) && value == null)
                 {
                     field.SetValue(component, string.Empty);
                 }
                 else if (type.IsArray)
                 {
                     Array array = (Array)value;
-                    if (lengths.TryGetValue(field.Name, out length) || array == null)
+                    if (given != null || array == null)
                     {
-                        Array resized = Array.CreateInstance(type.GetElementType(), lengths.TryGetValue(field.Name, out length) ? length : 0);
+                        Array resized = Array.CreateInstance(type.GetElementType(), given != null ? int.Parse(given) : 0);
                         if (array != null)
                         {
                             Array.Copy(array, resized, Math.Min(array.Length, resized.Length));
@@ -283,7 +297,7 @@ namespace StandIn
             }
         }
 
-        private static Object Resolve(Component owner, string name, Type type, List<GameObject> roots, List<KeyValuePair<Component, Dictionary<string, int>>> built)
+        private static Object Resolve(Component owner, string name, Type type, List<GameObject> roots, List<KeyValuePair<Component, Dictionary<string, string>>> built)
         {
             if (!typeof(Component).IsAssignableFrom(type) && type != typeof(GameObject))
             {
@@ -337,7 +351,7 @@ namespace StandIn
             if (component == null)
             {
                 component = named.AddComponent(type);
-                built.Add(new KeyValuePair<Component, Dictionary<string, int>>(component, new Dictionary<string, int>()));
+                built.Add(new KeyValuePair<Component, Dictionary<string, string>>(component, new Dictionary<string, string>()));
             }
             return component;
         }

@@ -820,9 +820,14 @@ public class HallManager : CommonBase {
             Loading.Instance.HideLoadingMsg();
 
             UIRegist regist = FindObjectOfType(typeof(UIRegist)) as UIRegist;
+            UIRegist_Phone registPhone = FindObjectOfType(typeof(UIRegist_Phone)) as UIRegist_Phone;
             if (regist != null)
             {
                 regist.SendRegisterMsg();
+            }
+            else if (registPhone != null)
+            {
+                registPhone.SendRegisterMsg();
             }
             else
             {
