@@ -11,7 +11,7 @@ public class LoginTests
     {
         using (Run run = new Run())
         {
-            run.WaitFor("Team_Welcome/UIBtn_Welcome_YoukeLogin");
+            run.WaitForLoginScreen();
             run.Do("click UIBtn_Welcome_Login");
             string screen = run.Show(IDTeam);
 
@@ -40,7 +40,7 @@ public class LoginTests
         }
         using (Run run = new Run(dataFolder: data))
         {
-            run.WaitFor("UIBtn_Welcome_Login");
+            run.WaitForLoginScreen();
             run.Do("click UIBtn_Welcome_Login");
             Assert.Contains("Input_ID_LoginName input=\"alice\"", run.Show(IDTeam));
 
@@ -58,7 +58,7 @@ public class LoginTests
         }
         using (Run run = new Run(dataFolder: data))
         {
-            run.WaitFor("UIBtn_Welcome_Login");
+            run.WaitForLoginScreen();
             run.Do("click UIBtn_Welcome_Login");
             Assert.Contains("Input_ID_LoginName input=\"\"", run.Show(IDTeam));
         }
@@ -69,7 +69,7 @@ public class LoginTests
     {
         using (Run run = new Run())
         {
-            run.WaitFor("UIBtn_Welcome_Login");
+            run.WaitForLoginScreen();
             run.Do("click UIBtn_Welcome_Login");
             run.Do("type Input_ID_Pass pass123");
             run.Do("click UIBtn_ID_Login");
@@ -88,7 +88,7 @@ public class LoginTests
     {
         using (Run run = new Run())
         {
-            run.WaitFor("UIBtn_Welcome_Login");
+            run.WaitForLoginScreen();
             run.Do("click UIBtn_Welcome_Login");
             run.Do("click UIBtn_ID_PhoneLogin");
             run.Do("type Input_Phone_LoginName 13800000001");
@@ -105,7 +105,7 @@ public class LoginTests
     {
         using (Run run = new Run())
         {
-            run.WaitFor("UIBtn_Welcome_YoukeLogin");
+            run.WaitForLoginScreen();
             run.Do("click UIBtn_Welcome_YoukeLogin");
 
             run.WaitFor("UILbl_NickName label=\"guest\"");
@@ -119,7 +119,7 @@ public class LoginTests
     {
         using (Run run = new Run())
         {
-            run.WaitFor("UIBtn_Welcome_Login");
+            run.WaitForLoginScreen();
             run.Do("click UIBtn_Welcome_Login");
             run.Do("click UIBtn_ID_Regist");
             run.Do("type UIInput_NewLoginName newbie1");
@@ -139,7 +139,7 @@ public class LoginTests
     {
         using (Run run = new Run())
         {
-            run.WaitFor("UIBtn_Welcome_Login");
+            run.WaitForLoginScreen();
             run.Do("click UIBtn_Welcome_Login");
             run.Do("click UIBtn_ID_PhoneLogin");
             run.Do("click UIBtn_Phone_Regist");

@@ -90,13 +90,24 @@ public sealed class Run : IDisposable
     /// <summary>Runs frames until the screen shows the text; fails with the screen and the log after the timeout.</summary>
     public string WaitFor(string text, double seconds = 10)
     {
+        return WaitUntil(screen => screen.Contains(text), "shows " + text, seconds);
+    }
+
+    /// <summary>Runs frames until the screen no longer shows the text.</summary>
+    public string WaitGone(string text, double seconds = 10)
+    {
+        return WaitUntil(screen => !screen.Contains(text), "still shows " + text, seconds);
+    }
+
+    private string WaitUntil(Func<string, bool> done, string what, double seconds)
+    {
         Stopwatch clock = Stopwatch.StartNew();
         string screen;
-        while (!(screen = Show()).Contains(text))
+        while (!done(screen = Show()))
         {
             if (clock.Elapsed.TotalSeconds > seconds)
             {
-                Assert.Fail("the screen does not show " + text + "\n--- screen\n" + screen + "\n--- log\n" + Log);
+                Assert.Fail("the screen " + what + "\n--- screen\n" + screen + "\n--- log\n" + Log);
             }
             Do("wait 0.1");
         }
@@ -108,15 +119,25 @@ public sealed class Run : IDisposable
         get { lock (log) { return log.ToString(); } }
     }
 
+    /// <summary>Waits for the login screen and for B's answer (the loading note goes), before which a login is ignored.</summary>
+    public string WaitForLoginScreen()
+    {
+        WaitFor("UIBtn_Welcome_Login");
+        return WaitGone("正在选择最优服务器");
+    }
+
     /// <summary>Logs in with an account from the login screen and waits for the hall's game list.</summary>
     public string Login(string name, string password)
     {
-        WaitFor("UIBtn_Welcome_Login");
+        WaitForLoginScreen();
         Do("click UIBtn_Welcome_Login");
         Do("type Input_ID_LoginName " + name);
         Do("type Input_ID_Pass " + password);
         Do("click UIBtn_ID_Login");
-        return WaitFor("UILbl_GameName label=");
+        string hall = WaitFor("UILbl_GameName label=");
+        Server.WaitFor("Z", 101, 3);
+        Do("wait 0.3");
+        return hall;
     }
 
     public void Dispose()

@@ -28,6 +28,16 @@ public abstract class UITweener : MonoBehaviour
         mFactor = 0f;
         OnUpdate(0f);
     }
+
+    public void PlayForward()
+    {
+        enabled = true;
+    }
+
+    public void SetOnFinished(EventDelegate.Callback callback)
+    {
+        EventDelegate.Set(onFinished, callback);
+    }
 }
 
 public class TweenAlpha : UITweener

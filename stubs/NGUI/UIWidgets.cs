@@ -8,9 +8,18 @@ public class UIWidget : MonoBehaviour
     public float alpha = 1f;
     public int width = 100;
     public int height = 100;
+    public Color color = Color.white;
+
+    public Texture mainTexture { get; set; }
 
     public void MakePixelPerfect()
     {
+    }
+
+    public void SetDimensions(int w, int h)
+    {
+        width = w;
+        height = h;
     }
 }
 
@@ -32,7 +41,6 @@ public class UISprite : UIWidget
 
 public class UITexture : UIWidget
 {
-    public Texture mainTexture;
 }
 
 public class UIPanel : MonoBehaviour
@@ -132,6 +140,10 @@ public class UIToggle : MonoBehaviour
 public class UIProgressBar : MonoBehaviour
 {
     public delegate void OnDragFinished();
+
+    public Transform thumb;
+    public UIWidget foregroundWidget;
+    public UIWidget backgroundWidget;
 
     public OnDragFinished onDragFinished;
     public List<EventDelegate> onChange = new List<EventDelegate>();

@@ -7,6 +7,7 @@
 //   ... \                   a trailing '\' joins the next line to this one
 //   listen <kind> <port>    listen for kind B, Z, W or F on 127.0.0.1:<port>
 //   web <port>              the web service on 127.0.0.1:<port>
+//   include <file>          the lines of another script (relative to this one), here (read by StandInServer.FromFile)
 //   <trigger>: <reply>; <reply>; ...
 //
 // TCP triggers (kind is B, Z, W or F):

@@ -77,7 +77,15 @@ namespace StandIn
 
         public static StandInServer FromFile(string path, bool anyPort = false)
         {
-            return new StandInServer(File.ReadAllText(path), System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(path)), anyPort);
+            return new StandInServer(Read(path), System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(path)), anyPort);
+        }
+
+        /// <summary>A script's text with each "include <file>" line replaced by that file's text.</summary>
+        private static string Read(string path)
+        {
+            string folder = System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(path));
+            return string.Join("\n", File.ReadAllLines(path).Select(line => line.StartsWith("include ")
+                ? Read(System.IO.Path.Combine(folder, line.Substring(8).Trim())) : line));
         }
 
         public void Start()

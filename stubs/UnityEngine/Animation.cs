@@ -8,8 +8,10 @@ namespace UnityEngine
     {
         public AnimationClip clip;
         public WrapMode wrapMode;
+        public bool playAutomatically = true;
 
         private float playingUntil = -1f;
+        private readonly System.Collections.Generic.Dictionary<string, AnimationClip> clips = new System.Collections.Generic.Dictionary<string, AnimationClip>();
 
         public bool isPlaying
         {
@@ -18,12 +20,26 @@ namespace UnityEngine
 
         public bool IsPlaying(string name)
         {
-            return isPlaying && clip != null && clip.name == name;
+            return isPlaying && playingName == name;
         }
 
         public AnimationClip GetClip(string name)
         {
-            return clip != null && clip.name == name ? clip : null;
+            AnimationClip named;
+            return clips.TryGetValue(name, out named) ? named : clip != null && clip.name == name ? clip : null;
+        }
+
+        public void AddClip(AnimationClip clip, string newName)
+        {
+            clips[newName] = clip;
+        }
+
+        private string playingName;
+
+        private float Length(string name)
+        {
+            AnimationClip named = GetClip(name);
+            return named != null ? named.length : 0f;
         }
 
         public bool Play()
@@ -33,14 +49,15 @@ namespace UnityEngine
 
         public bool Play(string name)
         {
-            playingUntil = Engine.time + (clip != null && clip.name == name ? clip.length : 0f);
+            playingName = name;
+            playingUntil = Engine.time + Length(name);
             return true;
         }
 
         public void PlayQueued(string name)
         {
-            float length = clip != null && clip.name == name ? clip.length : 0f;
-            playingUntil = (isPlaying ? playingUntil : Engine.time) + length;
+            playingUntil = (isPlaying ? playingUntil : Engine.time) + Length(name);
+            playingName = name;
         }
 
         public void Stop()

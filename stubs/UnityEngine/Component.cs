@@ -34,6 +34,16 @@ namespace UnityEngine
             get { return go.GetComponent<AudioSource>(); }
         }
 
+        public Camera camera
+        {
+            get { return go.GetComponent<Camera>(); }
+        }
+
+        public Collider collider
+        {
+            get { return go.GetComponent<Collider>(); }
+        }
+
         public string tag
         {
             get { return go.tag; }

@@ -59,6 +59,11 @@ namespace UnityEngine
             get { return GetComponent<Animation>(); }
         }
 
+        public Collider collider
+        {
+            get { return GetComponent<Collider>(); }
+        }
+
         public bool activeSelf
         {
             get { return activeSelfValue; }

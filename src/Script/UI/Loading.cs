@@ -11,6 +11,7 @@ public class Loading : MonoBehaviour
     public Transform Parent_SystemBox;
     public GameObject Obj_LoadingMsg;
     public GameObject Obj_NoteMsg;
+    public GameObject Obj_LoadingGame;
     public AudioSource Audio_BGMusic;
 
     [NonSerialized]
@@ -87,6 +88,27 @@ public class Loading : MonoBehaviour
         Audio_BGMusic.loop = true;
         Audio_BGMusic.Play();
         assets.assetBundle.Unload(false);
+    }
+
+    /// <summary>
+    /// 显示游戏加载界面，加载房间的游戏场景(游戏收到场景信息后关闭加载界面)
+    /// </summary>
+    public IEnumerator LoadGame(string sceneName)
+    {
+        Obj_LoadingGame.SetActive(true);
+        if (GameObject.Find(sceneName) == null)
+        {
+            yield return Application.LoadLevelAdditiveAsync(sceneName);
+        }
+        if (NetWServer.Instance.GameManager == null)
+        {
+            NetWServer.Instance.GameManager = FindObjectOfType(typeof(GameBase)) as GameBase;
+        }
+    }
+
+    public void HideLoadingGame()
+    {
+        Obj_LoadingGame.SetActive(false);
     }
 
     public void DestroyGameObject(GameObject destroyGO)

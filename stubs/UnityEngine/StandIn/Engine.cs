@@ -86,6 +86,7 @@ namespace StandIn
                 }
             }
             CallAll("FixedUpdate");
+            Physics.Step();
             CallAll("Update");
             RunInvokes();
             RunCoroutines();

@@ -239,11 +239,11 @@ namespace StandIn
         /// that carries the class; the one object of a manager class (a class with a static Instance); else a
         /// blank child named after the field, carrying that component (a blank asset for art types). The
         /// elements of an object array are named field_0, field_1, ... Strings, arrays and lists are never
-        /// null, as in Unity.
+        /// null, as in Unity. A [HideInInspector] field was never wired in the editor: it is left as it is.
         /// </summary>
         private static void Fill(Component component, Dictionary<string, string> values, Dictionary<string, GameObject> byPath, List<GameObject> roots, List<KeyValuePair<Component, Dictionary<string, string>>> built)
         {
-            foreach (FieldInfo field in SerializedFields(component.GetType()))
+            foreach (FieldInfo field in SerializedFields(component.GetType()).Where(f => !f.IsDefined(typeof(HideInInspector), true)))
             {
                 Type type = field.FieldType;
                 object value = field.GetValue(component);

@@ -42,6 +42,15 @@ public class UIGameItem : MonoBehaviour
         assets.assetBundle.Unload(false);
     }
 
+    /// <summary>
+    /// 点击游戏：显示它的房间
+    /// </summary>
+    void OnClick()
+    {
+        HallManager.CurrentGameID = GameInfo.GameStruct.GameID;
+        HallUIManager.Instance.ShowRoomList();
+    }
+
     public void OnItemHover(bool isHover)
     {
         Obj_Light.SetActive(isHover);
