@@ -90,13 +90,24 @@ public sealed class Run : IDisposable
     /// <summary>Runs frames until the screen shows the text; fails with the screen and the log after the timeout.</summary>
     public string WaitFor(string text, double seconds = 10)
     {
+        return WaitUntil(screen => screen.Contains(text), "the screen does not show " + text, seconds);
+    }
+
+    /// <summary>Runs frames until the screen no longer shows the text (a loading box, a window).</summary>
+    public string WaitGone(string text, double seconds = 10)
+    {
+        return WaitUntil(screen => !screen.Contains(text), "the screen still shows " + text, seconds);
+    }
+
+    private string WaitUntil(Func<string, bool> holds, string failure, double seconds)
+    {
         Stopwatch clock = Stopwatch.StartNew();
         string screen;
-        while (!(screen = Show()).Contains(text))
+        while (!holds(screen = Show()))
         {
             if (clock.Elapsed.TotalSeconds > seconds)
             {
-                Assert.Fail("the screen does not show " + text + "\n--- screen\n" + screen + "\n--- log\n" + Log);
+                Assert.Fail(failure + "\n--- screen\n" + screen + "\n--- log\n" + Log);
             }
             Do("wait 0.1");
         }
@@ -112,6 +123,7 @@ public sealed class Run : IDisposable
     public string Login(string name, string password)
     {
         WaitFor("UIBtn_Welcome_Login");
+        WaitGone("正在选择最优服务器");
         Do("click UIBtn_Welcome_Login");
         Do("type Input_ID_LoginName " + name);
         Do("type Input_ID_Pass " + password);
