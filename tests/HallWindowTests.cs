@@ -4,26 +4,94 @@ using Xunit;
 /// <summary>The hall's windows: each job run from scene 0 against the hall script, with a mistake the code catches.</summary>
 public class HallWindowTests
 {
-    private const string Note = "Obj_NoteMsg/NoteBox/Label_Note label=";
+    /// <summary>Types the commands and waits for the note; gives the screen.</summary>
+    private static string Note(Run run, string note, params string[] commands)
+    {
+        foreach (string command in commands)
+        {
+            run.Do(command);
+        }
+        return run.WaitFor("Obj_NoteMsg/NoteBox/Label_Note label=\"" + note + "\"");
+    }
+
+    /// <summary>Logs alice in, waits for what Z sends after the login (the gift coins come last) and opens a window.</summary>
+    private static Run Open(string button, string shown)
+    {
+        Run run = new Run();
+        run.Login("alice", "pass123");
+        run.WaitFor("UIUserManager/UILbl_ZengBi label=\"5000\"");
+        run.Do("click " + button);
+        run.WaitFor(shown);
+        return run;
+    }
 
     [Fact]
     public void ExchangeTurnsTreasureIntoCoins()
     {
-        using (Run run = new Run())
+        using (Run run = Open("UIBtn_DuiHuan", "Hall_DH(Clone)/UIInput_YuanBao"))
         {
-            run.Login("alice", "pass123");
-            run.Do("click UIBtn_DuiHuan");
-            run.WaitFor("Hall_DH(Clone)/UIInput_YuanBao");
-            run.Do("click Hall_DH(Clone)/UIBtn_Confirm");
-            run.WaitFor(Note + "\"请输入正确的元宝数量！\"");
+            Note(run, "请输入正确的元宝数量！", "click Hall_DH(Clone)/UIBtn_Confirm");
 
-            run.Do("type UIInput_YuanBao 100");
-            run.Do("click Hall_DH(Clone)/UIBtn_Confirm");
-
-            string screen = run.WaitFor(Note + "\"兑换成功！\"");
+            string screen = Note(run, "兑换成功！", "type UIInput_YuanBao 100", "click Hall_DH(Clone)/UIBtn_Confirm");
             Assert.Contains("UIUserManager/UILbl_YuanBao label=\"200\"", screen);
             Assert.Contains("UIUserManager/UILbl_Money label=\"60000\"", screen);
             Assert.Equal(100, run.Server.WaitFor("Z", 16777235, 1).Parse<MSG_BuyFuiGuiDou>().iTreasure);
+        }
+    }
+
+    private const string Bank = "Hall_Bank(Clone)/UILbl_BankMoney label=\"20000\"";
+
+    [Fact]
+    public void BankDepositAndWithdrawalShowTheServersBalances()
+    {
+        using (Run run = Open("UIBtn_Bank", Bank))
+        {
+            Note(run, "请输入正确的存入数量！", "click UIBtn_PutInOK");
+            string screen = Note(run, "存入成功！", "type UIInput_InMoney 10000", "click UIBtn_PutInOK");
+            Assert.Contains("Hall_Bank(Clone)/UILbl_Money label=\"40000\"", screen);
+            Assert.Contains("UIUserManager/UILbl_Bank label=\"30000\"", screen);
+
+            run.Do("click UIToggle_PutOut");
+            Assert.DoesNotContain("Obj_PutInTeam", run.Show("Hall_Bank(Clone)"));
+            Note(run, "安全口令错误！", "type UIInput_PutOutMoney 5000", "type UIInput_PutOutPass wrong", "click UIBtn_PutOutOK");
+            screen = Note(run, "取出成功！", "type UIInput_PutOutPass bank888", "click UIBtn_PutOutOK");
+            Assert.Contains("UIUserManager/UILbl_Money label=\"45000\"", screen);
+            Assert.Contains("Hall_Bank(Clone)/UILbl_BankMoney label=\"25000\"", screen);
+        }
+    }
+
+    [Fact]
+    public void BankTransferChecksTheAccountTwiceThenAsksForConfirmation()
+    {
+        using (Run run = Open("UIBtn_Bank", Bank))
+        {
+            run.Do("click UIToggle_ZengSong");
+            run.WaitFor("UIInput_ZZMoney/label label=\"转账最低限制5千\"");
+            Note(run, "两次输入的转入账号不相同！", "type UIInput_ZZAcount bob", "type UIInput_ZZReAcount bbo",
+                "type UIInput_ZZMoney 6000", "type UIInput_ZZPass bank888", "click UIBtn_ZZConfirm");
+
+            run.Do("type UIInput_ZZReAcount bob");
+            run.Do("click UIBtn_ZZConfirm");
+            run.WaitFor("UILbl_Msg label=\"您确定要转给bob这个账号的玩家6000富贵豆吗？\"");
+            string screen = Note(run, "转账成功！", "click ShowMsgBox(Clone)/UIBtn_Confirm");
+            Assert.Contains("Hall_Bank(Clone)/UILbl_BankMoney label=\"14000\"", screen);
+            MSG_TRANS_MONEY sent = run.Server.WaitFor("Z", 16777218, 21).Parse<MSG_TRANS_MONEY>();
+            Assert.Equal("bob", sent.szDestName.AsText());
+            Assert.Equal(6000u, sent.uMoney);
+        }
+    }
+
+    [Fact]
+    public void UnlockingGiftCoinsIsLimitedToTheUnlockableOnes()
+    {
+        using (Run run = Open("UIBtn_Bank", "UILbl_TotalZB label=\"5000\""))
+        {
+            run.Do("click UIBtn_ZBOpen");
+            Note(run, "输入的取出数量不能大于可提取的赠币！", "type UIInput_ZBNum 3000", "click UIBtn_ZBConfirm");
+
+            string screen = Note(run, "提取成功！", "type UIInput_ZBNum 1000", "click UIBtn_ZBConfirm");
+            Assert.Contains("UILbl_UnLockZB label=\"1000\"", screen);
+            Assert.Contains("UIUserManager/UILbl_Money label=\"51000\"", screen);
         }
     }
 }

@@ -96,11 +96,17 @@ public class UIInput : MonoBehaviour
     }
 }
 
-/// <summary>A check box; a click flips it, and setting value runs onChange.</summary>
+/// <summary>
+/// A check box; a click flips it, and setting value runs onChange. Toggles of one group (not 0) are radio
+/// buttons: checking one unchecks the others, and a checked one stays checked. startsActive checks it at Start.
+/// </summary>
 public class UIToggle : MonoBehaviour
 {
     public static UIToggle current;
+    private static readonly List<UIToggle> list = new List<UIToggle>();
 
+    public int group;
+    public bool startsActive;
     public List<EventDelegate> onChange = new List<EventDelegate>();
 
     private bool mValue;
@@ -110,13 +116,49 @@ public class UIToggle : MonoBehaviour
         get { return mValue; }
         set
         {
-            if (mValue != value)
+            if (group == 0 || value)
             {
-                mValue = value;
-                current = this;
-                EventDelegate.Execute(onChange);
-                current = null;
+                Set(value);
             }
+        }
+    }
+
+    private void Set(bool state)
+    {
+        if (mValue != state)
+        {
+            if (state && group != 0)
+            {
+                foreach (UIToggle other in list.ToArray())
+                {
+                    if (other != this && other.group == group)
+                    {
+                        other.Set(false);
+                    }
+                }
+            }
+            mValue = state;
+            current = this;
+            EventDelegate.Execute(onChange);
+            current = null;
+        }
+    }
+
+    private void OnEnable()
+    {
+        list.Add(this);
+    }
+
+    private void OnDisable()
+    {
+        list.Remove(this);
+    }
+
+    private void Start()
+    {
+        if (startsActive)
+        {
+            value = true;
         }
     }
 
