@@ -94,4 +94,28 @@ public class HallWindowTests
             Assert.Contains("UIUserManager/UILbl_Money label=\"51000\"", screen);
         }
     }
+
+    [Fact]
+    public void AShopPropIsBoughtAfterConfirmationAndThePayLinkCreditsNothing()
+    {
+        using (Run run = Open("UIBtn_Shop", "Pre_ShopItem(Clone)/UILbl_Price label=\"500元宝\""))
+        {
+            Assert.Contains("Pre_ShopItem(Clone)/UILbl_PresentGold label=\"6000富贵豆\"", run.Show("UIShop"));
+            run.Do("click Pre_ShopItem(Clone)/UIBtn_Buy");
+            run.WaitFor("UILbl_Msg label=\"确定要花60元宝购买吗？\"");
+            run.Do("click ShowMsgBox(Clone)/UIBtn_Cancel");
+            run.Do("wait 0.2");
+            Assert.Empty(run.Server.Received("Z", 140, 3));
+
+            run.Do("click Pre_ShopItem(Clone)/UIBtn_Buy");
+            Note(run, "购买成功！", "click ShowMsgBox(Clone)/UIBtn_Confirm");
+            TAG_PROP_BUY sent = run.Server.WaitFor("Z", 140, 3).Parse<TAG_PROP_BUY>();
+            Assert.Equal(201, sent.nPropID);
+            Assert.Equal(60, sent.iPropPayMoney);
+
+            run.Do("click UIShop/UIBtn_Pay");
+            Assert.Contains("JavaManager.StartWebView", run.Log);
+            Assert.Contains("UIUserManager/UILbl_YuanBao label=\"300\"", run.Show());
+        }
+    }
 }
