@@ -14,12 +14,17 @@ public class HallWindowTests
         return run.WaitFor("Obj_NoteMsg/NoteBox/Label_Note label=\"" + note + "\"");
     }
 
-    /// <summary>Logs alice in, waits for what Z sends after the login (the gift coins come last) and opens a window.</summary>
+    /// <summary>
+    /// Logs alice in, waits for what Z answers after the login (the VIP info comes before the last request, the
+    /// disconnect info; the gift coins come last in their answer) and opens a window.
+    /// </summary>
     private static Run Open(string button, string shown)
     {
         Run run = new Run();
         run.Login("alice", "pass123");
+        run.Server.WaitFor("Z", 16777266, 1);
         run.WaitFor("UIUserManager/UILbl_ZengBi label=\"5000\"");
+        run.Do("wait 0.2");
         run.Do("click " + button);
         run.WaitFor(shown);
         return run;
@@ -116,6 +121,19 @@ public class HallWindowTests
             run.Do("click UIShop/UIBtn_Pay");
             Assert.Contains("JavaManager.StartWebView", run.Log);
             Assert.Contains("UIUserManager/UILbl_YuanBao label=\"300\"", run.Show());
+        }
+    }
+
+    [Fact]
+    public void VipGoldGiftPackIsTakenOnceAndAddsItsRewards()
+    {
+        using (Run run = Open("UIBtn_VIP", "UIVIP/UILbl_NextLevelTishi label=\"再充值500元宝，您将享受VIP2特权！\""))
+        {
+            Assert.Contains("UIVIP/UILbl_Level label=\"vip1\"", run.Show("UIVIP"));
+            string screen = Note(run, "领取黄金礼包成功！获得了5000富贵豆，10元宝", "click UIBtn_GoldOpen", "click UIBtn_GoldOpen");
+            Assert.Contains("UIUserManager/UILbl_Bank label=\"25000\"", screen);
+            Assert.Contains("UIUserManager/UILbl_YuanBao label=\"310\"", screen);
+            Assert.Single(run.Server.Received("Z", 16777225, 8));
         }
     }
 }

@@ -163,11 +163,11 @@ public static class CommonManager
     }
 
     /// <summary>
-    /// 奖励的说明：货币(0 富贵豆 1 元宝 2 奖券)或道具
+    /// 奖励的说明：奖励类型 1 富贵豆(存入银行) 2 奖券 4 元宝(HallManager 按此记入用户信息)，其他为道具
     /// </summary>
     public static string GetRawardByRewardType(int rewardType, int amount, int propID)
     {
-        string moneyName = GetMoneyTypeName(rewardType);
+        string moneyName = GetMoneyTypeName(rewardType == 1 ? 0 : rewardType == 4 ? 1 : rewardType == 2 ? 2 : -1);
         return string.IsNullOrEmpty(moneyName) ? "道具" + propID + "×" + amount : amount + moneyName;
     }
     #endregion
