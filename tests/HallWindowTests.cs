@@ -136,4 +136,31 @@ public class HallWindowTests
             Assert.Single(run.Server.Received("Z", 16777225, 8));
         }
     }
+
+    [Fact]
+    public void RechargeEndsUnpaidAndThePrepaidCardIsRefused()
+    {
+        using (Run run = Open("UIBtn_Recharge", "Hall_ZF/UILb_MyMoney label=\"50000\""))
+        {
+            run.Do("click UIBtn_Alipay");
+            run.WaitFor("ITemPrefab(Clone)/Label_Name label=\"5500游戏币\"");
+            run.Do("click Button_Buy");
+            Assert.Equal("2", run.Server.WaitForWeb("SGWechatPay_CreateOrder.britetro").Params["payType"]);
+            run.Do("wait 0.2");
+            Assert.Contains("JavaManager.PayByAlipayFromWeb orderId=P1001-1&payType=2: not paid", run.Log);
+            run.Do("focus false");
+            run.Do("focus true");
+            Note(run, "支付未完成");
+            Assert.Equal("P1001-1", run.Server.WaitForWeb("Pay_QueryOrder.britetro").Params["orderno"]);
+
+            run.Do("click Hall_CZ(Clone)/UIBtn_Close");
+            run.WaitFor("Hall_ZF/UIBtn_Cardpay");
+            run.Do("click UIBtn_Cardpay");
+            run.WaitFor("Hall_Card(Clone)/Input_ID input=\"alice\"");
+            Note(run, "请输入充值卡帐号", "click Hall_Card(Clone)/UIBtn_OK");
+            string screen = Note(run, "请求点卡充值错误:卡号或密码错误", "type Input_CardID 1234567890", "type Input_CardPW 999999",
+                "click Hall_Card(Clone)/UIBtn_OK");
+            Assert.Contains("UIUserManager/UILbl_Money label=\"50000\"", screen);
+        }
+    }
 }

@@ -236,3 +236,18 @@ public class UIButtonActivate : MonoBehaviour
         }
     }
 }
+
+/// <summary>NGUI's button message: a click sends functionName to the target (the button itself when none), as the editor wired it.</summary>
+public class UIButtonMessage : MonoBehaviour
+{
+    public GameObject target;
+    public string functionName;
+
+    private void OnClick()
+    {
+        if (enabled && !string.IsNullOrEmpty(functionName))
+        {
+            (target != null ? target : gameObject).SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
+        }
+    }
+}

@@ -6,6 +6,7 @@
 //   type path text     the UIInput's value
 //   key KeyCode        a key pressed for one frame
 //   mouse x y          the mouse position
+//   focus true|false   the program's window gets or loses the focus (another app came to the front)
 //   wait seconds       frames run for that long
 //   quit
 // A path is an object's path from its root, or the end of it (Team_IDLogin/UIBtn_ID_Login).
@@ -148,6 +149,9 @@ namespace StandIn
                         return string.Empty;
                     case "key":
                         Engine.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true));
+                        return string.Empty;
+                    case "focus":
+                        Engine.Focus(bool.Parse(words[1]));
                         return string.Empty;
                     case "mouse":
                         Input.mousePosition = new Vector3(float.Parse(words[1], CultureInfo.InvariantCulture), float.Parse(words[2], CultureInfo.InvariantCulture), 0f);

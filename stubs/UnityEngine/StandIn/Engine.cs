@@ -126,6 +126,18 @@ namespace StandIn
             Input.buttonsUp.Add(button);
         }
 
+        /// <summary>The host's window lost or got the focus (another app came to the front, then left): OnApplicationFocus.</summary>
+        public static void Focus(bool focused)
+        {
+            foreach (MonoBehaviour mb in behaviours.ToArray())
+            {
+                if (!mb.destroyed && mb.enabled && mb.gameObject.activeInHierarchy)
+                {
+                    Call(mb, "OnApplicationFocus", focused);
+                }
+            }
+        }
+
         /// <summary>Ends the program: OnApplicationQuit, then every object is destroyed.</summary>
         public static void Quit()
         {

@@ -6,8 +6,8 @@
 //   # a comment
 //   scene <name> | resource <path> | bundle <path>
 //   [!]<object path>[: <Class>[(<field>=<value>,...)] ...]      ! = the object is stored inactive
-// A value is an array field's length, a number or true/false for such a field, or the path of an object of the entry that an
-// object field refers to (as the editor wired it).
+// A value is an array field's length, a number or true/false for such a field, a text for a text field, or the path of an
+// object of the entry that an object field refers to (as the editor wired it).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -234,7 +234,7 @@ namespace StandIn
 
         /// <summary>
         /// Fills what a scene with blank art leaves in a component's serialized fields. First the table's values:
-        /// an array's length, a number or flag, or a referred object by path. An object field that is still null then
+        /// an array's length, a number or flag, a text, or a referred object by path. An object field that is still null then
         /// gets, in this order: a descendant named after the field; the component's own object or an ancestor
         /// that carries the class; the one object of a manager class (a class with a static Instance); else a
         /// blank child named after the field, carrying that component (a blank asset for art types). The
@@ -252,6 +252,10 @@ namespace StandIn
                 if (given != null && (type.IsPrimitive || type.IsEnum))
                 {
                     field.SetValue(component, type.IsEnum ? Enum.Parse(type, given) : Convert.ChangeType(given, type, System.Globalization.CultureInfo.InvariantCulture));
+                }
+                else if (given != null && type == typeof(string))
+                {
+                    field.SetValue(component, given);
                 }
                 else if (given != null && !type.IsArray)
                 {
