@@ -163,4 +163,21 @@ public class HallWindowTests
             Assert.Contains("UIUserManager/UILbl_Money label=\"50000\"", screen);
         }
     }
+
+    [Fact]
+    public void ANoticeIsReadFromTheWebServiceAndReturnsToTheList()
+    {
+        using (Run run = Open("UIBtn_Notice", "Pre_NoteItem(Clone)/UILbl_Time label=\"2016-05-27\""))
+        {
+            run.Do("click Pre_NoteItem(Clone)");
+
+            string screen = run.WaitFor("UILbl_WordNoticeDetail label=\"新版本已上线，“金蟾捕鱼” 欢迎体验！\"");
+            Assert.DoesNotContain("Parent_WordNotice", screen);
+            Assert.Equal("101", run.Server.WaitForWeb("News_Detailed.britetro").Params["nId"]);
+            run.Do("click UINotice/UIBtn_Return");
+            Assert.Contains("Pre_NoteItem(Clone)/UILbl_Title label=\"新版本上线公告\"", run.Show("UINotice"));
+            run.Do("click Pre_ImageItem(Clone)");
+            Assert.Contains("Application.OpenURL http://127.0.0.1:", run.Log);
+        }
+    }
 }

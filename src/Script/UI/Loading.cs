@@ -50,8 +50,10 @@ public class Loading : MonoBehaviour
 
     void Start()
     {
-        //检查更新：大厅的游戏列表及版本来自配置，游戏资源随安装包提供
+        //检查更新：大厅的游戏列表及版本、公告来自配置，游戏资源随安装包提供
         HallManager.GameItemInfoList = new List<GameItemInfo>(ConfigInfo.GameList);
+        HallManager.ImageNoticeList = new List<ImageNotice>(ConfigInfo.ImageNoticeList);
+        HallManager.WordNoticeList = new List<WordNotice>(ConfigInfo.WordNoticeList);
         IsNeedUpdate = false;
         IsNeedResUpdate = false;
         IsMustUpdate = false;

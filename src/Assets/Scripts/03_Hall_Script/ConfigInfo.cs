@@ -36,6 +36,11 @@ public static class ConfigInfo
     /// 大厅的游戏列表及版本
     /// </summary>
     public static List<GameItemInfo> GameList = new List<GameItemInfo>();
+    /// <summary>
+    /// 大厅的图片公告和文字公告
+    /// </summary>
+    public static List<ImageNotice> ImageNoticeList = new List<ImageNotice>();
+    public static List<WordNotice> WordNoticeList = new List<WordNotice>();
 
     public static bool IsPad
     {
@@ -63,6 +68,16 @@ public static class ConfigInfo
             {
                 string[] game = value.Split(',');
                 GameList.Add(new GameItemInfo { GameID = uint.Parse(game[0]), GameName = game[1], GameVersion = game[2], PackageName = game[3] });
+            }
+            else if (key == "ImageNotice")
+            {
+                string[] notice = value.Split(',');
+                ImageNoticeList.Add(new ImageNotice { PhoneImgUrl = notice[0], WebUrl = notice[1] });
+            }
+            else if (key == "WordNotice")
+            {
+                string[] notice = value.Split(',');
+                WordNoticeList.Add(new WordNotice { ID = int.Parse(notice[0]), Title = notice[1], Date = notice[2] });
             }
             else
             {
