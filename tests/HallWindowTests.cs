@@ -4,13 +4,18 @@ using Xunit;
 /// <summary>The hall's windows: each job run from scene 0 against the hall script, with a mistake the code catches.</summary>
 public class HallWindowTests
 {
-    /// <summary>Types the commands and waits for the note; gives the screen.</summary>
-    private static string Note(Run run, string note, params string[] commands)
+    private static void Do(Run run, params string[] commands)
     {
         foreach (string command in commands)
         {
             run.Do(command);
         }
+    }
+
+    /// <summary>Types the commands and waits for the note; gives the screen.</summary>
+    private static string Note(Run run, string note, params string[] commands)
+    {
+        Do(run, commands);
         return run.WaitFor("Obj_NoteMsg/NoteBox/Label_Note label=\"" + note + "\"");
     }
 
@@ -178,6 +183,28 @@ public class HallWindowTests
             Assert.Contains("Pre_NoteItem(Clone)/UILbl_Title label=\"新版本上线公告\"", run.Show("UINotice"));
             run.Do("click Pre_ImageItem(Clone)");
             Assert.Contains("Application.OpenURL http://127.0.0.1:", run.Log);
+        }
+    }
+
+    [Fact]
+    public void SettingsChosenInTheHallAreKeptForTheNextRun()
+    {
+        string data;
+        using (Run run = Open("UIBtn_Set", "UIHallGameSet/Toggle_BG1 toggle=True"))
+        {
+            Do(run, "click Toggle_BG1", "click Toggle_BG2", "mouse 284 0", "click UISlider_BG", "mouse 852 0", "click UISlider_Music");
+            string screen = run.WaitFor("Toggle_BG2 toggle=True");
+            Assert.Contains("Toggle_BG1 toggle=False", screen);
+            data = run.DataFolder;
+        }
+        using (Run run = new Run(dataFolder: data))
+        {
+            run.Login("alice", "pass123");
+            run.Do("click UIBtn_Set");
+            string screen = run.WaitFor("UIHallGameSet/Toggle_BG2 toggle=True");
+            Assert.Contains("UIHallGameSet/Toggle_BG1 toggle=False", screen);
+            Assert.Contains("UIHallGameSet/UISlider_BG value=0.25", screen);
+            Assert.Contains("UIHallGameSet/UISlider_Music value=0.75", screen);
         }
     }
 }

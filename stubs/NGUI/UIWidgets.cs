@@ -195,8 +195,23 @@ public class UIProgressBar : MonoBehaviour
     }
 }
 
+/// <summary>
+/// A slider: NGUI's press on it moves the value to the pointer, and the release ends the drag (onDragFinished).
+/// Without layout, the stand-in lays every slider over the screen's width.
+/// </summary>
 public class UISlider : UIProgressBar
 {
+    private void OnPress(bool pressed)
+    {
+        if (enabled)
+        {
+            value = Input.mousePosition.x / Screen.width;
+            if (!pressed && onDragFinished != null)
+            {
+                onDragFinished();
+            }
+        }
+    }
 }
 
 /// <summary>A sprite animation: frames is the number of sprites it plays (none without art).</summary>

@@ -1,7 +1,7 @@
 // The stand-in for the host's part of Unity's player: it loads scene 0 and runs frames at a steady rate, in
 // real time, while it takes typed commands, one a line:
-//   show [path]        the active objects under path, with each UILabel's text, UISprite's name, UIInput's and
-//                      UIToggle's value (the stand-in for the screen)
+//   show [path]        the active objects under path, with each UILabel's text, UISprite's name, UIInput's,
+//                      UIToggle's and UISlider's value (the stand-in for the screen)
 //   click path         NGUI's press, release and click on that object
 //   type path text     the UIInput's value
 //   key KeyCode        a key pressed for one frame
@@ -239,6 +239,10 @@ namespace StandIn
                     else if (component is UIToggle)
                     {
                         screen.Append(" toggle=" + ((UIToggle)component).value);
+                    }
+                    else if (component is UIProgressBar)
+                    {
+                        screen.Append(" value=" + ((UIProgressBar)component).value.ToString("0.##", CultureInfo.InvariantCulture));
                     }
                 }
                 screen.AppendLine();
