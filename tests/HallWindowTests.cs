@@ -207,4 +207,55 @@ public class HallWindowTests
             Assert.Contains("UIHallGameSet/UISlider_Music value=0.75", screen);
         }
     }
+
+    [Fact]
+    public void FeedbackTooShortIsRefusedThenSentToZ()
+    {
+        using (Run run = Open("UIBtn_FeedBack", "UIFeedBack/UIInput_Content"))
+        {
+            Note(run, "建议信息太短，字符串长度最少为 10！", "type UIInput_Content 太短了", "click UIBtn_Send");
+
+            Note(run, "反馈成功！", "type UIInput_Content 希望增加更多捕鱼游戏", "click UIBtn_Send");
+            C_USER_SUGGESTION sent = run.Server.WaitFor("Z", 121, 8).Parse<C_USER_SUGGESTION>();
+            Assert.Equal("手机端建议反馈", sent.szTitle.AsText());
+            Assert.Equal("希望增加更多捕鱼游戏", sent.szUserSuggestion.AsText());
+        }
+    }
+
+    [Fact]
+    public void TheFamilyListComesFromTheFamilyServerAndItsChatAppIsNotInstalled()
+    {
+        using (Run run = Open("UIBtn_Family", "Pre_Item(Clone)/UILbl_FamilyName label=\"快乐家族\""))
+        {
+            string screen = run.Show("UIFamilyGroup");
+            Assert.Contains("Pre_Item(Clone)/UILbl_ZuzhangName label=\"族长\"", screen);
+            Assert.Contains("Pre_Item(Clone)/UILbl_PeopleCount label=\"25\"", screen);
+            Assert.Contains("FamilyInfo/UILbl_Ad label=\"每晚八点活动\"", screen);
+
+            run.Do("click UIBtn_ClickItem");
+            run.WaitFor("UILbl_Msg label=\"欢迎加入\"");
+            run.Do("click ShowMsgBox(Clone)/UIBtn_Confirm");
+            run.WaitFor("UILbl_Msg label=\"复制成功，是否打开微信添加快乐家族家族的微信账号？\"");
+            run.Do("click ShowMsgBox(Clone)/UIBtn_Confirm");
+            run.WaitFor("UILbl_Msg label=\"您还没有安装微信！\"");
+        }
+    }
+
+    [Fact]
+    public void ExitChangesAccountThenQuits()
+    {
+        using (Run run = Open("UIBtn_Exit", "UIExit/UIBtn_ChangeAccount"))
+        {
+            run.Do("click UIBtn_ChangeAccount");
+            Assert.DoesNotContain("Hall_Group", run.WaitFor("Team_Welcome/UIBtn_Welcome_Login"));
+
+            run.Login("alice", "pass123");
+            run.Do("click UIBtn_Exit");
+            run.WaitFor("UIExit/UIBtn_Exit");
+            run.Do("click UIExit/UIBtn_Exit");
+            run.Do("wait 0.1");
+            Assert.Equal("the program has quit", run.Show());
+            Assert.Contains("Application.Quit", run.Log);
+        }
+    }
 }

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// 对话框：消息、确认按钮和取消按钮；确认执行回调后关闭
+/// 对话框：消息、确认按钮和取消按钮；确认时先关闭再执行回调。关闭只是隐藏，回调中再显示的对话框用同一个对象
 /// </summary>
 public class UIShowBox : MonoBehaviour
 {
@@ -35,6 +35,6 @@ public class UIShowBox : MonoBehaviour
 
     public void OnBtnClosePress()
     {
-        Destroy(gameObject);
+        gameObject.SetActive(false);
     }
 }
