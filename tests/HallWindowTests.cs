@@ -12,6 +12,14 @@ public class HallWindowTests
         }
     }
 
+    private static void Shows(string screen, params string[] lines)
+    {
+        foreach (string line in lines)
+        {
+            Assert.Contains(line, screen);
+        }
+    }
+
     /// <summary>Types the commands and waits for the note; gives the screen.</summary>
     private static string Note(Run run, string note, params string[] commands)
     {
@@ -227,10 +235,8 @@ public class HallWindowTests
     {
         using (Run run = Open("UIBtn_Family", "Pre_Item(Clone)/UILbl_FamilyName label=\"快乐家族\""))
         {
-            string screen = run.Show("UIFamilyGroup");
-            Assert.Contains("Pre_Item(Clone)/UILbl_ZuzhangName label=\"族长\"", screen);
-            Assert.Contains("Pre_Item(Clone)/UILbl_PeopleCount label=\"25\"", screen);
-            Assert.Contains("FamilyInfo/UILbl_Ad label=\"每晚八点活动\"", screen);
+            Shows(run.Show("UIFamilyGroup"), "Pre_Item(Clone)/UILbl_ZuzhangName label=\"族长\"",
+                "Pre_Item(Clone)/UILbl_PeopleCount label=\"25\"", "FamilyInfo/UILbl_Ad label=\"每晚八点活动\"");
 
             run.Do("click UIBtn_ClickItem");
             run.WaitFor("UILbl_Msg label=\"欢迎加入\"");
@@ -256,6 +262,40 @@ public class HallWindowTests
             run.Do("wait 0.1");
             Assert.Equal("the program has quit", run.Show());
             Assert.Contains("Application.Quit", run.Log);
+        }
+    }
+
+    private static Run GuestLogin()
+    {
+        Run run = new Run();
+        run.WaitFor("UIBtn_Welcome_YoukeLogin");
+        run.WaitGone("正在选择最优服务器");
+        run.Do("click UIBtn_Welcome_YoukeLogin");
+        return run;
+    }
+
+    [Fact]
+    public void TheDisconnectInfoTellsWhereTheGuestWasCutOff()
+    {
+        using (Run run = GuestLogin())
+        {
+            string screen = run.WaitFor("Hall_Cut_02(Clone)/UILbl_Note label=\"您于2016-05-20 12:00:00，在\"新手场\"的第12局游戏中断线\"");
+            Shows(screen, "Hall_Cut_02(Clone)/UILbl_AfterMoney label=\"1000富贵豆\"",
+                "Parent_Table/Pre_Item(Clone) label=\"第11局 -150\"", "Parent_Table/Pre_Item(Clone) label=\"第12局 -50\"");
+
+            run.Do("click Hall_Cut_02(Clone)/UIBtn_Close");
+            run.WaitGone("Hall_Cut_02");
+        }
+    }
+
+    [Fact]
+    public void AMarqueeFromZScrollsInColoursThenTheBarHides()
+    {
+        using (Run run = GuestLogin())
+        {
+            run.WaitFor("Obj_ZouMaDengGroup/UILbl_MaqMsg label=\"[ffffff]恭喜玩家[-][ffff00]guest[-][ffffff]在金蟾捕鱼中赢得10000富贵豆！[-]\"");
+            run.Do("wait 10");
+            run.WaitGone("Obj_ZouMaDengGroup");
         }
     }
 }
