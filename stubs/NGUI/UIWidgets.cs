@@ -104,11 +104,17 @@ public class UIInput : MonoBehaviour
     }
 }
 
-/// <summary>A check box; a click flips it, and setting value runs onChange.</summary>
+/// <summary>
+/// A check box; a click flips it, and setting value runs onChange. Toggles of one group (not 0) are radio
+/// buttons: checking one unchecks the others, and a checked one stays checked. startsActive checks it at Start.
+/// </summary>
 public class UIToggle : MonoBehaviour
 {
     public static UIToggle current;
+    private static readonly List<UIToggle> list = new List<UIToggle>();
 
+    public int group;
+    public bool startsActive;
     public List<EventDelegate> onChange = new List<EventDelegate>();
 
     private bool mValue;
@@ -118,13 +124,49 @@ public class UIToggle : MonoBehaviour
         get { return mValue; }
         set
         {
-            if (mValue != value)
+            if (group == 0 || value)
             {
-                mValue = value;
-                current = this;
-                EventDelegate.Execute(onChange);
-                current = null;
+                Set(value);
             }
+        }
+    }
+
+    private void Set(bool state)
+    {
+        if (mValue != state)
+        {
+            if (state && group != 0)
+            {
+                foreach (UIToggle other in list.ToArray())
+                {
+                    if (other != this && other.group == group)
+                    {
+                        other.Set(false);
+                    }
+                }
+            }
+            mValue = state;
+            current = this;
+            EventDelegate.Execute(onChange);
+            current = null;
+        }
+    }
+
+    private void OnEnable()
+    {
+        list.Add(this);
+    }
+
+    private void OnDisable()
+    {
+        list.Remove(this);
+    }
+
+    private void Start()
+    {
+        if (startsActive)
+        {
+            value = true;
         }
     }
 
@@ -165,8 +207,23 @@ public class UIProgressBar : MonoBehaviour
     }
 }
 
+/// <summary>
+/// A slider: NGUI's press on it moves the value to the pointer, and the release ends the drag (onDragFinished).
+/// Without layout, the stand-in lays every slider over the screen's width.
+/// </summary>
 public class UISlider : UIProgressBar
 {
+    private void OnPress(bool pressed)
+    {
+        if (enabled)
+        {
+            value = Input.mousePosition.x / Screen.width;
+            if (!pressed && onDragFinished != null)
+            {
+                onDragFinished();
+            }
+        }
+    }
 }
 
 /// <summary>A sprite animation: frames is the number of sprites it plays (none without art).</summary>
@@ -203,6 +260,21 @@ public class UIButtonActivate : MonoBehaviour
         if (target != null)
         {
             target.SetActive(state);
+        }
+    }
+}
+
+/// <summary>NGUI's button message: a click sends functionName to the target (the button itself when none), as the editor wired it.</summary>
+public class UIButtonMessage : MonoBehaviour
+{
+    public GameObject target;
+    public string functionName;
+
+    private void OnClick()
+    {
+        if (enabled && !string.IsNullOrEmpty(functionName))
+        {
+            (target != null ? target : gameObject).SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
         }
     }
 }

@@ -1,11 +1,12 @@
 // The stand-in for the host's part of Unity's player: it loads scene 0 and runs frames at a steady rate, in
 // real time, while it takes typed commands, one a line:
-//   show [path]        the active objects under path, with each UILabel's text, UISprite's name, UIInput's and
-//                      UIToggle's value (the stand-in for the screen)
+//   show [path]        the active objects under path, with each UILabel's text, UISprite's name, UIInput's,
+//                      UIToggle's and UISlider's value (the stand-in for the screen)
 //   click path         NGUI's press, release and click on that object
 //   type path text     the UIInput's value
 //   key KeyCode        a key pressed for one frame
 //   mouse x y          the mouse position
+//   focus true|false   the program's window gets or loses the focus (another app came to the front)
 //   wait seconds       frames run for that long
 //   quit
 // A path is an object's path from its root, or the end of it (Team_IDLogin/UIBtn_ID_Login).
@@ -149,6 +150,9 @@ namespace StandIn
                     case "key":
                         Engine.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true));
                         return string.Empty;
+                    case "focus":
+                        Engine.Focus(bool.Parse(words[1]));
+                        return string.Empty;
                     case "mouse":
                         Input.mousePosition = new Vector3(float.Parse(words[1], CultureInfo.InvariantCulture), float.Parse(words[2], CultureInfo.InvariantCulture), 0f);
                         return string.Empty;
@@ -235,6 +239,10 @@ namespace StandIn
                     else if (component is UIToggle)
                     {
                         screen.Append(" toggle=" + ((UIToggle)component).value);
+                    }
+                    else if (component is UIProgressBar)
+                    {
+                        screen.Append(" value=" + ((UIProgressBar)component).value.ToString("0.##", CultureInfo.InvariantCulture));
                     }
                 }
                 screen.AppendLine();
