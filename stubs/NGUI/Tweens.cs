@@ -70,7 +70,6 @@ public class TweenPosition : UITweener
 public class UIGrid : MonoBehaviour
 {
     public float cellWidth = 200f;
-    public float cellHeight = 200f;
     public bool repositionNow;
 
     private void Update()

@@ -153,19 +153,6 @@ namespace StandIn
             return Received().Where(r => r.Kind == kind && r.Main == main && r.Assistant == assistant).ToList();
         }
 
-        public List<Received> ReceivedWeb(string path)
-        {
-            return Received().Where(r => r.Kind == "web" && r.Path == path.TrimStart('/')).ToList();
-        }
-
-        public void ClearReceived()
-        {
-            lock (received)
-            {
-                received.Clear();
-            }
-        }
-
         /// <summary>
         /// The first such message received (or already received); throws TimeoutException after timeoutMs.
         /// </summary>

@@ -7,7 +7,7 @@ namespace UnityEngine
     public static class Application
     {
         /// <summary>The app's own data: the scene table and StreamingAssets.</summary>
-        public static string dataPath
+        internal static string dataPath
         {
             get { return Path.Combine(Engine.appFolder, "Data"); }
         }
@@ -26,16 +26,6 @@ namespace UnityEngine
         public static bool isEditor
         {
             get { return false; }
-        }
-
-        public static int loadedLevel
-        {
-            get { return Engine.table.SceneIndex(Engine.loadedScene); }
-        }
-
-        public static string loadedLevelName
-        {
-            get { return Engine.loadedScene; }
         }
 
         public static void LoadLevel(string name)

@@ -80,16 +80,6 @@ namespace UnityEngine
             return go.GetComponentInChildren<T>();
         }
 
-        public T[] GetComponentsInChildren<T>()
-        {
-            return go.GetComponentsInChildren<T>();
-        }
-
-        public T[] GetComponentsInChildren<T>(bool includeInactive)
-        {
-            return go.GetComponentsInChildren<T>(includeInactive);
-        }
-
         public T GetComponentInParent<T>()
         {
             return go.GetComponentInParent<T>();
@@ -109,16 +99,6 @@ namespace UnityEngine
         {
             go.SendMessage(methodName, value, options);
         }
-
-        public void BroadcastMessage(string methodName)
-        {
-            go.BroadcastMessage(methodName);
-        }
-
-        public void BroadcastMessage(string methodName, object parameter)
-        {
-            go.BroadcastMessage(methodName, parameter);
-        }
     }
 
     public class Behaviour : Component
@@ -136,11 +116,6 @@ namespace UnityEngine
                     Engine.EnabledChanged(this);
                 }
             }
-        }
-
-        public bool isActiveAndEnabled
-        {
-            get { return enabledValue && go.activeInHierarchy; }
         }
     }
 }

@@ -51,11 +51,6 @@ namespace UnityEngine
             Engine.Invoke(this, methodName, time, -1f);
         }
 
-        public void InvokeRepeating(string methodName, float time, float repeatRate)
-        {
-            Engine.Invoke(this, methodName, time, repeatRate);
-        }
-
         public void CancelInvoke()
         {
             Engine.CancelInvoke(this, null);
@@ -74,11 +69,6 @@ namespace UnityEngine
         public bool IsInvoking(string methodName)
         {
             return Engine.IsInvoking(this, methodName);
-        }
-
-        public static void print(object message)
-        {
-            Debug.Log(message);
         }
     }
 }

@@ -129,7 +129,7 @@ namespace UnityEngine
             return (T)FindObjectOfType(typeof(T));
         }
 
-        public static Object[] FindObjectsOfType(Type type)
+        private static Object[] FindObjectsOfType(Type type)
         {
             List<Object> found = new List<Object>();
             foreach (GameObject go in Engine.AllGameObjects())
@@ -145,11 +145,6 @@ namespace UnityEngine
                 found.AddRange(go.components.Where(c => !c.destroyed && type.IsInstanceOfType(c)));
             }
             return found.ToArray();
-        }
-
-        public static T[] FindObjectsOfType<T>() where T : Object
-        {
-            return FindObjectsOfType(typeof(T)).Cast<T>().ToArray();
         }
     }
 }

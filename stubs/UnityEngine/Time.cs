@@ -7,7 +7,7 @@ namespace UnityEngine
     {
         public static float deltaTime
         {
-            get { return Engine.FrameStep * timeScale; }
+            get { return Engine.FrameStep; }
         }
 
         public static float time
@@ -19,12 +19,5 @@ namespace UnityEngine
         {
             get { return Engine.time; }
         }
-
-        public static int frameCount
-        {
-            get { return Engine.frameCount; }
-        }
-
-        public static float timeScale = 1f;
     }
 }

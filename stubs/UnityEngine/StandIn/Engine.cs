@@ -23,7 +23,6 @@ namespace StandIn
         internal static string dataFolder;
         internal static string appFolder;
         internal static SceneTable table;
-        internal static string loadedScene;
         internal static bool quitRequested;
 
         private static bool assembling;
@@ -665,7 +664,6 @@ namespace StandIn
                 {
                     DestroyNow(go);
                 }
-                loadedScene = name;
             }
             Debug.Log("Load scene " + name);
             foreach (GameObject root in table.BuildScene(name))

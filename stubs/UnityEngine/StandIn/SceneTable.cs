@@ -80,11 +80,6 @@ namespace StandIn
             return entries.Where(e => e.Kind == "scene").ElementAt(index).Key;
         }
 
-        public int SceneIndex(string name)
-        {
-            return entries.Where(e => e.Kind == "scene").ToList().FindIndex(e => e.Key == name);
-        }
-
         /// <summary>Builds a scene's objects; the caller wakes them.</summary>
         public List<GameObject> BuildScene(string name)
         {
