@@ -132,7 +132,7 @@ namespace UnityEngine
         private static Object[] FindObjectsOfType(Type type)
         {
             List<Object> found = new List<Object>();
-            foreach (GameObject go in Engine.AllGameObjects())
+            foreach (GameObject go in Engine.SceneObjects())
             {
                 if (!go.activeInHierarchy)
                 {

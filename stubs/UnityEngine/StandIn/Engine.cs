@@ -156,11 +156,6 @@ namespace StandIn
             return objects.Where(g => !g.destroyed).ToArray();
         }
 
-        internal static IEnumerable<GameObject> AllGameObjects()
-        {
-            return SceneObjects();
-        }
-
         internal static void Register(GameObject go)
         {
             if (!go.isAsset)
