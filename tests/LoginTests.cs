@@ -175,6 +175,18 @@ public class LoginTests
             Assert.DoesNotContain("Hall_Group", screen);
         }
     }
+
+    /// <summary>Z sends the heartbeat on a timer; the client's heartbeat and its answers are not answered back.</summary>
+    [Fact]
+    public void ZTakesTheClientsHeartbeatWithoutAnsweringIt()
+    {
+        using (Run run = new Run())
+        {
+            run.Login("alice", "pass123");
+            run.Do("wait 1");
+            Assert.InRange(run.Server.Received("Z", 1, 1).Count, 1, 3);
+        }
+    }
 }
 
 public static class Text
