@@ -29,9 +29,10 @@ public class HallWindowTests
 
     /// <summary>
     /// Logs alice in, waits for what Z answers after the login (the VIP info comes before the last request, the
-    /// disconnect info; the gift coins come last in their answer) and opens a window.
+    /// disconnect info; the gift coins come last in their answer) and opens a window; with its close button,
+    /// closes it and opens it again. The window starts in the frame after it shows.
     /// </summary>
-    private static Run Open(string button, string shown)
+    private static Run Open(string button, string shown, string close = null)
     {
         Run run = new Run();
         run.Login("alice", "pass123");
@@ -40,6 +41,15 @@ public class HallWindowTests
         run.Do("wait 0.2");
         run.Do("click " + button);
         run.WaitFor(shown);
+        if (close != null)
+        {
+            run.Do("wait 0.2");
+            run.Do("click " + close);
+            run.WaitGone(close);
+            run.Do("click " + button);
+            run.WaitFor(shown);
+        }
+        run.Do("wait 0.2");
         return run;
     }
 
@@ -116,9 +126,9 @@ public class HallWindowTests
     [Fact]
     public void AShopPropIsBoughtAfterConfirmationAndThePayLinkCreditsNothing()
     {
-        using (Run run = Open("UIBtn_Shop", "Pre_ShopItem(Clone)/UILbl_Price label=\"500元宝\""))
+        using (Run run = Open("UIBtn_Shop", "Pre_ShopItem(Clone)/UILbl_Price label=\"500元宝\"", "Hall_Shop/UIBtn_Return"))
         {
-            Assert.Contains("Pre_ShopItem(Clone)/UILbl_PresentGold label=\"6000富贵豆\"", run.Show("UIShop"));
+            Assert.Contains("Pre_ShopItem(Clone)/UILbl_PresentGold label=\"6000富贵豆\"", run.Show("Hall_Shop"));
             run.Do("click Pre_ShopItem(Clone)/UIBtn_Buy");
             run.WaitFor("UILbl_Msg label=\"确定要花60元宝购买吗？\"");
             run.Do("click ShowMsgBox(Clone)/UIBtn_Cancel");
@@ -131,7 +141,7 @@ public class HallWindowTests
             Assert.Equal(201, sent.nPropID);
             Assert.Equal(60, sent.iPropPayMoney);
 
-            run.Do("click UIShop/UIBtn_Pay");
+            run.Do("click Hall_Shop/UIBtn_Pay");
             Assert.Contains("JavaManager.StartWebView", run.Log);
             Assert.Contains("UIUserManager/UILbl_YuanBao label=\"300\"", run.Show());
         }
@@ -140,9 +150,9 @@ public class HallWindowTests
     [Fact]
     public void VipGoldGiftPackIsTakenOnceAndAddsItsRewards()
     {
-        using (Run run = Open("UIBtn_VIP", "UIVIP/UILbl_NextLevelTishi label=\"再充值500元宝，您将享受VIP2特权！\""))
+        using (Run run = Open("UIBtn_VIP", "Hall_VIP/UILbl_NextLevelTishi label=\"再充值500元宝，您将享受VIP2特权！\"", "Hall_VIP/UIBtn_Close"))
         {
-            Assert.Contains("UIVIP/UILbl_Level label=\"vip1\"", run.Show("UIVIP"));
+            Assert.Contains("Hall_VIP/UILbl_Level label=\"vip1\"", run.Show("Hall_VIP"));
             string screen = Note(run, "领取黄金礼包成功！获得了5000富贵豆，10元宝", "click UIBtn_GoldOpen", "click UIBtn_GoldOpen");
             Assert.Contains("UIUserManager/UILbl_Bank label=\"25000\"", screen);
             Assert.Contains("UIUserManager/UILbl_YuanBao label=\"310\"", screen);
@@ -153,7 +163,7 @@ public class HallWindowTests
     [Fact]
     public void RechargeEndsUnpaidAndThePrepaidCardIsRefused()
     {
-        using (Run run = Open("UIBtn_Recharge", "Hall_ZF/UILb_MyMoney label=\"50000\""))
+        using (Run run = Open("UIBtn_Recharge", "Hall_ZF/UILb_MyMoney label=\"50000\"", "Hall_ZF/UIBtn_Close"))
         {
             run.Do("click UIBtn_Alipay");
             run.WaitFor("ITemPrefab(Clone)/Label_Name label=\"5500游戏币\"");
@@ -180,15 +190,15 @@ public class HallWindowTests
     [Fact]
     public void ANoticeIsReadFromTheWebServiceAndReturnsToTheList()
     {
-        using (Run run = Open("UIBtn_Notice", "Pre_NoteItem(Clone)/UILbl_Time label=\"2016-05-27\""))
+        using (Run run = Open("UIBtn_Notice", "Pre_NoteItem(Clone)/UILbl_Time label=\"2016-05-27\"", "Hall_Notice/UIBtn_Close"))
         {
             run.Do("click Pre_NoteItem(Clone)");
 
             string screen = run.WaitFor("UILbl_WordNoticeDetail label=\"新版本已上线，“金蟾捕鱼” 欢迎体验！\"");
             Assert.DoesNotContain("Parent_WordNotice", screen);
             Assert.Equal("101", run.Server.WaitForWeb("News_Detailed.britetro").Params["nId"]);
-            run.Do("click UINotice/UIBtn_Return");
-            Assert.Contains("Pre_NoteItem(Clone)/UILbl_Title label=\"新版本上线公告\"", run.Show("UINotice"));
+            run.Do("click Hall_Notice/UIBtn_Return");
+            Assert.Contains("Pre_NoteItem(Clone)/UILbl_Title label=\"新版本上线公告\"", run.Show("Hall_Notice"));
             run.Do("click Pre_ImageItem(Clone)");
             Assert.Contains("Application.OpenURL http://127.0.0.1:", run.Log);
         }
@@ -198,7 +208,7 @@ public class HallWindowTests
     public void SettingsChosenInTheHallAreKeptForTheNextRun()
     {
         string data;
-        using (Run run = Open("UIBtn_Set", "UIHallGameSet/Toggle_BG1 toggle=True"))
+        using (Run run = Open("UIBtn_Set", "Hall_Set/Toggle_BG1 toggle=True", "Hall_Set/UIBtn_Close"))
         {
             Do(run, "click Toggle_BG1", "click Toggle_BG2", "mouse 284 0", "click UISlider_BG", "mouse 852 0", "click UISlider_Music");
             string screen = run.WaitFor("Toggle_BG2 toggle=True");
@@ -209,17 +219,17 @@ public class HallWindowTests
         {
             run.Login("alice", "pass123");
             run.Do("click UIBtn_Set");
-            string screen = run.WaitFor("UIHallGameSet/Toggle_BG2 toggle=True");
-            Assert.Contains("UIHallGameSet/Toggle_BG1 toggle=False", screen);
-            Assert.Contains("UIHallGameSet/UISlider_BG value=0.25", screen);
-            Assert.Contains("UIHallGameSet/UISlider_Music value=0.75", screen);
+            string screen = run.WaitFor("Hall_Set/Toggle_BG2 toggle=True");
+            Assert.Contains("Hall_Set/Toggle_BG1 toggle=False", screen);
+            Assert.Contains("Hall_Set/UISlider_BG value=0.25", screen);
+            Assert.Contains("Hall_Set/UISlider_Music value=0.75", screen);
         }
     }
 
     [Fact]
     public void FeedbackTooShortIsRefusedThenSentToZ()
     {
-        using (Run run = Open("UIBtn_FeedBack", "UIFeedBack/UIInput_Content"))
+        using (Run run = Open("UIBtn_FeedBack", "Hall_FeedBack/UIInput_Content", "Hall_FeedBack/UIBtn_Close"))
         {
             Note(run, "建议信息太短，字符串长度最少为 10！", "type UIInput_Content 太短了", "click UIBtn_Send");
 
@@ -233,9 +243,9 @@ public class HallWindowTests
     [Fact]
     public void TheFamilyListComesFromTheFamilyServerAndItsChatAppIsNotInstalled()
     {
-        using (Run run = Open("UIBtn_Family", "Pre_Item(Clone)/UILbl_FamilyName label=\"快乐家族\""))
+        using (Run run = Open("UIBtn_Family", "Pre_Item(Clone)/UILbl_FamilyName label=\"快乐家族\"", "Hall_Family/UIBtn_Back"))
         {
-            Shows(run.Show("UIFamilyGroup"), "Pre_Item(Clone)/UILbl_ZuzhangName label=\"族长\"",
+            Shows(run.Show("Hall_Family"), "Pre_Item(Clone)/UILbl_ZuzhangName label=\"族长\"",
                 "Pre_Item(Clone)/UILbl_PeopleCount label=\"25\"", "FamilyInfo/UILbl_Ad label=\"每晚八点活动\"");
 
             run.Do("click UIBtn_ClickItem");
@@ -250,15 +260,16 @@ public class HallWindowTests
     [Fact]
     public void ExitChangesAccountThenQuits()
     {
-        using (Run run = Open("UIBtn_Exit", "UIExit/UIBtn_ChangeAccount"))
+        using (Run run = Open("UIBtn_Exit", "Hall_Exit/UIBtn_ChangeAccount", "Hall_Exit/UIBtn_Close"))
         {
             run.Do("click UIBtn_ChangeAccount");
             Assert.DoesNotContain("Hall_Group", run.WaitFor("Team_Welcome/UIBtn_Welcome_Login"));
 
             run.Login("alice", "pass123");
             run.Do("click UIBtn_Exit");
-            run.WaitFor("UIExit/UIBtn_Exit");
-            run.Do("click UIExit/UIBtn_Exit");
+            run.WaitFor("Hall_Exit/UIBtn_Exit");
+            run.Do("wait 0.2");
+            run.Do("click Hall_Exit/UIBtn_Exit");
             run.Do("wait 0.1");
             Assert.Equal("the program has quit", run.Show());
             Assert.Contains("Application.Quit", run.Log);

@@ -167,7 +167,11 @@ public class LoginTests
         {
             run.Login("alice", "pass123");
             run.Do("click UIBtn_Account");
-            run.WaitFor("UIAccount/UILbl_NickName label=\"Alice\"");
+            run.WaitFor("Hall_Account/UILbl_NickName label=\"Alice\"");
+            run.Do("click Hall_Account/UIBtn_BackClose");
+            run.WaitGone("Hall_Account");
+            run.Do("click UIBtn_Account");
+            run.WaitFor("Hall_Account/UILbl_NickName label=\"Alice\"");
 
             run.Do("click UIBtn_ChangeID");
 
