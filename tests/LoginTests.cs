@@ -167,12 +167,28 @@ public class LoginTests
         {
             run.Login("alice", "pass123");
             run.Do("click UIBtn_Account");
-            run.WaitFor("UIAccount/UILbl_NickName label=\"Alice\"");
+            run.WaitFor("Hall_Account/UILbl_NickName label=\"Alice\"");
+            run.Do("click Hall_Account/UIBtn_BackClose");
+            run.WaitGone("Hall_Account");
+            run.Do("click UIBtn_Account");
+            run.WaitFor("Hall_Account/UILbl_NickName label=\"Alice\"");
 
             run.Do("click UIBtn_ChangeID");
 
             string screen = run.WaitFor("Team_Welcome/UIBtn_Welcome_Login");
             Assert.DoesNotContain("Hall_Group", screen);
+        }
+    }
+
+    /// <summary>Z sends the heartbeat on a timer; the client's heartbeat and its answers are not answered back.</summary>
+    [Fact]
+    public void ZTakesTheClientsHeartbeatWithoutAnsweringIt()
+    {
+        using (Run run = new Run())
+        {
+            run.Login("alice", "pass123");
+            run.Do("wait 1");
+            Assert.InRange(run.Server.Received("Z", 1, 1).Count, 1, 3);
         }
     }
 }
