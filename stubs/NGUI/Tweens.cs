@@ -98,3 +98,14 @@ public class UIGrid : MonoBehaviour
 public class UITable : UIGrid
 {
 }
+
+public class TweenScale : UITweener
+{
+    public Vector3 from = Vector3.one;
+    public Vector3 to = Vector3.one;
+
+    protected override void OnUpdate(float factor)
+    {
+        transform.localScale = Vector3.Lerp(from, to, factor);
+    }
+}

@@ -25,6 +25,7 @@ public class UIWidget : MonoBehaviour
 
 public class UILabel : UIWidget
 {
+    [SerializeField]
     private string mText = string.Empty;
 
     public string text
@@ -73,6 +74,24 @@ public class UIButton : MonoBehaviour
             current = this;
             EventDelegate.Execute(onClick);
             current = null;
+        }
+    }
+
+    public string hoverSprite;
+    private string mNormalSprite;
+
+    /// <summary>The sprite of the normal state: the button's own UISprite shows it.</summary>
+    public string normalSprite
+    {
+        get { return mNormalSprite; }
+        set
+        {
+            mNormalSprite = value;
+            UISprite sprite = GetComponent<UISprite>();
+            if (sprite != null)
+            {
+                sprite.spriteName = value;
+            }
         }
     }
 }
@@ -275,6 +294,90 @@ public class UIButtonMessage : MonoBehaviour
         if (enabled && !string.IsNullOrEmpty(functionName))
         {
             (target != null ? target : gameObject).SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
+        }
+    }
+}
+
+/// <summary>
+/// A drop-down list: a click opens it, its items as labels under a child "Drop-down List", each named after its text;
+/// a click on an item selects it (value, whose onChange runs while isOpen holds) and closes the list. Setting value
+/// from code runs onChange too, with isOpen false. A disabled list does not open.
+/// </summary>
+public class UIPopupList : MonoBehaviour
+{
+    public static UIPopupList current;
+
+    public List<string> items = new List<string>();
+    public List<EventDelegate> onChange = new List<EventDelegate>();
+
+    private string mSelectedItem;
+    private GameObject mChild;
+
+    public static bool isOpen
+    {
+        get { return current != null && current.mChild != null; }
+    }
+
+    public string value
+    {
+        get { return mSelectedItem; }
+        set
+        {
+            if (mSelectedItem != value)
+            {
+                mSelectedItem = value;
+                UIPopupList old = current;
+                current = this;
+                EventDelegate.Execute(onChange);
+                current = old;
+            }
+        }
+    }
+
+    public void Clear()
+    {
+        items.Clear();
+    }
+
+    public void AddItem(string text)
+    {
+        items.Add(text);
+    }
+
+    private void OnClick()
+    {
+        if (mChild != null)
+        {
+            Close();
+        }
+        else if (enabled && items.Count > 0)
+        {
+            mChild = new GameObject("Drop-down List");
+            mChild.transform.parent = transform;
+            foreach (string item in items)
+            {
+                GameObject label = new GameObject(item);
+                label.transform.parent = mChild.transform;
+                label.AddComponent<UILabel>().text = item;
+                label.AddComponent<Item>().list = this;
+            }
+        }
+    }
+
+    private void Close()
+    {
+        Destroy(mChild);
+        mChild = null;
+    }
+
+    private class Item : MonoBehaviour
+    {
+        public UIPopupList list;
+
+        private void OnClick()
+        {
+            list.value = name;
+            list.Close();
         }
     }
 }

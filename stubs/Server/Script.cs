@@ -20,6 +20,9 @@
 // Rules are tried in file order; the first whose trigger and conditions hold answers. A message that no rule
 // matches is logged and not answered. A rule with nothing after ':' matches and sends nothing.
 //
+// Replies may come in turns, "<replies> | <replies> | ...": each match sends the next turn's replies, the first
+// turn again after the last (a scripted sequence, e.g. the spins of a game's free games).
+//
 // A TCP reply is "<main> <assistant> <handle> [<item> + <item> + ...]": a NetMessageHead with these ids and
 // handle code, and a body of the items in order. An item is
 //   <Struct> [<field>=<value> ...]               the struct packed by DataParse; fields not given stay zero
@@ -34,7 +37,7 @@
 //                                                byte (0x0100007F); into a byte[]: the text
 //   alice, "Alice Smith"                         text, bare or "quoted" (\" and \\ inside quotes); into a
 //                                                byte[] field: UTF-8, NUL-padded (or cut) to the field's length
-//   1,2,3                                        into a number array: its first elements
+//   1,2,3                                        into a number array, a byte array too: its first elements
 //   $field, $a.b[2]                              that field of the request struct (message rules with a struct)
 //   @Z, @web                                     the actual port of that kind
 //
@@ -89,10 +92,21 @@ namespace StandIn
         public double Seconds;
         public Type Struct;
         public List<Assignment> Conditions = new List<Assignment>();
-        public List<Reply> Replies = new List<Reply>();
+        public List<List<Reply>> Turns = new List<List<Reply>>();
         public string WebPath;
         public string WebText;
         public string WebFile;
+
+        private int turn;
+
+        /// <summary>The replies of this match: each match takes the next turn, the first again after the last.</summary>
+        public List<Reply> NextReplies()
+        {
+            lock (Turns)
+            {
+                return Turns[turn++ % Turns.Count];
+            }
+        }
     }
 
     public class Script
@@ -198,12 +212,17 @@ namespace StandIn
             }
             if (rule.Trigger != "web")
             {
-                foreach (string text in SplitOutsideQuotes(rest, ';'))
+                foreach (string turn in SplitOutsideQuotes(rest, '|'))
                 {
-                    if (text.Trim().Length > 0)
+                    List<Reply> replies = new List<Reply>();
+                    foreach (string text in SplitOutsideQuotes(turn, ';'))
                     {
-                        rule.Replies.Add(ParseReply(Tokens(text)));
+                        if (text.Trim().Length > 0)
+                        {
+                            replies.Add(ParseReply(Tokens(text)));
+                        }
                     }
+                    rule.Turns.Add(replies);
                 }
             }
             Rules.Add(rule);

@@ -393,7 +393,7 @@ namespace StandIn
         /// </summary>
         private void Answer(NetworkStream stream, Rule rule, Context context)
         {
-            foreach (Reply reply in rule.Replies)
+            foreach (Reply reply in rule.NextReplies())
             {
                 byte[] bytes;
                 try

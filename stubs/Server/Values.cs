@@ -220,7 +220,7 @@ namespace StandIn
                         array.SetValue(Convert(from.GetValue(i), element, array.GetValue(i)), i);
                     }
                 }
-                else if (element == typeof(byte) || element == typeof(sbyte))
+                else if ((element == typeof(byte) || element == typeof(sbyte)) && !IsNumberList(value))
                 {
                     byte[] text = Encoding.UTF8.GetBytes(value.ToString());
                     Buffer.BlockCopy(text, 0, array, 0, Math.Min(text.Length, array.Length));
@@ -270,6 +270,15 @@ namespace StandIn
                         default: return number;
                     }
             }
+        }
+
+        /// <summary>
+        /// Numbers separated by commas (1,2,3), which fill a byte array as numbers rather than as text.
+        /// </summary>
+        private static bool IsNumberList(object value)
+        {
+            string text = value as string;
+            return text != null && text.Contains(",") && text.Split(',').All(part => Regex.IsMatch(part.Trim(), "^(-?[0-9]+|0[xX][0-9a-fA-F]+)$"));
         }
 
         private static long ToLong(object value)

@@ -68,6 +68,16 @@ namespace UnityEngine
         {
             get { return 640; }
         }
+
+        public static Resolution currentResolution
+        {
+            get { return new Resolution { width = width, height = height }; }
+        }
+
+        /// <summary>The stand-in's screen keeps its size.</summary>
+        public static void SetResolution(int width, int height, bool fullscreen)
+        {
+        }
     }
 
     public static class SystemInfo
@@ -76,5 +86,11 @@ namespace UnityEngine
         {
             get { return "standin-device-0001"; }
         }
+    }
+
+    public struct Resolution
+    {
+        public int width;
+        public int height;
     }
 }

@@ -99,6 +99,11 @@ namespace UnityEngine
         {
             go.SendMessage(methodName, value, options);
         }
+
+        public ParticleSystem particleSystem
+        {
+            get { return go.GetComponent<ParticleSystem>(); }
+        }
     }
 
     public class Behaviour : Component

@@ -85,4 +85,21 @@ namespace UnityEngine
         PageUp = 280,
         PageDown = 281
     }
+
+    /// <summary>The GUI event being handled: Unity sets it only during OnGUI, which the stand-in never calls.</summary>
+    public class Event
+    {
+        public EventType type;
+        public KeyCode keyCode;
+
+        public static Event current
+        {
+            get { return null; }
+        }
+    }
+
+    public enum EventType
+    {
+        KeyUp = 5
+    }
 }

@@ -7,7 +7,7 @@
 //   scene <name> | resource <path> | bundle <path>
 //   [!]<object path>[: <Class>[(<field>=<value>,...)] ...]      ! = the object is stored inactive
 // A value is an array field's length, a number or true/false for such a field, a text for a text field, or the path of an
-// object of the entry that an object field refers to (as the editor wired it).
+// object of the entry that an object field refers to (as the editor wired it); a list of texts is written a|b|c.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -251,6 +251,10 @@ namespace StandIn
                 else if (given != null && type == typeof(string))
                 {
                     field.SetValue(component, given);
+                }
+                else if (given != null && type == typeof(List<string>))
+                {
+                    field.SetValue(component, given.Split('|').ToList());
                 }
                 else if (given != null && !type.IsArray)
                 {
