@@ -296,6 +296,7 @@ namespace Game_12200100
 		ASS_PLAYER_CANCEL_NOTE = 59,// 取消下注
 		ASS_SUPPER_APPLY = 60, //神秘奖：大小玛利
 		ASS_SECOND_PRIZE = 62, //开奖号码
+		ASS_SEND_ALL_NOTEINFO = ASS_USER_NOTEINFO, //所有人的下注
 
 	}
 
@@ -662,6 +663,8 @@ namespace Game_12200100
 		STATE_ACCONT,				// 结算状态
 		STATE_WAIT,					// 等待
 		STATE_MAX,
+		STATE_XIAZHU = STATE_NOTE,	// 下注状态
+		STATE_ACCOUNT = STATE_ACCONT,	// 结算状态
 	}
 
 	public enum GameState1

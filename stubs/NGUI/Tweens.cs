@@ -5,7 +5,14 @@ using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
 {
+    /// <summary>The easing of the factor; only Linear is used.</summary>
+    public enum Method
+    {
+        Linear,
+    }
+
     public float duration = 1f;
+    public Method method = Method.Linear;
     public List<EventDelegate> onFinished = new List<EventDelegate>();
 
     private float mFactor;
@@ -38,6 +45,16 @@ public abstract class UITweener : MonoBehaviour
     {
         EventDelegate.Set(onFinished, callback);
     }
+
+    /// <summary>The tween of this kind on the object (added if none), restarted from the beginning with this duration.</summary>
+    public static T Begin<T>(GameObject go, float duration) where T : UITweener
+    {
+        T tween = go.GetComponent<T>() ?? go.AddComponent<T>();
+        tween.duration = duration;
+        tween.mFactor = 0f;
+        tween.enabled = true;
+        return tween;
+    }
 }
 
 public class TweenAlpha : UITweener
@@ -59,6 +76,15 @@ public class TweenPosition : UITweener
 {
     public Vector3 from;
     public Vector3 to;
+
+    /// <summary>Moves the object from where it is to pos over duration.</summary>
+    public static TweenPosition Begin(GameObject go, float duration, Vector3 pos)
+    {
+        TweenPosition tween = Begin<TweenPosition>(go, duration);
+        tween.from = go.transform.localPosition;
+        tween.to = pos;
+        return tween;
+    }
 
     protected override void OnUpdate(float factor)
     {
@@ -97,4 +123,29 @@ public class UIGrid : MonoBehaviour
 
 public class UITable : UIGrid
 {
+}
+
+public class TweenRotation : UITweener
+{
+    public Quaternion from = Quaternion.identity;
+    public Quaternion to = Quaternion.identity;
+
+    /// <summary>Turns the object from its rotation to rot over duration.</summary>
+    public static TweenRotation Begin(GameObject go, float duration, Quaternion rot)
+    {
+        TweenRotation tween = Begin<TweenRotation>(go, duration);
+        tween.from = go.transform.localRotation;
+        tween.to = rot;
+        return tween;
+    }
+
+    /// <summary>The normalized blend of the two rotations, along the shorter way.</summary>
+    protected override void OnUpdate(float factor)
+    {
+        float sign = from.x * to.x + from.y * to.y + from.z * to.z + from.w * to.w < 0f ? -1f : 1f;
+        Quaternion q = new Quaternion(from.x + (sign * to.x - from.x) * factor, from.y + (sign * to.y - from.y) * factor,
+            from.z + (sign * to.z - from.z) * factor, from.w + (sign * to.w - from.w) * factor);
+        float length = (float)System.Math.Sqrt(q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w);
+        transform.localRotation = new Quaternion(q.x / length, q.y / length, q.z / length, q.w / length);
+    }
 }

@@ -56,6 +56,7 @@ public class UIButton : MonoBehaviour
 
     public List<EventDelegate> onClick = new List<EventDelegate>();
     public bool isEnabled = true;
+    public string normalSprite = string.Empty;
 
     private GameObject mTweenTarget;
 

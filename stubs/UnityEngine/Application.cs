@@ -68,6 +68,15 @@ namespace UnityEngine
         {
             get { return 640; }
         }
+
+        /// <summary>Seconds without input before the screen dims (SleepTimeout.NeverSleep: never); kept only.</summary>
+        public static int sleepTimeout = SleepTimeout.SystemSetting;
+    }
+
+    public static class SleepTimeout
+    {
+        public const int NeverSleep = -1;
+        public const int SystemSetting = -2;
     }
 
     public static class SystemInfo

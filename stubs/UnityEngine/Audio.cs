@@ -1,4 +1,5 @@
-// Stand-in for Unity's AudioSource: it keeps its state (clip, volume, playing) and makes no sound.
+// Stand-in for Unity's AudioSource: it keeps its state (clip, volume, playing) and makes no sound; the
+// AudioListener hears nothing.
 namespace UnityEngine
 {
     public class AudioSource : Behaviour
@@ -27,5 +28,9 @@ namespace UnityEngine
         public void PlayOneShot(AudioClip clip)
         {
         }
+    }
+
+    public class AudioListener : Behaviour
+    {
     }
 }

@@ -80,6 +80,12 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>Unity 4's name of Destroy.</summary>
+        public static void DestroyObject(Object obj)
+        {
+            Destroy(obj);
+        }
+
         public static void DestroyImmediate(Object obj)
         {
             if (!IsNull(obj))

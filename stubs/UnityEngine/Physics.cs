@@ -66,6 +66,15 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
+        /// <summary>Half the view's height in world units, and its width over height; kept only, nothing is drawn.</summary>
+        public float orthographicSize = 1f;
+        public float aspect = Screen.width / (float)Screen.height;
+
+        public void ResetAspect()
+        {
+            aspect = Screen.width / (float)Screen.height;
+        }
+
         /// <summary>A ray into the screen from a screen point, the screen's centre at the camera.</summary>
         public Ray ScreenPointToRay(Vector3 position)
         {

@@ -32,6 +32,7 @@ public enum MAIN_MSG_TYPE	  // 主消息枚举
     MDM_GP_GAME_NET_CUT_INFO = 16777266,        //游戏异常断线网络消息
     MDM_GP_PHONE_SPECIAL = 16777267,                    //手机消息；
     MDM_GP_FAMILY_GROUP_MSG = 16777264,                    //家族消息；
+    IPC_MAIN_GAMEMASSAGE = MDM_GM_GAME_NOTIFY,          //游戏消息
 };
 
 /// <summary>

@@ -112,7 +112,7 @@ namespace Game_12200100
         /// </summary>
         void Start()
         {
-            facade = GameFacade.Instance;
+            facade = GameFacade.Instance as GameFacade;
             facade.RegisterMediator(new SprizeResultMediator(this));
 
             ResLoad();

@@ -1,0 +1,51 @@
+using System;
+using System.Collections;
+using UnityEngine;
+
+/// <summary>
+/// 游戏里常用的提示框、提示文字、销毁和延时
+/// </summary>
+public class CommonMonoMgr
+{
+    private static CommonMonoMgr instance;
+
+    public static CommonMonoMgr Instance
+    {
+        get
+        {
+            if (instance == null)
+            {
+                instance = new CommonMonoMgr();
+            }
+            return instance;
+        }
+    }
+
+    /// <summary>
+    /// 对话框，closeTime 秒后自动关闭(0 不关闭)
+    /// </summary>
+    public void ShowBoxMsg(string msg, NGUIButtonEvent.ButtonEvent confirmEvent, bool isOnlyConfirm, float closeTime)
+    {
+        Loading.Instance.ShowBoxMsg(msg, confirmEvent, isOnlyConfirm);
+        if (closeTime > 0)
+        {
+            Loading.Instance.Invoke("HideBoxMsg", closeTime);
+        }
+    }
+
+    public void ShowNoteMsg(string msg, float time)
+    {
+        Loading.Instance.ShowNoteMsg(msg);
+    }
+
+    public void DestroyGameObject(GameObject go)
+    {
+        Loading.Instance.DestroyGameObject(go);
+    }
+
+    public IEnumerator DelayToAction(Action action, float delay)
+    {
+        yield return new WaitForSeconds(delay);
+        action();
+    }
+}
