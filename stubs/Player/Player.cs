@@ -1,8 +1,9 @@
 // The stand-in for the host's part of Unity's player: it loads scene 0 and runs frames at a steady rate, in
 // real time, while it takes typed commands, one a line:
 //   show [path]        the active objects under path, with each UILabel's text, UISprite's name, UIInput's,
-//                      UIToggle's and UISlider's value (the stand-in for the screen)
-//   click path         NGUI's press, release and click on that object
+//                      UIToggle's and UISlider's value, and a scrolled UIPanel's offset (the stand-in for the screen)
+//   click path         NGUI's press, release and click on that object (the left mouse button)
+//   rclick path        the same with the right mouse button
 //   type path text     the UIInput's value
 //   key KeyCode        a key pressed for one frame
 //   mouse x y          the mouse position
@@ -143,7 +144,9 @@ namespace StandIn
                     case "show":
                         return Show(words.Length > 1 ? command.Line.Substring(5).Trim() : null);
                     case "click":
-                        return Click(Find(command.Line.Substring(6).Trim()));
+                        return Click(Find(command.Line.Substring(6).Trim()), 0);
+                    case "rclick":
+                        return Click(Find(command.Line.Substring(7).Trim()), 1);
                     case "type":
                         Find(words[1]).GetComponent<UIInput>().value = words.Length > 2 ? words[2] : string.Empty;
                         return string.Empty;
@@ -244,16 +247,22 @@ namespace StandIn
                     {
                         screen.Append(" value=" + ((UIProgressBar)component).value.ToString("0.##", CultureInfo.InvariantCulture));
                     }
+                    else if (component is UIPanel && ((UIPanel)component).clipOffset != Vector2.zero)
+                    {
+                        Vector2 offset = ((UIPanel)component).clipOffset;
+                        screen.Append(" offset=" + offset.x.ToString("0.#", CultureInfo.InvariantCulture) + "," + offset.y.ToString("0.#", CultureInfo.InvariantCulture));
+                    }
                 }
                 screen.AppendLine();
             }
             return screen.ToString().TrimEnd();
         }
 
-        private static string Click(GameObject target)
+        /// <summary>The press with the button down, then the release and the click with the button up that frame.</summary>
+        private static string Click(GameObject target, int button)
         {
-            Engine.ReleaseMouseButton(0, Input.mousePosition);
             target.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+            Engine.ReleaseMouseButton(button, Input.mousePosition);
             target.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
             target.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
             return string.Empty;

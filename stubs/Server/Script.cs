@@ -14,6 +14,11 @@
 //   <kind> connect                               a client connected (only the first such rule of a kind answers)
 //   <kind> every <seconds>                       a timer for each open connection (every such rule runs;
 //                                                seconds may have a fraction; it stops when the connection closes)
+//   <kind> every <seconds> [at <seconds>] [after <main> <assistant>] [until <main> <assistant>]
+//                                                the same, first run 'at' seconds from its start instead of one
+//                                                period; 'after': it starts (again) when that message comes, not
+//                                                on connection; 'until': it stops when that message comes. Rules
+//                                                with one period and different 'at's make a loop of states
 //   <kind> <main> <assistant> [<Struct> [<field>=<value> ...]]
 //                                                a message with these ids; with a struct, the request body is
 //                                                parsed as that struct and each field=value must hold
@@ -87,6 +92,9 @@ namespace StandIn
         public uint Main;
         public uint Assistant;
         public double Seconds;
+        public double At = -1;              // every: the first run's delay; -1 = one period
+        public uint[] After;                // every: the message that starts it (null: the connection)
+        public uint[] Until;                // every: the message that stops it
         public Type Struct;
         public List<Assignment> Conditions = new List<Assignment>();
         public List<Reply> Replies = new List<Reply>();
@@ -168,13 +176,36 @@ namespace StandIn
             {
                 rule.Trigger = "connect";
             }
-            else if (head[1] == "every" && head.Count == 3)
+            else if (head[1] == "every" && head.Count >= 3)
             {
                 rule.Trigger = "every";
                 rule.Seconds = double.Parse(head[2], CultureInfo.InvariantCulture);
                 if (rule.Seconds <= 0)
                 {
                     throw new FormatException("'every' needs a positive number of seconds");
+                }
+                for (int i = 3; i < head.Count; i += head[i] == "at" ? 2 : 3)
+                {
+                    if (head[i] == "at" && i + 1 < head.Count)
+                    {
+                        rule.At = double.Parse(head[i + 1], CultureInfo.InvariantCulture);
+                    }
+                    else if ((head[i] == "after" || head[i] == "until") && i + 2 < head.Count)
+                    {
+                        uint[] message = { (uint)Values.ParseNumber(head[i + 1]), (uint)Values.ParseNumber(head[i + 2]) };
+                        if (head[i] == "after")
+                        {
+                            rule.After = message;
+                        }
+                        else
+                        {
+                            rule.Until = message;
+                        }
+                    }
+                    else
+                    {
+                        throw new FormatException("expected 'every <seconds> [at <seconds>] [after <main> <assistant>] [until <main> <assistant>]'");
+                    }
                 }
             }
             else

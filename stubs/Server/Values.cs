@@ -141,7 +141,7 @@ namespace StandIn
             foreach (string step in path.Split('.'))
             {
                 Match match = Step.Match(step);
-                box = box.GetType().GetField(match.Groups[1].Value, Instance).GetValue(box);
+                box = DataParse.GetField(box, box.GetType().GetField(match.Groups[1].Value, Instance));
                 if (match.Groups[2].Success)
                 {
                     box = ((Array)box).GetValue(int.Parse(match.Groups[2].Value));
@@ -161,7 +161,7 @@ namespace StandIn
             }
             Match match = Step.Match(steps[at]);
             FieldInfo field = type.GetField(match.Groups[1].Value, Instance);
-            object child = field.GetValue(current);
+            object child = DataParse.GetField(current, field);
             if (match.Groups[2].Success)
             {
                 Array array = (Array)child;
@@ -174,7 +174,7 @@ namespace StandIn
             }
             else
             {
-                field.SetValue(current, Set(child, field.FieldType, steps, at + 1, value));
+                return DataParse.SetField(current, field, Set(child, field.FieldType, steps, at + 1, value));
             }
             return current;
         }

@@ -6,7 +6,7 @@
 //   # a comment
 //   scene <name> | resource <path> | bundle <path>
 //   [!]<object path>[: <Class>[(<field>=<value>,...)] ...]      ! = the object is stored inactive
-// A value is an array field's length, a number or true/false for such a field, a text for a text field, or the path of an
+// A value is an array's or list's length, a number or true/false for such a field, a text for a text field, or the path of an
 // object of the entry that an object field refers to (as the editor wired it).
 using System;
 using System.Collections;
@@ -233,7 +233,7 @@ namespace StandIn
         /// gets, in this order: a descendant named after the field; the component's own object or an ancestor
         /// that carries the class; the one object of a manager class (a class with a static Instance); else a
         /// blank child named after the field, carrying that component (a blank asset for art types). The
-        /// elements of an object array are named field_0, field_1, ... Strings, arrays and lists are never
+        /// elements of an object array or list are named field_0, field_1, ... Strings, arrays and lists are never
         /// null, as in Unity. A [HideInInspector] field was never wired in the editor: it is left as it is.
         /// </summary>
         private static void Fill(Component component, Dictionary<string, string> values, Dictionary<string, GameObject> byPath, List<GameObject> roots, List<KeyValuePair<Component, Dictionary<string, string>>> built)
@@ -252,7 +252,7 @@ namespace StandIn
                 {
                     field.SetValue(component, given);
                 }
-                else if (given != null && !type.IsArray)
+                else if (given != null && !type.IsArray && !IsList(type))
                 {
                     GameObject referred = byPath[given];
                     field.SetValue(component, type == typeof(GameObject) ? (object)referred : type == typeof(Transform) ? referred.transform : referred.GetComponent(type));
@@ -285,15 +285,26 @@ namespace StandIn
                         }
                     }
                 }
-                else if (value == null && type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+                else if (IsList(type) && (value == null || given != null))
                 {
-                    field.SetValue(component, Activator.CreateInstance(type));
+                    IList list = (IList)Activator.CreateInstance(type);
+                    Type element = type.GetGenericArguments()[0];
+                    for (int i = 0; given != null && i < int.Parse(given); i++)
+                    {
+                        list.Add(typeof(Object).IsAssignableFrom(element) ? Resolve(component, field.Name + "_" + i, element, roots, built) : null);
+                    }
+                    field.SetValue(component, list);
                 }
                 else if (typeof(Object).IsAssignableFrom(type) && (value as Object) == null)
                 {
                     field.SetValue(component, Resolve(component, field.Name, type, roots, built));
                 }
             }
+        }
+
+        private static bool IsList(Type type)
+        {
+            return type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>);
         }
 
         private static Object Resolve(Component owner, string name, Type type, List<GameObject> roots, List<KeyValuePair<Component, Dictionary<string, string>>> built)

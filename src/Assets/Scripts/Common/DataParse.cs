@@ -10,6 +10,8 @@ using System.Runtime.InteropServices;
 /// 网络结构体与字节流互转。
 /// 字段按声明顺序紧密排列(不补齐)，小端；数组长度取 MyType(或 MarshalAs 的 SizeConst)；嵌套结构体内联。
 /// 数据不足结构体长度时，有多少读多少，其余字段为 0。
+/// 没有数组、没有补齐的结构体(如 Pack = 1 的 byte 加 int)，字段可能不对齐：反射读写不对齐的字段在 ARM64 上会使进程崩溃，
+/// 这样的结构体整块按内存拷贝，它的字段用 GetField / SetField 读写。
 /// </summary>
 public static class DataParse
 {
@@ -28,6 +30,8 @@ public static class DataParse
 
     private static readonly ConcurrentDictionary<Type, int> Sizes = new ConcurrentDictionary<Type, int>();
 
+    private static readonly ConcurrentDictionary<Type, bool> Packed = new ConcurrentDictionary<Type, bool>();
+
     public static int GetStructLength<T>()
     {
         return SizeOf(typeof(T));
@@ -35,9 +39,14 @@ public static class DataParse
 
     public static byte[] StructToBytes<T>(T t)
     {
-        byte[] buffer = new byte[SizeOf(typeof(T))];
+        return StructToBytes(t, typeof(T));
+    }
+
+    private static byte[] StructToBytes(object value, Type type)
+    {
+        byte[] buffer = new byte[SizeOf(type)];
         int offset = 0;
-        Write(buffer, ref offset, typeof(T), t);
+        Write(buffer, ref offset, type, value);
         return buffer;
     }
 
@@ -52,6 +61,35 @@ public static class DataParse
         Buffer.BlockCopy(data, 0, buffer, 0, Math.Min(data.Length, buffer.Length));
         int offset = 0;
         return Read(buffer, ref offset, type);
+    }
+
+    /// <summary>
+    /// 结构体(装箱)一个字段的值
+    /// </summary>
+    public static object GetField(object box, FieldInfo field)
+    {
+        if (!IsPacked(box.GetType()))
+        {
+            return field.GetValue(box);
+        }
+        int offset = OffsetOf(field);
+        return Read(StructToBytes(box, box.GetType()), ref offset, field.FieldType);
+    }
+
+    /// <summary>
+    /// 设置结构体(装箱)一个字段的值，返回设置后的结构体
+    /// </summary>
+    public static object SetField(object box, FieldInfo field, object value)
+    {
+        if (!IsPacked(box.GetType()))
+        {
+            field.SetValue(box, value);
+            return box;
+        }
+        byte[] bytes = StructToBytes(box, box.GetType());
+        int offset = OffsetOf(field);
+        Write(bytes, ref offset, field.FieldType, value);
+        return BytesToStruct(bytes, box.GetType());
     }
 
     /// <summary>
@@ -105,6 +143,50 @@ public static class DataParse
         return marshalAs != null ? marshalAs.SizeConst : 0;
     }
 
+    /// <summary>
+    /// 没有数组、引用、bool、char，且按 Marshal 的排列也没有补齐：内存中的排列就是网络上的排列
+    /// </summary>
+    private static bool IsPacked(Type type)
+    {
+        return Packed.GetOrAdd(type, t => t.IsValueType && !t.IsEnum && PrimitiveSize(t) == 0 && IsBlittable(t) && Marshal.SizeOf(t) == SizeOf(t));
+    }
+
+    private static bool IsBlittable(Type type)
+    {
+        if (type == typeof(bool) || type == typeof(char))
+        {
+            return false;
+        }
+        return PrimitiveSize(type) > 0 || (type.IsValueType && LayoutOf(type).All(f => f.Count < 0 && IsBlittable(f.Field.FieldType)));
+    }
+
+    private static int OffsetOf(FieldInfo field)
+    {
+        return LayoutOf(field.DeclaringType).TakeWhile(f => f.Field != field).Sum(f => f.Count < 0 ? SizeOf(f.Field.FieldType) : f.Count * SizeOf(f.Field.FieldType.GetElementType()));
+    }
+
+    /// <summary>
+    /// 无补齐的结构体与字节整块拷贝
+    /// </summary>
+    private static object CopyPacked(byte[] data, int offset, Type type, object value)
+    {
+        GCHandle handle = GCHandle.Alloc(data, GCHandleType.Pinned);
+        try
+        {
+            IntPtr at = handle.AddrOfPinnedObject() + offset;
+            if (value == null)
+            {
+                return Marshal.PtrToStructure(at, type);
+            }
+            Marshal.StructureToPtr(value, at, false);
+            return value;
+        }
+        finally
+        {
+            handle.Free();
+        }
+    }
+
     private static int SizeOf(Type type)
     {
         return Sizes.GetOrAdd(type, t =>
@@ -155,6 +237,12 @@ public static class DataParse
             offset += PrimitiveSize(type);
             return type.IsEnum ? Enum.ToObject(type, value) : value;
         }
+        if (IsPacked(type))
+        {
+            object packed = CopyPacked(data, offset, type, null);
+            offset += SizeOf(type);
+            return packed;
+        }
         object result = Activator.CreateInstance(type);
         foreach (FieldLayout layout in LayoutOf(type))
         {
@@ -200,6 +288,12 @@ public static class DataParse
         {
             WritePrimitive(new Span<byte>(buffer, offset, size), Type.GetTypeCode(type), value);
             offset += size;
+            return;
+        }
+        if (IsPacked(type))
+        {
+            CopyPacked(buffer, offset, type, value);
+            offset += SizeOf(type);
             return;
         }
         foreach (FieldLayout layout in LayoutOf(type))

@@ -5,6 +5,7 @@ namespace Game_12200100
 {
     /// <summary>
     /// 游戏数据：状态、倍率、筹码、自己的下注、开奖记录；解析服务器对下注、续押、取消下注的回复
+    /// (自己是大厅的玩家 global::CommonBase._MyUserInfo)
     /// </summary>
     public class GameMainMgr_12200100
     {
@@ -65,7 +66,7 @@ namespace Game_12200100
         public void NoteMoney(byte[] data)
         {
             NoteMoneyData msg = DataParse.BytesToStruct<NoteMoneyData>(data);
-            if (msg.nDeskStation != CommonBase._MyUserInfo.iDeskStation)
+            if (msg.nDeskStation != global::CommonBase._MyUserInfo.iDeskStation)
             {
                 return;
             }
@@ -79,7 +80,7 @@ namespace Game_12200100
         public void ContinueNote(byte[] data)
         {
             ContinueNoteTag msg = DataParse.BytesToStruct<ContinueNoteTag>(data);
-            if (msg.nDeskStation != CommonBase._MyUserInfo.iDeskStation)
+            if (msg.nDeskStation != global::CommonBase._MyUserInfo.iDeskStation)
             {
                 return;
             }
@@ -98,7 +99,7 @@ namespace Game_12200100
         public void CancelAllNote(byte[] data)
         {
             CancelAllNoteTag msg = DataParse.BytesToStruct<CancelAllNoteTag>(data);
-            if (msg.nDeskStation != CommonBase._MyUserInfo.iDeskStation)
+            if (msg.nDeskStation != global::CommonBase._MyUserInfo.iDeskStation)
             {
                 return;
             }
