@@ -128,4 +128,19 @@ public class DataParseTests
         Assert.Equal(3u, DataParse.BytesToStruct<NetMessageHead>(head).dwAssistantID);
         Assert.Equal(Bytes(7, 8, 9), body);
     }
+
+    [Fact]
+    public void APackedStructWithAnUnalignedIntIsCopiedWholeAndItsFieldsSetThroughItsBytes()
+    {
+        byte[] wire = Bytes(2, 0x88, 0x13, 0, 0);             // iState 2, Tick 5000 at offset 1
+        System.Reflection.FieldInfo tick = typeof(Game_12200100.GameStateUpdate).GetField("Tick");
+
+        Game_12200100.GameStateUpdate update = DataParse.BytesToStruct<Game_12200100.GameStateUpdate>(wire);
+        object changed = DataParse.SetField(update, tick, 3000);
+
+        Assert.Equal(5000, update.Tick);
+        Assert.Equal(wire, DataParse.StructToBytes(update));
+        Assert.Equal(3000, DataParse.GetField(changed, tick));
+        Assert.Equal(2, ((Game_12200100.GameStateUpdate)changed).iState);
+    }
 }
