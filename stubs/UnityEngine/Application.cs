@@ -78,6 +78,15 @@ namespace UnityEngine
         public static void SetResolution(int width, int height, bool fullscreen)
         {
         }
+
+        /// <summary>Seconds without input before the screen dims (SleepTimeout.NeverSleep: never); kept only.</summary>
+        public static int sleepTimeout = SleepTimeout.SystemSetting;
+    }
+
+    public static class SleepTimeout
+    {
+        public const int NeverSleep = -1;
+        public const int SystemSetting = -2;
     }
 
     public static class SystemInfo
