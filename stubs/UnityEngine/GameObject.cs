@@ -11,6 +11,7 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         internal bool dontDestroyOnLoad;
         internal bool isAsset;
+        internal Type artType;              // a bundle's art asset (the scene table names its type), not a prefab
         private bool activeSelfValue = true;
         private readonly Transform transformValue;
 

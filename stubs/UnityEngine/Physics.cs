@@ -1,6 +1,7 @@
-// Stand-in for Unity's physics, plainly: a collider's bounds are a unit box scaled by its transform;
-// OnTriggerEnter goes to both objects when two enabled colliders on active objects (one with a Rigidbody)
-// first overlap; Physics.Raycast tests the same bounds. Nothing moves by physics.
+// Stand-in for Unity's physics, plainly: a collider's bounds are its box (a unit box, or a BoxCollider's size)
+// scaled by its transform, around its position; OnTriggerEnter goes to both objects when two enabled colliders on
+// active objects (one with a Rigidbody) first overlap on the screen's plane (x and y: z only orders NGUI's layers);
+// Physics.Raycast tests the same bounds. Nothing moves by physics.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -31,14 +32,25 @@ namespace UnityEngine
         {
             get
             {
-                Vector3 scale = transform.lossyScale;
+                Vector3 scale = Vector3.Scale(transform.lossyScale, Size);
                 return new Vector3(Math.Abs(scale.x), Math.Abs(scale.y), Math.Abs(scale.z)) * 0.5f;
             }
+        }
+
+        internal virtual Vector3 Size
+        {
+            get { return Vector3.one; }
         }
     }
 
     public class BoxCollider : Collider
     {
+        public Vector3 size = Vector3.one;
+
+        internal override Vector3 Size
+        {
+            get { return size; }
+        }
     }
 
     public class Rigidbody : Component
@@ -123,7 +135,7 @@ namespace UnityEngine
         private static bool Overlap(Collider a, Collider b)
         {
             Vector3 aMin = a.Min, aMax = a.Max, bMin = b.Min, bMax = b.Max;
-            return aMin.x <= bMax.x && bMin.x <= aMax.x && aMin.y <= bMax.y && bMin.y <= aMax.y && aMin.z <= bMax.z && bMin.z <= aMax.z;
+            return aMin.x <= bMax.x && bMin.x <= aMax.x && aMin.y <= bMax.y && bMin.y <= aMax.y;
         }
 
         private static List<Collider> Colliders()

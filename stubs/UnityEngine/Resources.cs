@@ -28,17 +28,22 @@ namespace UnityEngine
 
         public Object mainAsset
         {
-            get { return roots[0]; }
+            get { return Asset(roots[0]); }
         }
 
         public Object Load(string name)
         {
-            return Array.Find(roots, r => r.name == name) ?? roots[0];
+            return Asset(Array.Find(roots, r => r.name == name) ?? roots[0]);
+        }
+
+        private static Object Asset(GameObject root)
+        {
+            return root.artType != null ? Assets.Typed(root, root.artType) : root;
         }
 
         public Object Load(string name, Type type)
         {
-            return Assets.Typed(Load(name) as GameObject, type);
+            return Assets.Typed(Array.Find(roots, r => r.name == name) ?? roots[0], type);
         }
 
         public void Unload(bool unloadAllLoadedObjects)

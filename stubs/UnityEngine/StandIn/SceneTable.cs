@@ -6,8 +6,10 @@
 //   # a comment
 //   scene <name> | resource <path> | bundle <path>
 //   [!]<object path>[: <Class>[(<field>=<value>,...)] ...]      ! = the object is stored inactive
-// A value is an array field's length, a number or true/false for such a field, a text for a text field, or the path of an
-// object of the entry that an object field refers to (as the editor wired it).
+// A value is an array field's length, a number or true/false for such a field, a text for a text field, three numbers
+// "x y z" for a vector field (Euler angles for a rotation: a collider's size, a transform's scale or rotation), or the
+// path of an object of the entry that an object field refers to (as the editor wired it). A bundle's object whose class
+// is art (AnimationClip, AudioClip, Texture) is that asset, blank.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -145,6 +147,11 @@ namespace StandIn
                     foreach (KeyValuePair<string, Dictionary<string, string>> cls in line.Classes)
                     {
                         Type type = ResolveType(cls.Key);
+                        if (!typeof(Component).IsAssignableFrom(type))
+                        {
+                            go.artType = type;
+                            continue;
+                        }
                         Component component = type == typeof(Transform) ? go.transform : go.GetComponent(type) ?? go.AddComponent(type);
                         built.Add(new KeyValuePair<Component, Dictionary<string, string>>(component, cls.Value));
                     }
@@ -192,11 +199,11 @@ namespace StandIn
                     AssemblyLoadContext context = AssemblyLoadContext.GetLoadContext(typeof(Engine).Assembly);
                     IEnumerable<Type> all = new[] { typeof(Engine).Assembly, context.LoadFromAssemblyName(new AssemblyName("Assembly-CSharp")) }
                         .SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null); } })
-                        .Where(t => typeof(Component).IsAssignableFrom(t));
+                        .Where(t => typeof(Component).IsAssignableFrom(t) || (t.Assembly == typeof(Engine).Assembly && typeof(Object).IsAssignableFrom(t) && t != typeof(GameObject)));
                     type = all.FirstOrDefault(t => t.FullName == name) ?? all.FirstOrDefault(t => t.Name == name);
                     if (type == null)
                     {
-                        throw new InvalidDataException("Scene table: no component class " + name);
+                        throw new InvalidDataException("Scene table: no component or art class " + name);
                     }
                     types[name] = type;
                 }
@@ -204,7 +211,7 @@ namespace StandIn
             }
         }
 
-        /// <summary>The fields Unity serializes: public and not [NonSerialized], or [SerializeField].</summary>
+        /// <summary>The fields Unity serializes: public and not [NonSerialized], or [SerializeField]; an engine component's public fields.</summary>
         internal static IEnumerable<FieldInfo> SerializedFields(Type type)
         {
             for (Type t = type; t != null && t.Assembly != typeof(Object).Assembly; t = t.BaseType)
@@ -218,9 +225,9 @@ namespace StandIn
                     }
                 }
             }
-            if (type == typeof(Transform))
+            if (type.Assembly == typeof(Object).Assembly)
             {
-                foreach (FieldInfo field in typeof(Transform).GetFields(BindingFlags.Instance | BindingFlags.Public))
+                foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public))
                 {
                     yield return field;
                 }
@@ -251,6 +258,12 @@ namespace StandIn
                 else if (given != null && type == typeof(string))
                 {
                     field.SetValue(component, given);
+                }
+                else if (given != null && (type == typeof(Vector3) || type == typeof(Quaternion)))
+                {
+                    float[] v = given.Split(' ').Where(n => n.Length > 0).Select(n => float.Parse(n, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+                    Vector3 vector = new Vector3(v[0], v[1], v[2]);
+                    field.SetValue(component, type == typeof(Vector3) ? (object)vector : Quaternion.Euler(vector));
                 }
                 else if (given != null && !type.IsArray)
                 {
