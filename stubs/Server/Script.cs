@@ -14,6 +14,9 @@
 //   <kind> connect                               a client connected (only the first such rule of a kind answers)
 //   <kind> every <seconds>                       a timer for each open connection (every such rule runs;
 //                                                seconds may have a fraction; it stops when the connection closes)
+//   <kind> every <seconds> after <main> <assistant> [until <main> <assistant>]
+//                                                such a timer that starts when the connection receives the first
+//                                                message, and stops at the second (a game's timers while it is played)
 //   <kind> <main> <assistant> [<Struct> [<field>=<value> ...]]
 //                                                a message with these ids; with a struct, the request body is
 //                                                parsed as that struct and each field=value must hold
@@ -87,6 +90,8 @@ namespace StandIn
         public uint Main;
         public uint Assistant;
         public double Seconds;
+        public uint[] After;                // every ... after: the message that starts the timer, or null
+        public uint[] Until;                // every ... until: the message that stops it, or null
         public Type Struct;
         public List<Assignment> Conditions = new List<Assignment>();
         public List<Reply> Replies = new List<Reply>();
@@ -168,13 +173,21 @@ namespace StandIn
             {
                 rule.Trigger = "connect";
             }
-            else if (head[1] == "every" && head.Count == 3)
+            else if (head[1] == "every" && (head.Count == 3 || head.Count == 6 && head[3] == "after" || head.Count == 9 && head[3] == "after" && head[6] == "until"))
             {
                 rule.Trigger = "every";
                 rule.Seconds = double.Parse(head[2], CultureInfo.InvariantCulture);
                 if (rule.Seconds <= 0)
                 {
                     throw new FormatException("'every' needs a positive number of seconds");
+                }
+                if (head.Count > 3)
+                {
+                    rule.After = new[] { (uint)Values.ParseNumber(head[4]), (uint)Values.ParseNumber(head[5]) };
+                }
+                if (head.Count > 6)
+                {
+                    rule.Until = new[] { (uint)Values.ParseNumber(head[7]), (uint)Values.ParseNumber(head[8]) };
                 }
             }
             else

@@ -239,7 +239,7 @@ namespace StandIn
             Write(kind + " connection opened");
             NetworkStream stream = client.GetStream();
             Context context = new Context { Port = Port };
-            List<Timer> timers = new List<Timer>();
+            Dictionary<Rule, Timer> timers = new Dictionary<Rule, Timer>();
             try
             {
                 Rule connect = script.Rules.FirstOrDefault(r => r.Kind == kind && r.Trigger == "connect");
@@ -247,10 +247,9 @@ namespace StandIn
                 {
                     Answer(stream, connect, context);
                 }
-                foreach (Rule rule in script.Rules.Where(r => r.Kind == kind && r.Trigger == "every"))
+                foreach (Rule rule in script.Rules.Where(r => r.Kind == kind && r.Trigger == "every" && r.After == null))
                 {
-                    TimeSpan period = TimeSpan.FromSeconds(rule.Seconds);
-                    timers.Add(new Timer(_ => Answer(stream, rule, context), null, period, period));
+                    StartTimer(timers, stream, rule, context);
                 }
                 byte[] buffer = new byte[8192];
                 int count = 0;
@@ -272,7 +271,7 @@ namespace StandIn
                     {
                         Buffer.BlockCopy(buffer, used, buffer, 0, count - used);
                         count -= used;
-                        Handle(kind, stream, frame);
+                        Handle(kind, stream, frame, timers);
                     }
                     if (used < 0)
                     {
@@ -286,9 +285,13 @@ namespace StandIn
             }
             finally
             {
-                foreach (Timer timer in timers)
+                lock (timers)
                 {
-                    timer.Dispose();
+                    foreach (Timer timer in timers.Values)
+                    {
+                        timer.Dispose();
+                    }
+                    timers.Clear();
                 }
                 lock (clients)
                 {
@@ -351,7 +354,19 @@ namespace StandIn
             return (int)first;
         }
 
-        private void Handle(string kind, NetworkStream stream, byte[] frame)
+        private void StartTimer(Dictionary<Rule, Timer> timers, NetworkStream stream, Rule rule, Context context)
+        {
+            lock (timers)
+            {
+                if (!timers.ContainsKey(rule))
+                {
+                    TimeSpan period = TimeSpan.FromSeconds(rule.Seconds);
+                    timers[rule] = new Timer(_ => Answer(stream, rule, context), null, period, period);
+                }
+            }
+        }
+
+        private void Handle(string kind, NetworkStream stream, byte[] frame, Dictionary<Rule, Timer> timers)
         {
             NetMessageHead head = DataParse.BytesToStruct<NetMessageHead>(frame);
             Received message = new Received
@@ -385,6 +400,25 @@ namespace StandIn
             if (answer != null)
             {
                 Answer(stream, answer, context);
+            }
+            foreach (Rule rule in script.Rules.Where(r => r.Kind == kind && r.Trigger == "every"))
+            {
+                Timer timer;
+                if (rule.After != null && rule.After[0] == head.dwMainID && rule.After[1] == head.dwAssistantID)
+                {
+                    StartTimer(timers, stream, rule, new Context { Port = Port });
+                }
+                else if (rule.Until != null && rule.Until[0] == head.dwMainID && rule.Until[1] == head.dwAssistantID)
+                {
+                    lock (timers)
+                    {
+                        if (timers.TryGetValue(rule, out timer))
+                        {
+                            timer.Dispose();
+                            timers.Remove(rule);
+                        }
+                    }
+                }
             }
         }
 
