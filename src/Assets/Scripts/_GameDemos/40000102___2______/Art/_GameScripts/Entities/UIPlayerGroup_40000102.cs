@@ -499,7 +499,6 @@ namespace Game_40000102
             }
             if (IsMyGroup)
             {
-                CommonBase._MyUserInfo.iMoney += money;
                 if (Game_Fish.UISettlement.ReSetMyMoney != null)
                 {
                     Game_Fish.UISettlement.ReSetMyMoney(UserInfo.iMoney);
