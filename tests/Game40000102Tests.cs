@@ -86,15 +86,19 @@ public class Game40000102Tests
     }
 
     [Fact]
-    public void FiringCostsTheCannonsValueAndWithTooFewCoinsNothingIsFired()
+    public void FiringTowardTheMouseCostsTheCannonsValueAndWithTooFewCoinsNothingIsFired()
     {
         using (Run run = Play())
         {
+            run.Do("mouse 1136 640");
+            run.Do("wait 0.1");
             run.Do("key Space");
 
             run.WaitFor(Me + "/UILbl_LeftBullet label=\"49990\"");
             Assert.Contains("BulletSpawnPool/Trans_Bullet_2(Clone)", run.Show());
-            Assert.Equal(0, run.Server.WaitFor("W", 180, Shoot).Parse<CMD_C_UserShoot>().byCannonLevelIndex);
+            CMD_C_UserShoot shot = run.Server.WaitFor("W", 180, Shoot).Parse<CMD_C_UserShoot>();
+            Assert.Equal(0, shot.byCannonLevelIndex);
+            Assert.Equal(2871, shot.fAngle);
 
             run.Do("key Home");
             run.WaitFor(Me + "/UILbl_GunLevel label=\"9900\"");
