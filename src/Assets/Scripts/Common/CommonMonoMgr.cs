@@ -33,6 +33,14 @@ public class CommonMonoMgr
         }
     }
 
+    /// <summary>
+    /// 只有确定按钮的对话框
+    /// </summary>
+    public void ShowBoxMsg(string msg)
+    {
+        ShowBoxMsg(msg, null, true, 0);
+    }
+
     public void ShowNoteMsg(string msg, float time)
     {
         Loading.Instance.ShowNoteMsg(msg);

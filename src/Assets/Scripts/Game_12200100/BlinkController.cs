@@ -48,6 +48,21 @@ namespace Game_12200100
         }
 
         /// <summary>
+        /// 没有亮着的车标恢复平常的样子(12201100 的车标底框 Light 不亮)
+        /// </summary>
+        public void LightTeamNormal()
+        {
+            foreach (Transform icon in transform)
+            {
+                BlinkCarIcon carIcon = icon.GetComponent<BlinkCarIcon>();
+                if (carIcon != null && !carIcon.IconLight.activeSelf)
+                {
+                    carIcon.Light.alpha = 0;
+                }
+            }
+        }
+
+        /// <summary>
         /// 跑灯到 index(跑道位置 0-27)，闪烁后回调
         /// </summary>
         public void PlayOpenPrizeAnimation(int index, int special, int zxh, OpenPrizeComplete onComplete, int points = 0)

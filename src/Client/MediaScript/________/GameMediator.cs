@@ -10,7 +10,7 @@ namespace Game_12201100
     {
         public new const string NAME = "GameMediator";
 
-        private GameProxy appProxy;
+        private Game_12200100.GameProxy appProxy;
 
         public GameMediator(object viewComponent)
             : base(NAME, viewComponent)
@@ -40,7 +40,7 @@ namespace Game_12201100
         public override void OnRegister()
         {
             base.OnRegister();
-            appProxy = Facade.RetrieveProxy(GameProxy.NAME) as GameProxy;
+            appProxy = Facade.RetrieveProxy(Game_12200100.GameProxy.NAME) as Game_12200100.GameProxy;
             Application.OnChangeViewState += Application_OnChangeViewState;
             Application.OnLoadingComplete+=Loading_Complete;
         }
@@ -48,7 +48,7 @@ namespace Game_12201100
         public override void OnRemove()
         {
             base.OnRemove();
-            Facade.RemoveProxy(GameProxy.NAME);
+            Facade.RemoveProxy(Game_12200100.GameProxy.NAME);
             Application.OnChangeViewState -= Application_OnChangeViewState;
             Application.OnLoadingComplete-=Loading_Complete;
         }

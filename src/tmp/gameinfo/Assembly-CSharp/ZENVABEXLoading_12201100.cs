@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using System.Collections;
+using Game_12201100;
 
 public class ZENVABEXLoading : Singleton<ZENVABEXLoading>
 {

@@ -54,6 +54,8 @@ namespace Game_12201100
         STATE_ACCONT = 3,
         STATE_WAIT = 4,
         STATE_MAX = 5,
+        STATE_FREE = STATE_NOTE,
+        STATE_ACCOUNT = STATE_ACCONT,
     }
 
     public enum GameTaskTypes
@@ -173,6 +175,35 @@ namespace Game_12201100
         ASS_RES_TASKDAILY_UPDATE_CODE_NOTCUR = 2,
         ASS_RES_TASKDAILY_UPDATE_CODE_NOGET = 3,
         ASS_RES_TASKDAILY_UPDATE_CODE_WAITAWARD = 4,
+    }
+
+    public enum ASS_GAME_MSG_TYPE
+    {
+        ASS_PLAYER_NOTE = 56,
+        ASS_PLAYER_CONTINUE_NOTE = 57,
+        ASS_PLAYER_CANCEL_NOTE = 59,
+        ASS_SECOND_PRIZE = 62,
+    }
+
+    public enum CAR_TYPE
+    {
+        CARD_BENZ_1 = 0,
+        CARD_BENZ_2 = 1,
+        CARD_BENZ_3 = 2,
+        CARD_TREASURE_1 = 3,
+        CARD_TREASURE_2 = 4,
+        CARD_TREASURE_3 = 5,
+        CARD_AUDI_1 = 6,
+        CARD_AUDI_2 = 7,
+        CARD_AUDI_3 = 8,
+        CARD_VOLKSWAGEN_1 = 9,
+        CARD_VOLKSWAGEN_2 = 10,
+        CARD_VOLKSWAGEN_3 = 11,
+        CARD_MAX = 12,
+        CAR_BABICHARIDAI = 0,
+        CAR_BMW_X8 = 1,
+        CAR_BUSI = 2,
+        CAR_JAGUAR = 3,
     }
 
     public enum USER_STATE

@@ -19,7 +19,7 @@ public class GameMainView_12201100 : GameBase
     public ZhuangBoxScroll Box_Scroll;
 
     [HideInInspector]
-    public BlinkController Blink_Controll;
+    public Game_12200100.BlinkController Blink_Controll;
 
     /// <summary>
     /// 开始游戏
@@ -126,7 +126,7 @@ public class GameMainView_12201100 : GameBase
     /// </summary>
     public UIButton UIBtn_shouqi;
 
-    private UIXiaZhuController xiaZhuController;
+    private Game_12200100.UIXiaZhuController xiaZhuController;
 
     public GameObject Pannel;
 
@@ -259,7 +259,7 @@ public class GameMainView_12201100 : GameBase
         UIBtn_Xuya = PannelSecond_Game_Group.transform.FindChild(Str_Xiazhu_Control + "/Button_Xuya").gameObject.GetComponent<UIButton>();
         UIBtn_Clear = PannelSecond_Game_Group.transform.FindChild(Str_Xiazhu_Control + "/Button_Clear").gameObject.GetComponent<UIButton>();
         UIChange_Chip = PannelSecond_Game_Group.transform.FindChild(Str_Xiazhu_Control + "/CM").gameObject.GetComponent<UIChangeChip>();
-        UIXiaZhuController xiazhu = PannelSecond_Game_Group.transform.FindChild(Str_Xiazhu_Control).gameObject.GetComponent<UIXiaZhuController>();
+        Game_12200100.UIXiaZhuController xiazhu = PannelSecond_Game_Group.transform.FindChild(Str_Xiazhu_Control).gameObject.GetComponent<Game_12200100.UIXiaZhuController>();
         if (xiazhu != null)
         {
             XiaZhuBtnList = xiazhu.XiaZhuBtnList;
@@ -277,7 +277,7 @@ public class GameMainView_12201100 : GameBase
         {
             Debug.LogError("加载Shouqi_btn资源失败");
         }
-        xiaZhuController = GameObject.Find(Str_Xiazhu_Control).GetComponent<UIXiaZhuController>();
+        xiaZhuController = GameObject.Find(Str_Xiazhu_Control).GetComponent<Game_12200100.UIXiaZhuController>();
         if (xiaZhuController == null)
         {
             Debug.LogError("初始化UIXiaZhuController资源失败");
@@ -285,7 +285,7 @@ public class GameMainView_12201100 : GameBase
         Total_Chips = PannelSecond_Game_Group.transform.FindChild(Str_Xiazhu_Control + "/Total_Team/Label_All").gameObject.GetComponent<UILabel>();
         GameObject GO = new GameObject("Win_Chips");
         GO.transform.parent = this.transform;
-        Blink_Controll = GameObject.Find("Icon_Team").GetComponent<BlinkController>();
+        Blink_Controll = GameObject.Find("Icon_Team").GetComponent<Game_12200100.BlinkController>();
         
         Panel_Second = GameObject.Find("PanelSecond").gameObject;
 
@@ -854,7 +854,7 @@ public class GameMainView_12201100 : GameBase
 
             GameMainMgr_12201100.Instance.WinLoseMoney = msg.WinLoseMoney;
             int resultIndex = CommonTool.GetResultIndexBySprizeIndex(msg.PrizeIndex);
-            GameMainMgr_12201100.Instance.ResultList.Add(new ResultIterm(msg.PrizeZXH, resultIndex, msg.PrizeSpecial));
+            GameMainMgr_12201100.Instance.ResultList.Add(new Game_12200100.ResultIterm(msg.PrizeZXH, resultIndex, msg.PrizeSpecial));
 
 
             Debug.LogWarning("开奖路点索引：" + msg.PrizeIndex);
@@ -911,7 +911,7 @@ public class GameMainView_12201100 : GameBase
             {
                 gameFacade.GameFacade_SendNotification("UI_CLREARESULTLIST");
             }
-            ResultIterm ri = null;
+            Game_12200100.ResultIterm ri = null;
             if (GameMainMgr_12201100.Instance.ResultList.Count > 0)
             {
                 ri = GameMainMgr_12201100.Instance.ResultList[GameMainMgr_12201100.Instance.ResultList.Count - 1];
@@ -1165,7 +1165,7 @@ public class GameMainView_12201100 : GameBase
     public void PlayIconBlinksByIndex(int index, int count = -1, float time = 0.1f)
     {
         Transform trans = CommonTool.GetIconByIndex(Icon_Team, index);
-        BlinkCarIcon carIcon = trans.GetComponent<BlinkCarIcon>();
+        Game_12200100.BlinkCarIcon carIcon = trans.GetComponent<Game_12200100.BlinkCarIcon>();
         carIcon.PlayIconBlink(count, time);
     }
 
@@ -1174,7 +1174,7 @@ public class GameMainView_12201100 : GameBase
         for (int i = 0; i < indexs.Length; i++)
         {
             Transform trans = CommonTool.GetIconByIndex(Icon_Team, indexs[i]);
-            BlinkCarIcon carIcon = trans.GetComponent<BlinkCarIcon>();
+            Game_12200100.BlinkCarIcon carIcon = trans.GetComponent<Game_12200100.BlinkCarIcon>();
             carIcon.PlayIconBlink(count, time);
         }
     }
@@ -1183,7 +1183,7 @@ public class GameMainView_12201100 : GameBase
     public void StopIconBlinksByIndex(int index)
     {
         Transform trans = CommonTool.GetIconByIndex(Icon_Team, index);
-        BlinkCarIcon carIcon = trans.GetComponent<BlinkCarIcon>();
+        Game_12200100.BlinkCarIcon carIcon = trans.GetComponent<Game_12200100.BlinkCarIcon>();
         carIcon.StopIconBlink();
     }
     #endregion
@@ -1257,7 +1257,7 @@ public class GameMainView_12201100 : GameBase
             }
             else
             {
-                GameMainMgr_12201100.Instance.ResultList.Add(new ResultIterm(resultZXHIndex, resultIndex, -1));
+                GameMainMgr_12201100.Instance.ResultList.Add(new Game_12200100.ResultIterm(resultZXHIndex, resultIndex, -1));
             }
             str += "prizeZXH:" + resultZXHIndex + "-prizeIndex:" + resultIndex;
         }
@@ -1667,7 +1667,7 @@ public class GameMainView_12201100 : GameBase
         {
             if (GameMainMgr_12201100.Instance.Station != (int)GAME_STATE.STATE_FREE)
                 return;
-            NetController.Instance.SendData(MAIN_MSG_TYPE.IPC_MAIN_GAMEMASSAGE, (int)ASS_GAME_MSG_TYPE.ASS_PLAYER_CONTINUE_NOTE, ServerTypes.W_SERVER);
+            NetController.Instance.SendData((int)MAIN_MSG_TYPE.IPC_MAIN_GAMEMASSAGE, (int)ASS_GAME_MSG_TYPE.ASS_PLAYER_CONTINUE_NOTE, ServerTypes.W_SERVER);
         }
     }
 
@@ -1676,7 +1676,7 @@ public class GameMainView_12201100 : GameBase
     /// </summary>
     void OnContinueBetBtnPress()
     {
-        NetController.Instance.SendData(MAIN_MSG_TYPE.IPC_MAIN_GAMEMASSAGE, (int)ASS_GAME_MSG_TYPE.ASS_PLAYER_CONTINUE_NOTE, ServerTypes.W_SERVER);
+        NetController.Instance.SendData((int)MAIN_MSG_TYPE.IPC_MAIN_GAMEMASSAGE, (int)ASS_GAME_MSG_TYPE.ASS_PLAYER_CONTINUE_NOTE, ServerTypes.W_SERVER);
     }
 
     /// <summary>
@@ -1689,7 +1689,7 @@ public class GameMainView_12201100 : GameBase
         Instance.PlayEffect("empty");
         if (GameMainMgr_12201100.Instance.Station != (int)GAME_STATE.STATE_FREE)
             return;
-        NetController.Instance.SendData(MAIN_MSG_TYPE.IPC_MAIN_GAMEMASSAGE, (int)ASS_GAME_MSG_TYPE.ASS_PLAYER_CANCEL_NOTE, ServerTypes.W_SERVER);
+        NetController.Instance.SendData((int)MAIN_MSG_TYPE.IPC_MAIN_GAMEMASSAGE, (int)ASS_GAME_MSG_TYPE.ASS_PLAYER_CANCEL_NOTE, ServerTypes.W_SERVER);
     }
 
     /// <summary>
@@ -1716,7 +1716,7 @@ public class GameMainView_12201100 : GameBase
         noteData.NoteKind = CommonTool.GetCurXiaZhuChipIndex();
         noteData.NoteMoney = flag == 1 ? 1 : -1;
 
-        SendGameData(noteData, MAIN_MSG_TYPE.IPC_MAIN_GAMEMASSAGE, (int)ASS_GAME_MSG_TYPE.ASS_PLAYER_NOTE);
+        SendGameData(noteData, (int)MAIN_MSG_TYPE.IPC_MAIN_GAMEMASSAGE, (int)ASS_GAME_MSG_TYPE.ASS_PLAYER_NOTE);
         Debug.LogWarning("下注按钮触发并且发送消息  noteData.AreaIndex:" + noteData.AreaIndex + "   MAIN_MSG_TYPE.IPC_MAIN_GAMEMASSAGE:" + MAIN_MSG_TYPE.IPC_MAIN_GAMEMASSAGE + "  (int)ASS_GAME_MSG_TYPE.ASS_PLAYER_NOTE:" + (int)ASS_GAME_MSG_TYPE.ASS_PLAYER_NOTE);
     }
     #endregion
@@ -1743,7 +1743,7 @@ public class GameMainView_12201100 : GameBase
         result.nDeskStation = (byte)CommonBase._MyUserInfo.iDeskStation;
         result.mIndex = (byte)index;
         GameMainMgr_12201100.Instance.SelectPrizeIndex = index;
-        NetController.Instance.SendData<SelectPrizeResult>(result, MAIN_MSG_TYPE.IPC_MAIN_GAMEMASSAGE, (int)ASS_GAME_MSG_TYPE.ASS_SECOND_PRIZE, ServerTypes.W_SERVER);
+        NetController.Instance.SendData<SelectPrizeResult>(result, (int)MAIN_MSG_TYPE.IPC_MAIN_GAMEMASSAGE, (int)ASS_GAME_MSG_TYPE.ASS_SECOND_PRIZE, ServerTypes.W_SERVER);
         GameObject ObjVar = GameObject.Find("Label_TimeConut");
         if (ObjVar)
         {

@@ -136,7 +136,7 @@ namespace Game_12201100
         {
             foreach (Transform icon in iconTeam)
             {
-                BlinkCarIcon Blink = icon.gameObject.AddComponent<BlinkCarIcon>();
+                Game_12200100.BlinkCarIcon Blink = icon.gameObject.AddComponent<Game_12200100.BlinkCarIcon>();
                 Transform box = GetChildrenByName(GetChildrenByName(icon, "HighLight"), "Box");
                 Blink.Light = box.GetComponent<UISprite>();
                 Blink.IconLight = GetChildrenByName(box, "IconLight").gameObject;
@@ -150,7 +150,7 @@ namespace Game_12201100
         {
             foreach (Transform icon in iconTeam)
             {
-                BlinkCarIcon Blink = icon.GetComponent<BlinkCarIcon>();
+                Game_12200100.BlinkCarIcon Blink = icon.GetComponent<Game_12200100.BlinkCarIcon>();
                 if (Blink)
                     Blink.StopIconBlink();
             }
