@@ -266,7 +266,9 @@ namespace Game_Fish
 		GameState_FishQun,
 		GameState_FishZhen,
 		GameState_Jiesuan,
-		GameState_Init
+		GameState_Init,
+		GameState_FishSet,
+		GameState_None
 	}
 
 	internal struct CMD_S_PartBombKilledList
