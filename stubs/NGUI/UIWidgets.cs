@@ -249,6 +249,9 @@ public class UISlider : UIProgressBar
 public class UISpriteAnimation : MonoBehaviour
 {
     public int framesPerSecond = 30;
+    public string namePrefix = string.Empty;
+
+    private bool mActive = true;
 
     public int frames
     {
@@ -257,6 +260,17 @@ public class UISpriteAnimation : MonoBehaviour
 
     public void ResetToBeginning()
     {
+    }
+
+    /// <summary>Play and Pause keep whether it plays.</summary>
+    public void Play()
+    {
+        mActive = true;
+    }
+
+    public void Pause()
+    {
+        mActive = false;
     }
 }
 

@@ -23,10 +23,15 @@ namespace UnityEngine
             return isPlaying && playingName == name;
         }
 
+        /// <summary>The clip of that name; the scene table names no clips, so one it lacks is blank art (length 0).</summary>
         public AnimationClip GetClip(string name)
         {
             AnimationClip named;
-            return clips.TryGetValue(name, out named) ? named : clip != null && clip.name == name ? clip : null;
+            if (!clips.TryGetValue(name, out named))
+            {
+                named = clip != null && clip.name == name ? clip : new AnimationClip { name = name };
+            }
+            return named;
         }
 
         public void AddClip(AnimationClip clip, string newName)
@@ -63,6 +68,14 @@ namespace UnityEngine
         public void Stop()
         {
             playingUntil = -1f;
+        }
+
+        public void Stop(string name)
+        {
+            if (playingName == name)
+            {
+                playingUntil = -1f;
+            }
         }
     }
 

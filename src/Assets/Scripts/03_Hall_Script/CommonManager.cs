@@ -91,6 +91,35 @@ public static class CommonManager
         assets.assetBundle.Unload(false);
         callBack(go);
     }
+
+    /// <summary>
+    /// 加载当前房间游戏的资源包中的图片(与包同名)，交给 callBack
+    /// </summary>
+    public static IEnumerator CreateTextureFromAssetsBundle(bool isIndependentRoom, string assetBundleFilePath, Action<Texture> callBack)
+    {
+        return LoadAssetFromAssetsBundle(isIndependentRoom, assetBundleFilePath, typeof(Texture), asset => callBack(asset as Texture));
+    }
+
+    /// <summary>
+    /// 加载当前房间游戏的资源包中的声音(与包同名)，交给 callBack
+    /// </summary>
+    public static IEnumerator CreateAudioFromAssetsBundle(bool isIndependentRoom, string assetBundleFilePath, Action<AudioClip> callBack)
+    {
+        return LoadAssetFromAssetsBundle(isIndependentRoom, assetBundleFilePath, typeof(AudioClip), asset => callBack(asset as AudioClip));
+    }
+
+    private static IEnumerator LoadAssetFromAssetsBundle(bool isIndependentRoom, string assetBundleFilePath, Type type, Action<UnityEngine.Object> callBack)
+    {
+        WWW assets = new WWW(GetAssetBundleFilePath(NetWServer.Instance.CurrentRoomInfo.uNameID, isIndependentRoom, assetBundleFilePath));
+        yield return assets;
+        if (assets.error != null)
+        {
+            Debug.LogError("加载资源包出错 path:" + assetBundleFilePath + " error:" + assets.error);
+            yield break;
+        }
+        callBack(assets.assetBundle.Load(System.IO.Path.GetFileNameWithoutExtension(assetBundleFilePath), type));
+        assets.assetBundle.Unload(false);
+    }
     #endregion
 
     #region 字符串

@@ -48,4 +48,28 @@ public class CommonMonoMgr
         yield return new WaitForSeconds(delay);
         action();
     }
+
+    /// <summary>
+    /// 游戏中的设置、帮助和银行窗口：当前房间游戏资源包中的预制体，放在游戏的 PanelSecond 下
+    /// </summary>
+    public void ShowSetPanel()
+    {
+        ShowPanel("/Prefab/NGUI/Game_Set.u3d");
+    }
+
+    public void ShowHelpPanel()
+    {
+        ShowPanel("/Prefab/NGUI/Game_Help.u3d");
+    }
+
+    public void ShowBankPanel()
+    {
+        ShowPanel("/Prefab/NGUI/Game_Bank.u3d");
+    }
+
+    private void ShowPanel(string assetBundleFilePath)
+    {
+        Transform parent = GameObject.Find("PanelSecond").transform;
+        Loading.Instance.StartCoroutine(CommonManager.LoadMainGameObject(NetWServer.Instance.CurrentRoomInfo.uNameID, true, assetBundleFilePath, parent));
+    }
 }

@@ -30,6 +30,7 @@ namespace Game_11000800
         ASS_ROBOT_CHANGEDESK = 73,					//machine change table
         ASS_PLAYER_INFOTAG = 75,
         ASS_GM_SEND_USERLOST_INFO = 201,				//时时系统消息，玩家掉线
+        MSG_S_C_MAX,
     }
 
     public struct Accounttag

@@ -1533,7 +1533,7 @@ namespace Game_11000800
         {
 
             GameStation_Head gameStation_Head = DataParse.BytesToStruct<GameStation_Head>(mainMsg);
-            mStation = gameStation_Head.bStation;
+            mStation = (int)gameStation_Head.bStation;
 
             this.SetMoney = (int)GameManager_11000800.Instance.MyUserInfo.iMoney;
 
