@@ -1,7 +1,8 @@
 // The stand-in for the host's part of Unity's player: it loads scene 0 and runs frames at a steady rate, in
 // real time, while it takes typed commands, one a line:
-//   show [path]        the active objects under path, with each UILabel's text, UISprite's name, UIInput's,
-//                      UIToggle's and UISlider's value, and a scrolled UIPanel's offset (the stand-in for the screen)
+//   show [path]        the active objects under path, with each UILabel's text, UISprite's name, UITexture's
+//                      texture, UIInput's, UIToggle's and UISlider's value, and a scrolled UIPanel's offset (the
+//                      stand-in for the screen)
 //   click path         NGUI's press, release and click on that object (the left mouse button)
 //   rclick path        the same with the right mouse button
 //   type path text     the UIInput's value
@@ -234,6 +235,10 @@ namespace StandIn
                     else if (component is UISprite)
                     {
                         screen.Append(" sprite=" + ((UISprite)component).spriteName);
+                    }
+                    else if (component is UITexture && ((UITexture)component).mainTexture != null)
+                    {
+                        screen.Append(" texture=" + ((UITexture)component).mainTexture.name);
                     }
                     else if (component is UIInput)
                     {

@@ -22,6 +22,9 @@
 //   <kind> <main> <assistant> [<Struct> [<field>=<value> ...]]
 //                                                a message with these ids; with a struct, the request body is
 //                                                parsed as that struct and each field=value must hold
+//   <kind> <main> <assistant> [<Struct> ...] [after <main> <assistant>] [until <main> <assistant>]
+//                                                the same, answered only once the 'after' message has come on the
+//                                                connection and until the 'until' one has, each received or sent
 // Rules are tried in file order; the first whose trigger and conditions hold answers. A message that no rule
 // matches is logged and not answered. A rule with nothing after ':' matches and sends nothing.
 //
@@ -231,6 +234,19 @@ namespace StandIn
                 rule.Trigger = "message";
                 rule.Main = (uint)Values.ParseNumber(head[1]);
                 rule.Assistant = (uint)Values.ParseNumber(head[2]);
+                while (head.Count >= 6 && (head[head.Count - 3] == "after" || head[head.Count - 3] == "until"))
+                {
+                    uint[] message = { (uint)Values.ParseNumber(head[head.Count - 2]), (uint)Values.ParseNumber(head[head.Count - 1]) };
+                    if (head[head.Count - 3] == "after")
+                    {
+                        rule.After = message;
+                    }
+                    else
+                    {
+                        rule.Until = message;
+                    }
+                    head.RemoveRange(head.Count - 3, 3);
+                }
                 if (head.Count > 3)
                 {
                     rule.Struct = Values.FindStruct(head[3]);

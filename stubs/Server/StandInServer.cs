@@ -238,7 +238,8 @@ namespace StandIn
         {
             Write(kind + " connection opened");
             NetworkStream stream = client.GetStream();
-            Context context = new Context { Port = Port };
+            Dictionary<Rule, bool> started = new Dictionary<Rule, bool>();
+            Context context = new Context { Port = Port, Started = started };
             Dictionary<Rule, Timer> timers = new Dictionary<Rule, Timer>();
             try
             {
@@ -271,7 +272,7 @@ namespace StandIn
                     {
                         Buffer.BlockCopy(buffer, used, buffer, 0, count - used);
                         count -= used;
-                        Handle(kind, stream, frame, timers);
+                        Handle(kind, stream, frame, timers, started);
                     }
                     if (used < 0)
                     {
@@ -371,7 +372,7 @@ namespace StandIn
             }
         }
 
-        private void Handle(string kind, NetworkStream stream, byte[] frame, Dictionary<Rule, Timer> timers)
+        private void Handle(string kind, NetworkStream stream, byte[] frame, Dictionary<Rule, Timer> timers, Dictionary<Rule, bool> started)
         {
             NetMessageHead head = DataParse.BytesToStruct<NetMessageHead>(frame);
             Received message = new Received
@@ -382,9 +383,9 @@ namespace StandIn
                 Handle = (int)head.dwHandleCode,
                 Body = frame.Skip(24).ToArray(),
             };
-            Context context = new Context { Port = Port };
+            Context context = new Context { Port = Port, Started = started };
             Rule answer = null;
-            foreach (Rule rule in script.Rules.Where(r => r.Kind == kind && r.Trigger == "message" && r.Main == head.dwMainID && r.Assistant == head.dwAssistantID))
+            foreach (Rule rule in script.Rules.Where(r => r.Kind == kind && r.Trigger == "message" && r.Main == head.dwMainID && r.Assistant == head.dwAssistantID && Answering(started, r)))
             {
                 try
                 {
@@ -406,6 +407,7 @@ namespace StandIn
             {
                 Answer(stream, answer, context);
             }
+            Seen(started, kind, head.dwMainID, head.dwAssistantID);
             foreach (Rule rule in script.Rules.Where(r => r.Kind == kind && r.Trigger == "every"))
             {
                 if (rule.Until != null && rule.Until[0] == head.dwMainID && rule.Until[1] == head.dwAssistantID)
@@ -422,7 +424,36 @@ namespace StandIn
                 }
                 else if (rule.After != null && rule.After[0] == head.dwMainID && rule.After[1] == head.dwAssistantID)
                 {
-                    StartTimer(timers, stream, rule, new Context { Port = Port });
+                    StartTimer(timers, stream, rule, new Context { Port = Port, Started = started });
+                }
+            }
+        }
+
+        /// <summary>Whether a message rule answers now: one with 'after' only once started, one with 'until' only till stopped.</summary>
+        private static bool Answering(Dictionary<Rule, bool> started, Rule rule)
+        {
+            lock (started)
+            {
+                bool answering;
+                return started.TryGetValue(rule, out answering) ? answering : rule.After == null;
+            }
+        }
+
+        /// <summary>A message came or went on the connection: the message rules that it starts or stops.</summary>
+        private void Seen(Dictionary<Rule, bool> started, string kind, uint main, uint assistant)
+        {
+            lock (started)
+            {
+                foreach (Rule rule in script.Rules.Where(r => r.Kind == kind && r.Trigger == "message"))
+                {
+                    if (rule.Until != null && rule.Until[0] == main && rule.Until[1] == assistant)
+                    {
+                        started[rule] = false;
+                    }
+                    else if (rule.After != null && rule.After[0] == main && rule.After[1] == assistant)
+                    {
+                        started[rule] = true;
+                    }
                 }
             }
         }
@@ -454,6 +485,10 @@ namespace StandIn
                 catch (Exception e) when (e is IOException || e is ObjectDisposedException)
                 {
                     return;
+                }
+                if (context.Started != null)
+                {
+                    Seen(context.Started, rule.Kind, reply.Main, reply.Assistant);
                 }
             }
         }

@@ -19,6 +19,7 @@ namespace StandIn
     {
         public object Request;
         public Func<string, int> Port;
+        public Dictionary<Rule, bool> Started;      // the connection's message rules with 'after' or 'until': answering or not
     }
 
     public static class Values
