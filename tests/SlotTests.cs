@@ -195,6 +195,7 @@ public class SlotTests
             run.Server.WaitFor("W", 180, 65);
             run.WaitFor(Game + "UIBtn_AutoList");
             run.WaitFor(Game + "UIBtn_Go");
+            run.Do("wait 1");
             int spins = run.Server.Received("W", 180, 56).Count;
             run.Do("wait 2");
             Assert.Equal(spins, run.Server.Received("W", 180, 56).Count);
