@@ -1639,13 +1639,13 @@ namespace Game_40000106
 		public void ShowBoxMsg(string msg)
 		{
 			if(UI_ShowBox == null)
-				StartCoroutine(CreateShowBox());
-			
+				StartCoroutine(CreateShowBox(msg));
+			else
 			UI_ShowBox.ShowBoxMsg(msg, delegate() {
 				return;
 			}, false, false, false);
 		}
-		private IEnumerator CreateShowBox()
+		private IEnumerator CreateShowBox(string msg)
 		{
 			WWW assets = new WWW (CommonManager.GetAssetBundleFilePath (0,true, "/Prefab/NGUI/ShowMsgBox.u3d"));
 			yield return assets;
@@ -1658,6 +1658,7 @@ namespace Game_40000106
 			assets.assetBundle.Unload(false);
 			
 			UI_ShowBox = CurrentBoxObj.GetComponent<UIShowBox>();
+			ShowBoxMsg(msg);
 		}
 
 		#endregion Button

@@ -457,7 +457,7 @@ namespace Game_40000106
 			Vector3 fixDirection = new Vector3 (((float)Screen.width) / 1440, ((float)Screen.height) / 900, 0).normalized;
 			fixDirection = new Vector3 (fixDirection.x / fixDirection.y, 1.1f, 0f);
 			Vector3 temp = new Vector3(targetDirection.x*(fixDirection.x),targetDirection.y*(fixDirection.y),targetDirection.z);
-			MyTransform.Translate(Time.deltaTime * MoveSpeed * temp);
+			MyTransform.Translate(Time.deltaTime * MoveSpeed * temp, Space.World);
 			
             // Fish Turn
             float rotateAngle = GetFishRotateAngle(targetDirection, GameUIManager_40000106.Instance.Parent_FirstUI);

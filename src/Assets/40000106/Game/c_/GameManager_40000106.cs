@@ -1040,8 +1040,6 @@ namespace Game_40000106
         public void RealPointToScreenPoint(ref float xPoint, ref float yPoint)
         {
 
-            xPoint = xPoint * (1440f / ResolutionWidth);
-            yPoint = yPoint * (900f / ResolutionHeigth);
             xPoint = xPoint + ResolutionWidth / 2f;
             yPoint = yPoint + ResolutionHeigth / 2f;
 
@@ -1050,6 +1048,8 @@ namespace Game_40000106
                 xPoint = ResolutionWidth - xPoint;
                 yPoint = ResolutionHeigth - yPoint;
             }
+            xPoint = xPoint * (1440f / ResolutionWidth);
+            yPoint = yPoint * (900f / ResolutionHeigth);
         }
 
         /// <summary>
