@@ -29,8 +29,8 @@ public abstract class CarBettingGameTests
     private Run Enter()
     {
         Run run = new Run(game + ".txt");
-        string hall = run.Login("alice", "pass123");
-        run.Do("click " + Regex.Match(hall, @"(item\d+)/UILbl_GameName label=""" + name + @"""").Groups[1].Value);
+        run.Login("alice", "pass123");
+        run.PickGame(name);
         run.WaitFor("UILbl_LessMoneyEnter label=\"100币\"");
         run.Do("click UIBtn_EnterRoom");
         run.WaitFor("UIDeskSeatArrays_1/UISprite_Player");

@@ -16,8 +16,8 @@ public class Game11000800Tests
     public static Run Enter(string script = "11000800.txt")
     {
         Run run = new Run(script);
-        string hall = run.Login("alice", "pass123");
-        run.Do("click " + Regex.Match(hall, @"(item\d+)/UILbl_GameName label=""飞禽走兽""").Groups[1].Value);
+        run.Login("alice", "pass123");
+        run.PickGame("飞禽走兽");
         run.WaitFor("UILbl_LessMoneyEnter label=\"100币\"");
         run.Do("click UIBtn_EnterRoom");
         run.WaitFor("UIDeskSeatArrays_1/UISprite_Player");

@@ -18,7 +18,7 @@ public class Game40000102Tests
     {
         Run run = new Run(script);
         run.Login("alice", "pass123");
-        run.Do("click item0");
+        run.PickGame("金蟾捕鱼");
         run.WaitFor("UILbl_LessMoneyEnter label=\"100币\"");
         run.Do("click UIBtn_EnterRoom");
         run.WaitFor("UIDeskSeatArrays_4/UISprite_Player");

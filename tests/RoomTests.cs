@@ -10,7 +10,7 @@ public class RoomTests
     {
         Run run = new Run("40000102.txt");
         run.Login("alice", "pass123");
-        run.Do("click item0");
+        run.PickGame("金蟾捕鱼");
         run.WaitFor(Rooms + "/UILbl_LessMoneyEnter label=\"100币\"");
         run.Do("click UIBtn_EnterRoom");
         run.WaitFor("UIDeskSeatArrays_4/UISprite_Player sprite=Table6_Girl_4");
@@ -30,7 +30,7 @@ public class RoomTests
         using (Run run = new Run("40000102.txt"))
         {
             run.Login("alice", "pass123");
-            run.Do("click item0");
+            run.PickGame("金蟾捕鱼");
 
             string rooms = run.WaitFor(Rooms + "/UISprite_BtnRight sprite=UI_Hall_BTRoom_2");
             Assert.Contains("UILbl_GameName label=\"金蟾捕鱼\"", rooms);
@@ -45,7 +45,7 @@ public class RoomTests
         using (Run run = new Run("40000102.txt"))
         {
             run.Login("alice", "pass123");
-            run.Do("click item0");
+            run.PickGame("金蟾捕鱼");
             run.WaitFor(Rooms + "/UILbl_LessMoneyEnter label=\"100币\"");
             run.Do("click " + Rooms + "/UIBtn_Right");
             run.WaitFor("UILbl_LessMoneyEnter label=\"100000币\"");

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Runtime.Loader;
 using System.Text;
+using System.Text.RegularExpressions;
 using StandIn;
 using Xunit;
 
@@ -138,6 +139,26 @@ public sealed class Run : IDisposable
         Server.WaitFor("Z", 101, 3);
         Do("wait 0.3");
         return hall;
+    }
+
+    /// <summary>
+    /// Clicks the game of that name in the hall's game list, turning the list to the right until it shows (it shows
+    /// five games at a time; a longer list also has page toggles named item0, item1...).
+    /// </summary>
+    public void PickGame(string name)
+    {
+        for (int turn = 0; turn <= 10; turn++)
+        {
+            Match item = Regex.Match(Show("UIGameManager/Parent_GameItem"), @"(Parent_GameItem/item\d+)/UILbl_GameName label=""" + Regex.Escape(name) + @"""");
+            if (item.Success)
+            {
+                Do("click " + item.Groups[1].Value);
+                return;
+            }
+            Do("click UIGameManager/UIBtn_Right");
+            Do("wait 1");
+        }
+        Assert.Fail("the hall's game list has no " + name + "\n" + Show("UIGameManager/Parent_GameItem"));
     }
 
     public void Dispose()

@@ -17,9 +17,8 @@ public class SlotTests
     private static Run Enter()
     {
         Run run = new Run("12101100.txt");
-        string hall = run.Login("alice", "pass123");
-        string name = hall.Split('\n').First(line => line.Contains("UILbl_GameName label=\"金龙献宝\"")).Split(' ')[0];
-        run.Do("click " + name.Substring(0, name.LastIndexOf('/')));
+        run.Login("alice", "pass123");
+        run.PickGame("金龙献宝");
         run.WaitFor("UIRoomManager/Obj_JLXB");
         run.Do("click UIBtn_EnterRoom");
         run.WaitFor("UIDeskSeatArrays_0");
