@@ -126,8 +126,7 @@ namespace StandIn
 
         private void Quit()
         {
-            Engine.Quit();
-            running = false;
+            running = !Engine.Quit();
         }
 
         /// <summary>Does a command; null while it still takes frames (wait).</summary>

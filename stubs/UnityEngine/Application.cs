@@ -51,6 +51,13 @@ namespace UnityEngine
             Engine.quitRequested = true;
         }
 
+        /// <summary>Called from OnApplicationQuit: the program does not end.</summary>
+        public static void CancelQuit()
+        {
+            Debug.Log("Application.CancelQuit");
+            Engine.quitCancelled = true;
+        }
+
         public static void OpenURL(string url)
         {
             Debug.Log("Application.OpenURL " + url);

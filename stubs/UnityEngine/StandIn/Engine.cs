@@ -24,6 +24,7 @@ namespace StandIn
         internal static string appFolder;
         internal static SceneTable table;
         internal static bool quitRequested;
+        internal static bool quitCancelled;
 
         private static bool assembling;
         private static bool inEndOfFrame;
@@ -138,17 +139,27 @@ namespace StandIn
             }
         }
 
-        /// <summary>Ends the program: OnApplicationQuit, then every object is destroyed.</summary>
-        public static void Quit()
+        /// <summary>
+        /// Ends the program: OnApplicationQuit, then every object is destroyed; false, and the program goes on,
+        /// when a script cancelled the quit there (Application.CancelQuit).
+        /// </summary>
+        public static bool Quit()
         {
+            quitCancelled = false;
             foreach (MonoBehaviour mb in behaviours.ToArray())
             {
                 Call(mb, "OnApplicationQuit", null);
+            }
+            if (quitCancelled)
+            {
+                quitRequested = false;
+                return false;
             }
             foreach (GameObject go in objects.Where(g => g.transform.parent == null).ToArray())
             {
                 DestroyNow(go);
             }
+            return true;
         }
 
         public static IEnumerable<GameObject> SceneObjects()

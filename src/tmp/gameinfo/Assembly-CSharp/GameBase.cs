@@ -172,4 +172,12 @@ public class GameBase : CommonBase
     {
     }
     #endregion
+
+    /// <summary>
+    /// 辅助ID 写成 uint 的游戏消息(捕鱼的 SubGameId)
+    /// </summary>
+    public void SendGameData<T>(T t, int mainID, uint assistantID) where T : struct
+    {
+        SendGameData<T>(t, mainID, (int)assistantID);
+    }
 }
