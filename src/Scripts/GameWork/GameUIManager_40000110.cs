@@ -548,7 +548,7 @@ public class GameUIManager_40000110 : MonoBehaviour {
                 }
             }
             else {
-                ShowBoxMsg("您的富贵豆低于" + m_GameManager.ConfigData.iClientLessMoneyTip + "无法进行射击！");
+                StartCoroutine(ShowBoxMsg("您的富贵豆低于" + m_GameManager.ConfigData.iClientLessMoneyTip + "无法进行射击！"));
             }
         }
     }

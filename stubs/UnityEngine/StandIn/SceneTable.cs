@@ -9,7 +9,8 @@
 // A value is an array's or list's length, a number or true/false for such a field, a text for a text field, a list of
 // texts written a|b|c, three numbers "x y z" for a vector field (Euler angles for a rotation: a collider's size, a
 // transform's scale or rotation), or the path of an object of the entry that an object field refers to (as the editor
-// wired it). A bundle's object whose class is art (AnimationClip, AudioClip, Texture) is that asset, blank.
+// wired it), or none for an object field that the editor left empty (it stays null). A bundle's object whose class
+// is art (AnimationClip, AudioClip, Texture) is that asset, blank.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -251,6 +252,10 @@ namespace StandIn
                 object value = field.GetValue(component);
                 string given;
                 values.TryGetValue(field.Name, out given);
+                if (given == "none")
+                {
+                    continue;
+                }
                 if (given != null && (type.IsPrimitive || type.IsEnum))
                 {
                     field.SetValue(component, type.IsEnum ? Enum.Parse(type, given) : Convert.ChangeType(given, type, System.Globalization.CultureInfo.InvariantCulture));

@@ -1008,8 +1008,6 @@ namespace Game_40000110
         /// </summary>
         public void RealPointToScreenPoint(ref float xPoint, ref float yPoint)
         {
-            xPoint = xPoint * (1440f / ResolutionWidth);
-            yPoint = yPoint * (900f / ResolutionHeigth);
             xPoint = xPoint + ResolutionWidth / 2;
             yPoint = yPoint + ResolutionHeigth / 2;
             if (MyUserInfo.iDeskStation > 2)
@@ -1017,6 +1015,8 @@ namespace Game_40000110
                 xPoint = ResolutionWidth - xPoint;
                 yPoint = ResolutionHeigth - yPoint;
             }
+            xPoint = xPoint * (1440f / ResolutionWidth);
+            yPoint = yPoint * (900f / ResolutionHeigth);
         }
 
         public Vector3 ScreenPointToRealPoint(float xPoint, float yPoint, float zPoint, bool isIgnore)
