@@ -19,9 +19,9 @@ public abstract class UITweener : MonoBehaviour
 
     protected virtual void Update()
     {
-        mFactor = Mathf.Clamp01(mFactor + Time.deltaTime / Mathf.Max(duration, 0.0001f));
+        mFactor = Mathf.Clamp01(mFactor + mDirection * Time.deltaTime / Mathf.Max(duration, 0.0001f));
         OnUpdate(mFactor);
-        if (mFactor >= 1f)
+        if (mDirection > 0f ? mFactor >= 1f : mFactor <= 0f)
         {
             enabled = false;
             EventDelegate.Execute(onFinished);
@@ -38,6 +38,7 @@ public abstract class UITweener : MonoBehaviour
 
     public void PlayForward()
     {
+        mDirection = 1f;
         enabled = true;
     }
 
@@ -52,8 +53,18 @@ public abstract class UITweener : MonoBehaviour
         T tween = go.GetComponent<T>() ?? go.AddComponent<T>();
         tween.duration = duration;
         tween.mFactor = 0f;
+        tween.mDirection = 1f;
         tween.enabled = true;
         return tween;
+    }
+
+    private float mDirection = 1f;
+
+    /// <summary>Plays the tween backwards from where it stands to its beginning, then runs onFinished.</summary>
+    public void PlayReverse()
+    {
+        mDirection = -1f;
+        enabled = true;
     }
 }
 

@@ -622,7 +622,7 @@ namespace Game_40000108
                     if (NewMouseVect.x >= 0 && NewMouseVect.x <= Screen.width && NewMouseVect.y >= 0 && NewMouseVect.y <= Screen.height && !NewMouseVect.Equals(OldMouseVect))
                     {
                         OldMouseVect = NewMouseVect;
-                        Vector3 clickPoint = m_GameManager.ScreenPointToRealPoint2(UnityEngine.Input.mousePosition.x, UnityEngine.Input.mousePosition.y);
+                        Vector3 clickPoint = m_GameManager.ScreenPointToRealPoint2(UnityEngine.Input.mousePosition.x, UnityEngine.Input.mousePosition.y, 0);
                         MouseDiretion = (clickPoint - new Vector3(MyPlayerGroup.LocalTransCenterPos.x, MyPlayerGroup.LocalTransCenterPos.y, clickPoint.z)).normalized;
                         float angle = Vector3.Angle(MouseDiretion, Vector3.right);
                         MyPlayerGroup.Parent_Gun.localEulerAngles = new Vector3(0, 0, angle - 90);
@@ -692,7 +692,7 @@ namespace Game_40000108
                             Audio_ShotAudio.volume = GameSet.GameMusicVolume;
                             this.Audio_ShotAudio.PlayOneShot(AudioClip_Shot);
                         }
-                        MyPlayerGroup.ShotGun(m_GameManager.ConfigData.nCannonShowNumList[m_GameManager.MyGunLevel] == 2, GameManager_40000108.Instance.BulletIDControl, m_GameManager.ConfigData.nCannonLevelValList[m_GameManager.MyGunLevel], MyPlayerGroup.Parent_Gun.localRotation.eulerAngles.z);
+                        MyPlayerGroup.ShotGun(m_GameManager.ConfigData.nCannonShowNumList[m_GameManager.MyGunLevel] == 2, GameManager_40000108.Instance.BulletIDControl, m_GameManager.ConfigData.nCannonLevelValList[m_GameManager.MyGunLevel], MyPlayerGroup.Parent_Gun.localRotation.eulerAngles.z, false, 0);
                         if (UI_Chat == null)
                         {
                             if (Input.GetKey(KeyCode.D) || isSpeed)
