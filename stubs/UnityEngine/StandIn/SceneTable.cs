@@ -9,7 +9,8 @@
 // A value is an array's or list's length, a number or true/false for such a field, a text for a text field, a list of
 // texts written a|b|c, three numbers "x y z" for a vector field (Euler angles for a rotation: a collider's size, a
 // transform's scale or rotation), or the path of an object of the entry that an object field refers to (as the editor
-// wired it). A bundle's object whose class is art (AnimationClip, AudioClip, Texture) is that asset, blank.
+// wired it), or none for an object field the editor left empty. A bundle's object whose class is art (AnimationClip,
+// AudioClip, Texture) is that asset, blank.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -268,6 +269,10 @@ namespace StandIn
                     float[] v = given.Split(' ').Where(n => n.Length > 0).Select(n => float.Parse(n, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
                     Vector3 vector = new Vector3(v[0], v[1], v[2]);
                     field.SetValue(component, type == typeof(Vector3) ? (object)vector : Quaternion.Euler(vector));
+                }
+                else if (given == "none")
+                {
+                    continue;
                 }
                 else if (given != null && !type.IsArray && !IsList(type))
                 {

@@ -1032,8 +1032,6 @@ namespace Game_40000108
 
         public void RealPointToScreenPoint(ref float xPoint, ref float yPoint)
         {
-            xPoint = xPoint * (1440 / ResolutionWidth);
-            yPoint = yPoint * (900 / ResolutionHeigth);
 
             xPoint = xPoint + (ResolutionWidth / 2);
             yPoint = yPoint + (ResolutionHeigth / 2);
@@ -1043,6 +1041,8 @@ namespace Game_40000108
                 xPoint = ResolutionWidth - xPoint;
                 yPoint = ResolutionHeigth - yPoint;
             }
+            xPoint = xPoint * (1440 / ResolutionWidth);
+            yPoint = yPoint * (900 / ResolutionHeigth);
         }
 
         public Vector3 ScreenPointToRealPoint(float xPoint, float yPoint, float zPoint, bool isIgnore)

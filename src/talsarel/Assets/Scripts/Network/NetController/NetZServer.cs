@@ -79,9 +79,12 @@ public class NetZServer : MonoBehaviour
                 Handle_MDM_GP_MONEY(head, content); break;
             case (uint)MAIN_MSG_TYPE.MDM_GP_USERREFLASH:
                 Handle_MDM_GP_USERREFLASH(head, content); break;
-            case (uint)MAIN_MSG_TYPE.MDM_GP_MAQ_MSG://跑马灯：排队，大厅依次滚动显示
+            case (uint)MAIN_MSG_TYPE.MDM_GP_MAQ_MSG://跑马灯：排队，大厅依次滚动显示；游戏中由游戏显示
                 HallManager.MaqMsgList.Add(DataParse.BytesToStruct<MSG_MAQ_MSG>(content));
-                HallManager.Instance.StartMaqMsg();
+                if (NetWServer.Instance.GameManager != null)
+                    NetWServer.Instance.GameManager.gameObject.SendMessage("StartMaqMsg", SendMessageOptions.DontRequireReceiver);
+                else
+                    HallManager.Instance.StartMaqMsg();
                 break;
             default:
                 HallManager.Instance.HandleData(head, content); break;

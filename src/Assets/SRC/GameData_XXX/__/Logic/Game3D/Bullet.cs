@@ -102,7 +102,7 @@ namespace Game_40000108
             }
             else
             {
-                MyTransform.Translate(transform.TransformDirection(Vector3.forward) * Time.deltaTime * BulletSpeed);
+                MyTransform.Translate(transform.TransformDirection(Vector3.forward) * Time.deltaTime * BulletSpeed, Space.World);
             }
         }
 

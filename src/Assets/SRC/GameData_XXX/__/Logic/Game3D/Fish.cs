@@ -336,7 +336,7 @@ namespace Game_40000108
             }
             Vector3 dire = Vector3.Lerp(MyTransform.TransformDirection(Vector3.forward), MoveDirection, Time.deltaTime * 4);
             Vector3 moveDir = new Vector3(dire.x * GameUIManager_40000108.Instance.Speed.x, dire.y * GameUIManager_40000108.Instance.Speed.y, dire.z);
-            MyTransform.Translate(Time.deltaTime * MoveSpeed * moveDir);
+            MyTransform.Translate(Time.deltaTime * MoveSpeed * moveDir, Space.World);
             float angle = GetFishRotateAngle(dire, GameUIManager_40000108.Instance.Parent_FirstUI);
             MyTransform.localEulerAngles = new Vector3(angle, 90, 0);
 
