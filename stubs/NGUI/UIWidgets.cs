@@ -258,6 +258,19 @@ public class UISpriteAnimation : MonoBehaviour
     public void ResetToBeginning()
     {
     }
+
+    private bool active = true;
+
+    /// <summary>Playing until paused: without frames it never reaches its end.</summary>
+    public bool isPlaying
+    {
+        get { return active; }
+    }
+
+    public void Play()
+    {
+        active = true;
+    }
 }
 
 public static class NGUIDebug

@@ -52,9 +52,9 @@ public static class CommonManager
     /// <summary>
     /// 游戏 gameID(大厅为 0)的资源包地址，用于 WWW
     /// </summary>
-    public static string GetAssetBundleFilePath(uint gameID, bool isIndependentRoom, string path)
+    public static string GetAssetBundleFilePath(uint gameID, bool isIndependentRoom, string assetBundleFilePath)
     {
-        return "file://" + AssetBundlePath() + gameID + path;
+        return "file://" + AssetBundlePath() + gameID + assetBundleFilePath;
     }
 
     public static string GetFileData(string path)
