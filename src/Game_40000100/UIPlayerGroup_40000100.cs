@@ -464,7 +464,6 @@ namespace Game_40000100
             }
             if (IsMyGroup)
             {
-                CommonBase._MyUserInfo.iMoney += money;
                 if (UISettlement.ReSetMyMoney != null)
                 {
                     UISettlement.ReSetMyMoney(UserInfo.iMoney);

@@ -10,6 +10,7 @@
 // texts written a|b|c, three numbers "x y z" for a vector field (Euler angles for a rotation: a collider's size, a
 // transform's scale or rotation), or the path of an object of the entry that an object field refers to (as the editor
 // wired it). A bundle's object whose class is art (AnimationClip, AudioClip, Texture) is that asset, blank.
+// GameObject(layer=<name>) puts the object on that layer.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -146,6 +147,11 @@ namespace StandIn
                     }
                     foreach (KeyValuePair<string, Dictionary<string, string>> cls in line.Classes)
                     {
+                        if (cls.Key == "GameObject")
+                        {
+                            go.layer = LayerMask.NameToLayer(cls.Value["layer"]);
+                            continue;
+                        }
                         Type type = ResolveType(cls.Key);
                         if (!typeof(Component).IsAssignableFrom(type))
                         {
@@ -241,10 +247,16 @@ namespace StandIn
         /// that carries the class; the one object of a manager class (a class with a static Instance); else a
         /// blank child named after the field, carrying that component (a blank asset for art types). The
         /// elements of an object array or list are named field_0, field_1, ... Strings, arrays and lists are never
-        /// null, as in Unity. A [HideInInspector] field was never wired in the editor: it is left as it is.
+        /// null, as in Unity. A [HideInInspector] field was never wired in the editor: it is left as it is, but for an
+        /// array of objects, which Unity still serializes, empty.
         /// </summary>
         private static void Fill(Component component, Dictionary<string, string> values, Dictionary<string, GameObject> byPath, List<GameObject> roots, List<KeyValuePair<Component, Dictionary<string, string>>> built)
         {
+            foreach (FieldInfo field in SerializedFields(component.GetType()).Where(f => f.IsDefined(typeof(HideInInspector), true) && f.FieldType.IsArray
+                && typeof(Object).IsAssignableFrom(f.FieldType.GetElementType()) && f.GetValue(component) == null))
+            {
+                field.SetValue(component, Array.CreateInstance(field.FieldType.GetElementType(), 0));
+            }
             foreach (FieldInfo field in SerializedFields(component.GetType()).Where(f => !f.IsDefined(typeof(HideInInspector), true)))
             {
                 Type type = field.FieldType;

@@ -111,7 +111,7 @@ public class Bullet_40000100 : MonoBehaviour {
             transform.localPosition= new Vector3(trueBeginPos.x + 250 * normalDirection.x * wait_long, trueBeginPos.y + 250 * normalDirection.y * wait_long, MyTransform.localPosition.z);
         }
         else {
-            MyTransform.Translate(MoveDirection * Time.deltaTime * BulletSpeed, Space.Self);
+            MyTransform.Translate(MoveDirection * Time.deltaTime * BulletSpeed, Space.World);
         }
     }
 

@@ -267,7 +267,7 @@ public class Fish_40000100 : MonoBehaviour {
             OldMagnitude = sqrMagnitude;
         }
         Vector3 newMoveDirection = Vector3.Lerp(MyTransform.TransformDirection(Vector3.forward), MoveDirection, Time.deltaTime * 4);    //先Lerp修改鱼的方向
-        MyTransform.Translate(Time.deltaTime * MoveSpeed * newMoveDirection, Space.Self);
+        MyTransform.Translate(Time.deltaTime * MoveSpeed * newMoveDirection, Space.World);
         float rotateAngle = GetFishRotateAngle(newMoveDirection, GameUIManager_40000100.Instance.Parent_FirstUI);
         MyTransform.localEulerAngles = new Vector3(rotateAngle, 90, 0);
         #endregion

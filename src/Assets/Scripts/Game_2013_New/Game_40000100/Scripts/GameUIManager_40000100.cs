@@ -634,7 +634,7 @@ namespace Game_40000100
                 }
                 else
                 {
-                    ShowBoxMsg("您的富贵豆低于" + m_GameManager.ConfigData.iClientLessMoneyTip  + "无法进行射击！");
+                    StartCoroutine(ShowBoxMsg("您的富贵豆低于" + m_GameManager.ConfigData.iClientLessMoneyTip  + "无法进行射击！"));
                 }
             }
         }
@@ -2032,7 +2032,7 @@ namespace Game_40000100
                 Destroy(CurrentBoxObj);
             }
 
-            CommonManager.LoadMainGameObject(NetWServer.Instance.CurrentRoomInfo.uNameID, isIndependentRoom: true, assetBundleFilePath: "/Prefab/Hall/Hall_Shop.u3d", parent: Parent_SecondUI);
+            StartCoroutine(CommonManager.LoadMainGameObject(NetWServer.Instance.CurrentRoomInfo.uNameID, isIndependentRoom: true, assetBundleFilePath: "/Prefab/Hall/Hall_Shop.u3d", parent: Parent_SecondUI));
 
             if (IsAutoShot)
             {
@@ -2250,11 +2250,11 @@ namespace Game_40000100
         /// 显示小窗口警告信息
         /// </summary>
         /// <param name="msg">信息</param>
-        public void ShowBoxMsg(string msg)
+        public IEnumerator ShowBoxMsg(string msg)
         {
             if (UI_ShowBox == null)
             {
-                StartCoroutine(CreateShowBox());
+                yield return StartCoroutine(CreateShowBox());
                 
             }
 
