@@ -262,6 +262,12 @@ public class UISpriteAnimation : MonoBehaviour
     {
     }
 
+    /// <summary>Playing until paused: without frames it never reaches its end.</summary>
+    public bool isPlaying
+    {
+        get { return mActive; }
+    }
+
     /// <summary>Play and Pause keep whether it plays.</summary>
     public void Play()
     {
