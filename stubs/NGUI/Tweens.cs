@@ -55,6 +55,14 @@ public abstract class UITweener : MonoBehaviour
         tween.enabled = true;
         return tween;
     }
+
+    /// <summary>How it plays; only Once is used.</summary>
+    public enum Style
+    {
+        Once,
+    }
+
+    public Style style = Style.Once;
 }
 
 public class TweenAlpha : UITweener

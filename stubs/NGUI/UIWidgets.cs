@@ -258,6 +258,20 @@ public class UISpriteAnimation : MonoBehaviour
     public void ResetToBeginning()
     {
     }
+
+    /// <summary>Whether it starts again after its last frame; the blank art has no frames to run out, so it plays on.</summary>
+    public bool loop = true;
+    private bool mActive = true;
+
+    public bool isPlaying
+    {
+        get { return mActive; }
+    }
+
+    public void Play()
+    {
+        mActive = true;
+    }
 }
 
 public static class NGUIDebug

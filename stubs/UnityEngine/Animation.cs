@@ -90,4 +90,13 @@ namespace UnityEngine
             return min + (float)generator.NextDouble() * (max - min);
         }
     }
+
+    /// <summary>An animation curve: its keys are art, blank here, and Unity evaluates a curve without keys as 0.</summary>
+    public class AnimationCurve
+    {
+        public float Evaluate(float time)
+        {
+            return 0f;
+        }
+    }
 }

@@ -51,6 +51,12 @@ namespace UnityEngine
             Engine.quitRequested = true;
         }
 
+        /// <summary>Withdraws a quit request, as a script's OnApplicationQuit may.</summary>
+        public static void CancelQuit()
+        {
+            Engine.quitRequested = false;
+        }
+
         public static void OpenURL(string url)
         {
             Debug.Log("Application.OpenURL " + url);

@@ -1008,7 +1008,7 @@ namespace Game_40000104
         /// <summary>
         /// 发送锁定鱼数据
         /// </summary>
-        public void Send_LockFish(bool isLock, uint fishID, Fish_40000104 lockFish)
+        public void Send_LockFish(bool isLock, uint fishID, Fish_40000104 lockFish = null)
         {
             MyPlayerGroup.SetLockFish(lockFish);
 
@@ -1543,7 +1543,7 @@ namespace Game_40000104
         /// <param name="ParticlePath"></param>
         /// <param name="timeout"></param>
         /// <returns></returns>
-        public IEnumerator CreateXiao(Vector3 ParticleVector, string ParticlePath, float timeout, float timeOver = 5, Transform panrent = null)
+        public IEnumerator CreateXiao(Vector3 ParticleVector, string ParticlePath, float timeout = 0, float timeOver = 5, Transform panrent = null)
         {
             yield return new WaitForSeconds(timeout);
             if (Dic_Assets_Particle.ContainsKey(ParticlePath))
@@ -2772,7 +2772,7 @@ namespace Game_40000104
         /// <param name="depth">鱼需要锁定的深度值（如果isAddToFishList为true，则depth值不起作用）</param>
         /// <param name="isInitMove">是否直接开始游动</param>
         /// <param name="isAddToFishList">是否需要添加这条鱼到队列中</param>
-        public GameObject CreateFish(CMD_S_FishTrace fishData, List<FishPoint> pointsList, int depth, bool isInitMove, bool isAddToFishList)
+        public GameObject CreateFish(CMD_S_FishTrace fishData, List<FishPoint> pointsList, int depth, bool isInitMove = true, bool isAddToFishList = true)
         {
             if (isAddToFishList)
             {

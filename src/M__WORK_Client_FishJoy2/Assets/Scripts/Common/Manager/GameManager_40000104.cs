@@ -385,7 +385,7 @@ namespace Game_40000104
         {
             CMD_S_UserShoot msg = DataParse.BytesToStruct<CMD_S_UserShoot>(mainData);
             int _dir = GetFishPlayerDirection(msg.wChairID);
-            m_GameUIManager.PlayerGroups[_dir].ShotGun(ConfigData.nCannonShowNumList[msg.byCannonLevelIndex] == 2, msg.dwBulletID, ConfigData.nCannonLevelValList[msg.byCannonLevelIndex], msg.fAngle / 10);
+            m_GameUIManager.PlayerGroups[_dir].ShotGun(ConfigData.nCannonShowNumList[msg.byCannonLevelIndex] == 2, msg.dwBulletID, ConfigData.nCannonLevelValList[msg.byCannonLevelIndex], msg.fAngle / 10, false, 0);
         }
 
         public static long dasiyuNum = 0; 
