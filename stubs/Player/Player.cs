@@ -5,7 +5,7 @@
 //   click path         NGUI's press, release and click on that object (the left mouse button)
 //   rclick path        the same with the right mouse button
 //   type path text     the UIInput's value
-//   key KeyCode        a key pressed for one frame
+//   key KeyCode [seconds]  a key pressed for one frame, or held down for that long while the next commands run
 //   mouse x y          the mouse position
 //   focus true|false   the program's window gets or loses the focus (another app came to the front)
 //   wait seconds       frames run for that long
@@ -39,6 +39,7 @@ namespace StandIn
         private readonly BlockingCollection<Command> commands = new BlockingCollection<Command>();
         private readonly Thread thread;
         private volatile bool running = true;
+        private readonly Dictionary<KeyCode, int> heldKeys = new Dictionary<KeyCode, int>();
 
         /// <summary>appFolder holds Data/ (the scene table and StreamingAssets); dataFolder is the run's data.</summary>
         public Player(string appFolder, string dataFolder)
@@ -102,6 +103,14 @@ namespace StandIn
                     pending = null;
                     continue;
                 }
+                foreach (KeyCode key in heldKeys.Keys.ToArray())
+                {
+                    if (--heldKeys[key] < 0)
+                    {
+                        heldKeys.Remove(key);
+                        Engine.HoldKey(key, false);
+                    }
+                }
                 Engine.Frame();
                 if (Engine.QuitRequested)
                 {
@@ -151,7 +160,16 @@ namespace StandIn
                         Find(words[1]).GetComponent<UIInput>().value = words.Length > 2 ? words[2] : string.Empty;
                         return string.Empty;
                     case "key":
-                        Engine.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true));
+                        KeyCode key = (KeyCode)Enum.Parse(typeof(KeyCode), words[1], true);
+                        if (words.Length > 2)
+                        {
+                            Engine.HoldKey(key, true);
+                            heldKeys[key] = (int)Math.Round(double.Parse(words[2], CultureInfo.InvariantCulture) / Engine.FrameStep);
+                        }
+                        else
+                        {
+                            Engine.PressKey(key);
+                        }
                         return string.Empty;
                     case "focus":
                         Engine.Focus(bool.Parse(words[1]));

@@ -19,6 +19,9 @@
 //                                                period; 'after': it starts (again) when that message comes, not
 //                                                on connection; 'until': it stops when that message comes. Rules
 //                                                with one period and different 'at's make a loop of states
+//   <kind> every ... after <main> <assistant> <Struct> [<field>=<value> ...]
+//                                                'after' last: only that message whose body, parsed as the
+//                                                struct, holds each field=value starts it
 //   <kind> <main> <assistant> [<Struct> [<field>=<value> ...]]
 //                                                a message with these ids; with a struct, the request body is
 //                                                parsed as that struct and each field=value must hold
@@ -32,6 +35,8 @@
 // handle code, and a body of the items in order. An item is
 //   <Struct> [<field>=<value> ...]               the struct packed by DataParse; fields not given stay zero
 //   int <value>                                  4 raw bytes, little endian (e.g. a count before an array)
+//   rest                                         the request's bytes after its struct, as they came (the list
+//                                                that follows it, e.g. the fish a client names)
 // A struct is found by name in Assembly-CSharp: the global namespace first, then any namespace; it may be
 // written namespace-qualified (Game_40000102.CMD_S_HitFish). A field is a dotted path into nested structs, each
 // step optionally indexed: sItem.uNameID, szProxySrvIP[0], a[1].b.
@@ -77,6 +82,7 @@ namespace StandIn
         public Type Struct;
         public List<Assignment> Fields = new List<Assignment>();
         public Assignment Int;
+        public bool Rest;
     }
 
     public class Reply
@@ -98,6 +104,8 @@ namespace StandIn
         public double At = -1;              // every: the first run's delay; -1 = one period
         public uint[] After;                // every: the message that starts it (null: the connection)
         public uint[] Until;                // every: the message that stops it
+        public Type AfterStruct;            // every: the struct of the message that starts it, with conditions
+        public List<Assignment> AfterConditions = new List<Assignment>();
         public Type Struct;
         public List<Assignment> Conditions = new List<Assignment>();
         public List<List<Reply>> Turns = new List<List<Reply>>();
@@ -210,6 +218,12 @@ namespace StandIn
                         if (head[i] == "after")
                         {
                             rule.After = message;
+                            if (i + 3 < head.Count && head[i + 3] != "until" && head[i + 3] != "at")
+                            {
+                                rule.AfterStruct = Values.FindStruct(head[i + 3]);
+                                rule.AfterConditions = Assignments(head, i + 4);
+                                break;
+                            }
                         }
                         else
                         {
@@ -292,6 +306,10 @@ namespace StandIn
                         throw new FormatException("expected 'int <value>'");
                     }
                     item.Int = Value(part[1]);
+                }
+                else if (part[0] == "rest" && part.Count == 1)
+                {
+                    item.Rest = true;
                 }
                 else
                 {

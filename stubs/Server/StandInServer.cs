@@ -389,6 +389,7 @@ namespace StandIn
                 try
                 {
                     context.Request = rule.Struct == null ? null : DataParse.BytesToStruct(message.Body, rule.Struct);
+                    context.Rest = message.Body.Skip(rule.Struct == null ? 0 : (int)typeof(DataParse).GetMethod("GetStructLength").MakeGenericMethod(rule.Struct).Invoke(null, null)).ToArray();
                     if (rule.Conditions.All(c => Values.Holds(context.Request, c, context)))
                     {
                         answer = rule;
@@ -420,10 +421,32 @@ namespace StandIn
                         }
                     }
                 }
-                else if (rule.After != null && rule.After[0] == head.dwMainID && rule.After[1] == head.dwAssistantID)
+                else if (rule.After != null && rule.After[0] == head.dwMainID && rule.After[1] == head.dwAssistantID && StartsTimer(rule, message.Body))
                 {
                     StartTimer(timers, stream, rule, new Context { Port = Port });
                 }
+            }
+        }
+
+        /// <summary>
+        /// Whether the message that starts the timer holds its rule's conditions (when 'after' names a struct).
+        /// </summary>
+        private bool StartsTimer(Rule rule, byte[] body)
+        {
+            if (rule.AfterStruct == null)
+            {
+                return true;
+            }
+            Context context = new Context { Port = Port };
+            try
+            {
+                context.Request = DataParse.BytesToStruct(body, rule.AfterStruct);
+                return rule.AfterConditions.All(c => Values.Holds(context.Request, c, context));
+            }
+            catch (Exception e)
+            {
+                Write(rule.Kind + " error in " + rule.Name + ": " + e.Message);
+                return false;
             }
         }
 

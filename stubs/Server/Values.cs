@@ -19,6 +19,7 @@ namespace StandIn
     {
         public object Request;
         public Func<string, int> Port;
+        public byte[] Rest;
     }
 
     public static class Values
@@ -90,6 +91,10 @@ namespace StandIn
             if (item.Int != null)
             {
                 return BitConverter.GetBytes((uint)ToLong(Resolve(item.Int, context)));
+            }
+            if (item.Rest)
+            {
+                return context.Rest;
             }
             object box = DataParse.BytesToStruct(new byte[0], item.Struct);
             foreach (Assignment field in item.Fields)

@@ -12,6 +12,7 @@ namespace UnityEngine
         internal static readonly HashSet<int> buttonsDown = new HashSet<int>();
         internal static readonly HashSet<int> buttonsUp = new HashSet<int>();
         internal static float scrollWheel;
+        internal static readonly HashSet<KeyCode> keysHeld = new HashSet<KeyCode>();
 
         public static Vector3 mousePosition;
 
@@ -27,7 +28,7 @@ namespace UnityEngine
 
         public static bool GetKey(KeyCode key)
         {
-            return keysDown.Contains(key);
+            return keysDown.Contains(key) || keysHeld.Contains(key);
         }
 
         public static bool GetKeyUp(KeyCode key)
@@ -50,11 +51,11 @@ namespace UnityEngine
             return axisName == "Mouse ScrollWheel" ? scrollWheel : 0f;
         }
 
-        /// <summary>After a frame: a key pressed for one frame is released the next; the rest is cleared.</summary>
+        /// <summary>After a frame: a key pressed for one frame is released the next (a held key when it is let go); the rest is cleared.</summary>
         internal static void NextFrame()
         {
             keysUp.Clear();
-            keysUp.UnionWith(keysDown);
+            keysUp.UnionWith(keysDown.Except(keysHeld));
             keysDown.Clear();
             buttonsDown.Clear();
             buttonsUp.Clear();

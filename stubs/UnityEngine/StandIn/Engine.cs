@@ -119,6 +119,20 @@ namespace StandIn
             Input.keysDown.Add(key);
         }
 
+        /// <summary>The host's input from the next frame: a key pressed and held down, or let go.</summary>
+        public static void HoldKey(KeyCode key, bool held)
+        {
+            if (held)
+            {
+                Input.keysDown.Add(key);
+                Input.keysHeld.Add(key);
+            }
+            else if (Input.keysHeld.Remove(key))
+            {
+                Input.keysUp.Add(key);
+            }
+        }
+
         /// <summary>The host's input for the next frame: a mouse button released at a position.</summary>
         public static void ReleaseMouseButton(int button, Vector3 position)
         {
