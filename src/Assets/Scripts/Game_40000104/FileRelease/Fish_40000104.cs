@@ -525,7 +525,7 @@ namespace Game_40000104
 				}
 				else
 				{
-					MyTransform.Translate(Time.deltaTime * MoveSpeed * scaled);
+					MyTransform.Translate(Time.deltaTime * MoveSpeed * scaled, Space.World);
 				}
 				float fishRotateAngle = GetFishRotateAngle(vector, GameUIManager_40000104.Instance.Parent_FirstUI);
 				MyTransform.localEulerAngles = new Vector3(fishRotateAngle, 90f, 0f);

@@ -1557,9 +1557,6 @@ namespace Game_40000104
         /// </summary>
         public void RealPointToScreenPoint(ref float xPoint, ref float yPoint)
         {
-            xPoint = xPoint * (1440f / ResolutionWidth);   //根据比例转换到一个标准屏幕下
-            yPoint = yPoint * (900f / ResolutionHeigth);
-
             xPoint = xPoint + ResolutionWidth / 2;
             yPoint = yPoint + ResolutionHeigth / 2;
 
@@ -1568,6 +1565,8 @@ namespace Game_40000104
                 xPoint = ResolutionWidth - xPoint;
                 yPoint = ResolutionHeigth - yPoint;
             }
+            xPoint = xPoint * (1440f / ResolutionWidth);   //根据比例转换到一个标准屏幕下
+            yPoint = yPoint * (900f / ResolutionHeigth);
         }
 
         /// <summary>
