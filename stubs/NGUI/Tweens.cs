@@ -66,6 +66,14 @@ public abstract class UITweener : MonoBehaviour
         mDirection = -1f;
         enabled = true;
     }
+
+    /// <summary>How it plays; only Once is used.</summary>
+    public enum Style
+    {
+        Once,
+    }
+
+    public Style style = Style.Once;
 }
 
 public class TweenAlpha : UITweener

@@ -262,6 +262,9 @@ public class UISpriteAnimation : MonoBehaviour
     {
     }
 
+    /// <summary>Whether it starts again after its last frame; the blank art has no frames to run out, so it plays on.</summary>
+    public bool loop = true;
+
     /// <summary>Playing until paused: without frames it never reaches its end.</summary>
     public bool isPlaying
     {

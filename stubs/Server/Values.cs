@@ -20,6 +20,7 @@ namespace StandIn
         public object Request;
         public Func<string, int> Port;
         public Dictionary<Rule, bool> Started;      // the connection's message rules with 'after' or 'until': answering or not
+        public byte[] Rest;
     }
 
     public static class Values
@@ -91,6 +92,10 @@ namespace StandIn
             if (item.Int != null)
             {
                 return BitConverter.GetBytes((uint)ToLong(Resolve(item.Int, context)));
+            }
+            if (item.Rest)
+            {
+                return context.Rest;
             }
             object box = DataParse.BytesToStruct(new byte[0], item.Struct);
             foreach (Assignment field in item.Fields)
