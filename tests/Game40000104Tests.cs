@@ -6,6 +6,7 @@ using System.Text.RegularExpressions;
 using Game_40000104;
 using StandIn;
 using Xunit;
+using static FishingGame;
 
 /// <summary>Game 40000104 (fishing) from the desk: each job of the game, run against the game's script.</summary>
 public class Game40000104Tests
@@ -19,25 +20,13 @@ public class Game40000104Tests
     /// <summary>Alice logs in, picks the game by its name, its room and the first seat; the game's config and the fish have come.</summary>
     internal static Run Play(string script = "40000104.txt", string fish = "Fish_15_1003")
     {
-        Run run = new Run(script);
-        run.Login("alice", "pass123");
-        run.PickGame("大海寻宝");
-        run.WaitFor("UILbl_LessMoneyEnter label=\"100币\"");
-        run.Do("click UIBtn_EnterRoom");
-        run.WaitFor("UIDeskSeatArrays_4/UISprite_Player");
-        run.Do("click UIDeskSeatArrays_0");
-        run.WaitFor(Me + "/UILbl_GunLevel label=\"10\"", 20);
-        run.WaitFor("Parent_Fish/" + fish);
-        run.Do("wait 0.2");
-        return run;
+        return FishingGame.Enter(script, "大海寻宝", "40000104", "Parent_Fish/" + fish);
     }
 
     /// <summary>A script whose rules come before the game script's: they answer first, and their timers run beside its own.</summary>
     private static string Before(string rules)
     {
-        string file = Path.Combine(Directory.CreateTempSubdirectory("script-").FullName, "40000104.txt");
-        File.WriteAllText(file, rules + "\ninclude " + Path.Combine(Run.RepoRoot(), "stubs", "Server", "scripts", "40000104.txt") + "\n");
-        return file;
+        return FishingGame.RulesBefore("40000104", rules);
     }
 
     /// <summary>A script whose entry sends these fish, standing still at their design points: (kind, id, x, y).</summary>
@@ -46,35 +35,6 @@ public class Game40000104Tests
         return Before("W 180 1: 180 2 0 Game_40000104.CMD_S_GameScene; 180 0x20000008 0 " + string.Join(" + ", fish.Select(f =>
             "Game_40000104.CMD_S_FishTrace btFishKind=" + f.kind + " dwFishID=" + f.id + " iBaseMul=50 nInitCount=2 + Game_40000104.FishTracePoint nInitX="
             + f.x + " nInitY=" + f.y + " + Game_40000104.FishTracePoint nInitX=" + (f.x + 10) + " nInitY=" + f.y)));
-    }
-
-    private static int Count(string screen, string text)
-    {
-        return Regex.Matches(screen, Regex.Escape(text)).Count;
-    }
-
-    private static int Coins(Run run, string seat)
-    {
-        return int.Parse(Regex.Match(run.Show(seat + "/UILbl_LeftBullet"), "label=\"(\\d+)\"").Groups[1].Value);
-    }
-
-    /// <summary>The count-th game message with this assistant id that the server received, once it has.</summary>
-    private static Received Nth(Run run, int assistant, int count)
-    {
-        for (int i = 0; i < 50 && run.Server.Received("W", 180, assistant).Count < count; i++)
-        {
-            run.Do("wait 0.1");
-        }
-        return run.Server.Received("W", 180, assistant)[count - 1];
-    }
-
-    private static void Space(Run run, int times)
-    {
-        for (int i = 0; i < times; i++)
-        {
-            run.Do("key Space");
-            run.Do("wait 0.3");
-        }
     }
 
     /// <summary>Locks the fish by clicking it and fires one bullet at it; returns the hit as the server received it.</summary>

@@ -5,6 +5,7 @@ using Game_40000106;
 using StandIn;
 using UnityEngine;
 using Xunit;
+using static FishingGame;
 
 /// <summary>Game 40000106 (fishing) from the desk: each job of the game, run against the game's script.</summary>
 public class Game40000106Tests
@@ -17,25 +18,13 @@ public class Game40000106Tests
     /// and fish have come, and the help that opens on entry is closed.</summary>
     private static Run Play(string script = "40000106.txt")
     {
-        Run run = new Run(script);
-        run.Login("alice", "pass123");
-        run.PickGame("捕鱼40000106");
-        run.WaitFor("UILbl_LessMoneyEnter label=\"100币\"");
-        run.Do("click UIBtn_EnterRoom");
-        run.WaitFor("UIDeskSeatArrays_4/UISprite_Player");
-        run.Do("click UIDeskSeatArrays_0");
-        run.WaitFor(Me + "/UILbl_GunLevel label=\"10\"", 20);
-        run.WaitFor("Parent_Fish/Fish_15_1003");
-        run.Do("wait 0.2");
-        return run;
+        return FishingGame.Enter(script, "捕鱼40000106", "40000106", "Parent_Fish/Fish_15_1003");
     }
 
     /// <summary>A script whose rules come before the game script's: they answer first, and their timers run beside its own.</summary>
     private static string Before(string rules)
     {
-        string file = Path.Combine(Directory.CreateTempSubdirectory("script-").FullName, "40000106.txt");
-        File.WriteAllText(file, rules + "\ninclude " + Path.Combine(Run.RepoRoot(), "stubs", "Server", "scripts", "40000106.txt") + "\n");
-        return file;
+        return FishingGame.RulesBefore("40000106", rules);
     }
 
     /// <summary>The game's config with these values, before the script's own.</summary>
@@ -43,35 +32,6 @@ public class Game40000106Tests
     {
         return Before("W 150 1: 180 0x20000006 0 Game_40000106.CMD_S_CONFIG_INFO nCannonLevelValSize=1 nCannonLevelValList=10 \\\n"
             + "    nCannonShowNumList=2 nBulletCountInSereen=30 " + values);
-    }
-
-    private static int Count(string screen, string text)
-    {
-        return Regex.Matches(screen, Regex.Escape(text)).Count;
-    }
-
-    private static int Coins(Run run, string seat)
-    {
-        return int.Parse(Regex.Match(run.Show(seat + "/UILbl_LeftBullet"), "label=\"(\\d+)\"").Groups[1].Value);
-    }
-
-    /// <summary>The count-th game message with this assistant id that the server received, once it has.</summary>
-    private static Received Nth(Run run, int assistant, int count)
-    {
-        for (int i = 0; i < 50 && run.Server.Received("W", 180, assistant).Count < count; i++)
-        {
-            run.Do("wait 0.1");
-        }
-        return run.Server.Received("W", 180, assistant)[count - 1];
-    }
-
-    private static void Space(Run run, int times)
-    {
-        for (int i = 0; i < times; i++)
-        {
-            run.Do("key Space");
-            run.Do("wait 0.3");
-        }
     }
 
     [Fact]

@@ -5,6 +5,7 @@ using System.Text.RegularExpressions;
 using Game_40000108;
 using StandIn;
 using Xunit;
+using static FishingGame;
 
 /// <summary>Game 40000108 (fishing) from the desk: each job of the game, run against the game's script.</summary>
 public class Game40000108Tests
@@ -17,49 +18,13 @@ public class Game40000108Tests
     /// <summary>Alice logs in, picks the game by its name, its room and the first seat; the game's config and the fish have come.</summary>
     internal static Run Play(string script = "40000108.txt", string fish = "Parent_Fish/Fish_15_1003")
     {
-        Run run = new Run(script);
-        run.Login("alice", "pass123");
-        run.PickGame("大闹天宫");
-        run.WaitFor("UILbl_LessMoneyEnter label=\"100币\"");
-        run.Do("click UIBtn_EnterRoom");
-        run.WaitFor("UIDeskSeatArrays_4/UISprite_Player");
-        run.Do("click UIDeskSeatArrays_0");
-        run.WaitFor(Me + "/UILbl_GunLevel label=\"10\"", 20);
-        run.WaitFor(fish);
-        run.Do("wait 0.2");
-        return run;
+        return FishingGame.Enter(script, "大闹天宫", "40000108", fish);
     }
 
     /// <summary>A script whose rules come before the game script's: they answer first, and their timers run beside its own.</summary>
     internal static string Before(string rules)
     {
-        string file = Path.Combine(Directory.CreateTempSubdirectory("script-").FullName, "40000108.txt");
-        File.WriteAllText(file, rules + "\ninclude " + Path.Combine(Run.RepoRoot(), "stubs", "Server", "scripts", "40000108.txt") + "\n");
-        return file;
-    }
-
-    private static int Count(string screen, string text)
-    {
-        return Regex.Matches(screen, Regex.Escape(text)).Count;
-    }
-
-    /// <summary>The count-th game message with this assistant id that the server received, once it has.</summary>
-    internal static Received Nth(Run run, int assistant, int count)
-    {
-        for (int i = 0; i < 50 && run.Server.Received("W", 180, assistant).Count < count; i++)
-        {
-            run.Do("wait 0.1");
-        }
-        return run.Server.Received("W", 180, assistant)[count - 1];
-    }
-
-    private static void Space(Run run, int times)
-    {
-        for (int i = 0; i < times; i++)
-        {
-            run.Do("key Space");
-            run.Do("wait 0.3");
-        }
+        return FishingGame.RulesBefore("40000108", rules);
     }
 
     [Fact]
@@ -360,7 +325,7 @@ public class Game40000108RuleTests
             + "W every 30 at 5 after 180 1 until 102 1: " + Hit(22, 5002);
         using (Run run = Game40000108Tests.Play(Game40000108Tests.Before(rules), "Parent_Fish/Fish_5_5007"))
         {
-            Received second = Game40000108Tests.Nth(run, Game40000108Tests.PartBomb, 2);
+            Received second = Nth(run, Game40000108Tests.PartBomb, 2);
             Received first = run.Server.Received("W", 180, Game40000108Tests.PartBomb)[0];
             CMD_C_PartBombKilledList small = first.Parse<CMD_C_PartBombKilledList>();
 

@@ -5,6 +5,7 @@ using System.Text.RegularExpressions;
 using Game_Fish;
 using StandIn;
 using Xunit;
+using static FishingGame;
 
 /// <summary>Game 40000110 (fishing) from the desk: each job of the game, run against the game's script.</summary>
 public class Game40000110Tests
@@ -19,54 +20,13 @@ public class Game40000110Tests
     /// <summary>Alice logs in, picks the game by its name, enters its room and sits at the first desk; the config and the fish have come.</summary>
     internal static Run Play(string script = "40000110.txt", string fish = "Parent_Fish/Fish_15_1003")
     {
-        Run run = new Run(script);
-        run.Login("alice", "pass123");
-        run.PickGame("西游捕鱼");
-        run.WaitFor("UILbl_LessMoneyEnter label=\"100币\"");
-        run.Do("click UIBtn_EnterRoom");
-        run.WaitFor("UIDeskSeatArrays_4/UISprite_Player");
-        run.Do("click UIDeskSeatArrays_0");
-        run.WaitFor(Me + "/UILbl_GunLevel label=\"10\"", 20);
-        run.WaitFor(fish);
-        run.Do("wait 0.2");
-        return run;
+        return FishingGame.Enter(script, "西游捕鱼", "40000110", fish);
     }
 
     /// <summary>A script whose rules come before the game script's: they answer first, and their timers run beside its own.</summary>
     internal static string Before(string rules)
     {
-        string file = Path.Combine(Directory.CreateTempSubdirectory("script-").FullName, "40000110.txt");
-        File.WriteAllText(file, rules + "\ninclude " + Path.Combine(Run.RepoRoot(), "stubs", "Server", "scripts", "40000110.txt") + "\n");
-        return file;
-    }
-
-    private static int Count(string screen, string text)
-    {
-        return Regex.Matches(screen, Regex.Escape(text)).Count;
-    }
-
-    private static int Coins(Run run, string seat)
-    {
-        return int.Parse(Regex.Match(run.Show(seat + "/UILbl_LeftBullet"), "label=\"(\\d+)\"").Groups[1].Value);
-    }
-
-    /// <summary>The count-th game message with this assistant id that the server received, once it has.</summary>
-    private static Received Nth(Run run, int assistant, int count)
-    {
-        for (int i = 0; i < 50 && run.Server.Received("W", 180, assistant).Count < count; i++)
-        {
-            run.Do("wait 0.1");
-        }
-        return run.Server.Received("W", 180, assistant)[count - 1];
-    }
-
-    private static void Space(Run run, int times)
-    {
-        for (int i = 0; i < times; i++)
-        {
-            run.Do("key Space");
-            run.Do("wait 0.3");
-        }
+        return FishingGame.RulesBefore("40000110", rules);
     }
 
     /// <summary>The bomb fish that the client reported (CMD_C_PartBombKilledList) and the ids of the fish listed after it.</summary>
