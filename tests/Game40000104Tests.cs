@@ -341,9 +341,13 @@ public class Game40000104Tests
     [Fact]
     public void TheChestOpensIntoATreasureFishWhoseBallKillsItsFishAndTheSwanPaysInParts()
     {
-        using (Run run = Play(Still((27, 2201, 500, 450), (5, 2202, 300, 300), (5, 2203, 300, 600), (24, 2301, 1000, 450)), "Fish_24_2301"))
+        // the script's special fish as they swim: the chest and its two fish of kind 5 come 35 s in, the swan 45 s in;
+        // a fish is locked once it has swum into view
+        using (Run run = Play())
         {
-            Catch(run, "Fish_27_2201");
+            run.WaitFor("Parent_Fish/Fish_5_2203", 40);
+            run.Do("wait 3");
+            Assert.Equal(2201u, Catch(run, "Fish_27_2201").dwFishID);
 
             run.WaitFor("Parent_Fish/Fish_101_2201");
             run.WaitFor(Me + "/UILbl_LeftBullet label=\"50490\"");
@@ -352,6 +356,8 @@ public class Game40000104Tests
             Assert.DoesNotContain("Fish_27_2201", screen);
             run.WaitGone("Fish_101_2201");
 
+            run.WaitFor("Parent_Fish/Fish_24_2301", 15);
+            run.Do("wait 3");
             run.Do("click Parent_Fish/Fish_24_2301");
             run.Do("key Space");
             run.WaitFor(Me + "/UILbl_LeftBullet label=\"50580\"");
