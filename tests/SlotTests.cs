@@ -292,7 +292,7 @@ public class SlotTests
     }
 
     [Fact]
-    public void TheBankWindowShowsTheCoinsAndTheBank()
+    public void TheBankWindowShowsTheCoinsAndTheBankAndADepositLeavesTheGameFewerCoins()
     {
         using (Run run = Enter())
         {
@@ -300,8 +300,12 @@ public class SlotTests
 
             string screen = run.WaitFor("Game_Bank(Clone)/UILbl_Money label=\"50000\"");
             Assert.Contains("Game_Bank(Clone)/UILbl_BankMoney label=\"20000\"", screen);
+            run.Do("type UIInput_InMoney 10000");
+            run.Do("click UIBtn_PutInOK");
+            run.WaitFor("Game_Bank(Clone)/UILbl_BankMoney label=\"30000\"");
             run.Do("click Game_Bank(Clone)/UIBtn_Close");
             run.WaitGone("Game_Bank(Clone)");
+            Assert.Contains("Game_12101100/UILb_MyMoney label=\"40000\"", run.Show("Game_12101100/UILb_MyMoney"));
         }
     }
 

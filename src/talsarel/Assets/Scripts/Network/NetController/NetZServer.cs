@@ -151,6 +151,7 @@ public class NetZServer : MonoBehaviour
                 break;
         }
         HallManager.Instance.FlashUserInfo();
+        NetWServer.Instance.FlashUserInfo();
     }
 
     private static string GetCheckMoneyError(uint assistantID, uint code)
