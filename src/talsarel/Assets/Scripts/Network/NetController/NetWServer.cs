@@ -73,13 +73,16 @@ public class NetWServer : MonoBehaviour
 
     #region 存储消息队列方式
 
-    public List<byte[]> WServerMessageList = new List<byte[]>();
+    /// <summary>
+    /// 套接字线程加入、主线程取出：线程安全的先进先出队列，不丢消息
+    /// </summary>
+    public System.Collections.Concurrent.BlockingCollection<byte[]> WServerMessageList = new System.Collections.Concurrent.BlockingCollection<byte[]>();
     private void Update()
     {
-        for (int i = 0; i < 10 && WServerMessageList.Count > 0; i++)
+        byte[] msgData;
+        for (int i = 0; i < 10 && WServerMessageList.TryTake(out msgData); i++)
         {
-            HandleWServerData(WServerMessageList[0]);//每次处理完一个数据包后删除
-            WServerMessageList.RemoveAt(0);
+            HandleWServerData(msgData);//每次取出一个数据包处理
         }
         if (IsCloseServerSocket)
         {
