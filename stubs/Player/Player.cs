@@ -283,6 +283,7 @@ namespace StandIn
         /// <summary>The press with the button down, then the release and the click with the button up that frame.</summary>
         private static string Click(GameObject target, int button)
         {
+            Engine.StartPending();
             target.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
             Engine.ReleaseMouseButton(button, Input.mousePosition);
             target.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);

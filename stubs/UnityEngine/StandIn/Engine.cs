@@ -68,11 +68,9 @@ namespace StandIn
             get { return quitRequested; }
         }
 
-        /// <summary>Runs one frame.</summary>
-        public static void Frame()
+        /// <summary>Start of each behaviour not yet started, as Unity runs them before a frame's updates and its input.</summary>
+        public static void StartPending()
         {
-            frameCount++;
-            time += FrameStep;
             foreach (MonoBehaviour mb in behaviours.ToArray())
             {
                 if (!mb.destroyed && mb.awoken && !mb.started && mb.enabled && mb.gameObject.activeInHierarchy)
@@ -85,6 +83,14 @@ namespace StandIn
                     }
                 }
             }
+        }
+
+        /// <summary>Runs one frame.</summary>
+        public static void Frame()
+        {
+            frameCount++;
+            time += FrameStep;
+            StartPending();
             CallAll("FixedUpdate");
             Physics.Step();
             CallAll("Update");
