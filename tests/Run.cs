@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.ExceptionServices;
 using System.Runtime.Loader;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -36,6 +37,16 @@ public sealed class Run : IDisposable
     private readonly object player;
     private readonly MethodInfo execute;
     private readonly StringBuilder log = new StringBuilder();
+
+    /// <summary>As Unity does (and the player), an exception left unhandled on a thread other than the main one is logged.</summary>
+    static Run()
+    {
+        ExceptionHandling.SetUnhandledExceptionHandler(exception =>
+        {
+            Console.Error.WriteLine("unhandled on a thread: " + exception);
+            return true;
+        });
+    }
 
     public Run(string script = "hall.txt", string dataFolder = null)
     {
