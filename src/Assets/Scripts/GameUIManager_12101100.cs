@@ -276,6 +276,7 @@ namespace Game_12101100
 				          delegate(object obj)
 				          {
 				myAudioClip = obj as AudioClip;
+				PlayBackgroundClip(myAudioClip);
 				}
 				);
 			}
@@ -285,9 +286,14 @@ namespace Game_12101100
 				          delegate(object obj)
 				          {
 				myAudioClip = obj as AudioClip;
+				PlayBackgroundClip(myAudioClip);
 				}
 				);
 			}
+		}
+
+		private void PlayBackgroundClip(AudioClip myAudioClip)
+		{
 			Audio_GameBG.clip = myAudioClip;
 			Audio_GameBG.volume = GameSet.BGMusicVolume;
 			Audio_GameBG.loop=true;
@@ -2684,6 +2690,8 @@ namespace Game_12101100
 			if(Tobj == null)
 			{
 				Debug.Log("ShowPoolTip  1");
+				Invoke("StopPoolPartcile",0);
+				return;
 			}
 			Tobj.SetActive(true);
 
@@ -2770,12 +2778,13 @@ namespace Game_12101100
 				Obj.SetActive(false);
 		
 			Obj=GetAnimationObject ((byte)(3+mPoolIndex));
-			Obj.SetActive(true);
 			if(Obj == null)
 			{
 				Debug.Log("PlayPoolAnimation  2");
+				StopPoolPartcile();
 				return;
 			}
+			Obj.SetActive(true);
 
 			if(mPoolIndex < 2)
 			{
