@@ -19,5 +19,8 @@ public struct MSG_C_REG_QUICK
         nickName = new byte[61];
         szMD5Pass = new byte[50];
         szToken = new byte[128];
+        bBoy = 0;
+        iAreaID = 0;
+        iWBFlag = 0;
     }
 };
