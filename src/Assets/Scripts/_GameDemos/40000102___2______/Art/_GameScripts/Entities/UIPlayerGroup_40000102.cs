@@ -465,7 +465,7 @@ namespace Game_40000102
                     }
                     else if (targetFish.FishData.btFishKind == 27)
                     {
-                        targetFish.UISprite_Fishs[0].transform.localEulerAngles = new Vector3(0, 90, 0);
+                        FollowTargetCloneFishObj.GetComponent<Fish_40000102>().UISprite_Fishs[0].transform.localEulerAngles = new Vector3(0, 90, 0);
                     }
                     else
                     {
