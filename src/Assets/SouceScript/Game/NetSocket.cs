@@ -404,11 +404,13 @@ public class NetSocket
             if (length <= 0)
             {
                 Debug.LogError("length error  接收到的数据小于0");
+                CloseSocket(false);
                 return;
             }
             if (length + CurDataLen > DataBuff.Length)
             {
                 Debug.LogError("缓冲太小  length:" + length + "  CurDataLen:" + CurDataLen + "  DataBuff.Length:" + DataBuff.Length);
+                CloseSocket(false);
                 return;
             }
             byte[] out1 = new byte[length];
