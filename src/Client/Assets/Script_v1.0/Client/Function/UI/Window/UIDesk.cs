@@ -244,16 +244,22 @@ public class UIDesk : MonoBehaviour
 
         WWW assets = new WWW(CommonManager.GetAssetBundleFilePath(0, true, "/Image/Table/Table_" + NetWServer.Instance.CurrentRoomInfo.uNameID + ".u3d"));
         yield return assets;
-        Texture_Table_GameID = assets.assetBundle.mainAsset as Texture;
-        assets.assetBundle.Unload(false);
+        if (string.IsNullOrEmpty(assets.error) && assets.assetBundle != null)
+        {
+            Texture_Table_GameID = assets.assetBundle.mainAsset as Texture;
+            assets.assetBundle.Unload(false);
+        }
 
         //桌子图片 自己
         Texture_Table_GameID_Me = null;
 
         assets = new WWW(CommonManager.GetAssetBundleFilePath(0, true, "/Image/Table/Table_" + NetWServer.Instance.CurrentRoomInfo.uNameID + "_Me.u3d"));
         yield return assets;
-        Texture_Table_GameID_Me = assets.assetBundle.mainAsset as Texture;
-        assets.assetBundle.Unload(false);
+        if (string.IsNullOrEmpty(assets.error) && assets.assetBundle != null)
+        {
+            Texture_Table_GameID_Me = assets.assetBundle.mainAsset as Texture;
+            assets.assetBundle.Unload(false);
+        }
 
         IsInitAssets = true;
     }
