@@ -2577,7 +2577,7 @@ namespace Game_40000104
                     fishPointList.Add(fishPoint1);
 
                     CMD_S_FishTrace fishData = new CMD_S_FishTrace();
-                    fishData.dwFishID = FishID[j];
+                    fishData.dwFishID = FishID[i * msg.nFishCountEveryCircle + j];
 
                     //鱼阵类型Kind
                     fishData.btFishKind = msg.btFishKind;
