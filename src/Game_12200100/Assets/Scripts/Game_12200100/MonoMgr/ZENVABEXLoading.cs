@@ -115,7 +115,7 @@ namespace Game_12200100
             }
             PannelSecond_Game_Group = GameObject.Find("UI_Game/PanelSecond/UIStretch/Group");
             //重命名
-            if (null == PannelFirst_Game_Group)
+            if (null != PannelFirst_Game_Group)
             {
                 PannelFirst_Game_Group.name = "Game_Group";
                 PannelFirst_Game_Group.transform.parent = UI_Game.transform.FindChild("PanelFirst").FindChild("UIStretch").FindChild("Group");
