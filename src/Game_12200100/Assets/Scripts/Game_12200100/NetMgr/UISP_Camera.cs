@@ -18,7 +18,7 @@ public class UISP_Camera : MonoBehaviour {
         if (thisCamera != null)
         {
             float asp = (float)Screen.width / (float)Screen.height;
-            if (asp > 1.7f && asp < 1.8f)
+            if (asp >= 1.62f)
             {
                 thisCamera.orthographicSize = L16_9;
                 CURRENT_ASPECT = ASPECT_RATIO.L16_9;
