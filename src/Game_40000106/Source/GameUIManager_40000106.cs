@@ -822,6 +822,7 @@ namespace Game_40000106
 				GameManager_40000106.FishDataS fishData = GameManager_40000106.Instance.FishByteDataList[i];
 				if (fishData.tempMsg.btFishKind == hitFishMsg.FishKindGroup1){
 					GameManager_40000106.Instance.FishByteDataList.Remove(GameManager_40000106.Instance.FishByteDataList[i]);
+					i--;
 				}
 			}
 		}
@@ -1225,7 +1226,7 @@ namespace Game_40000106
 					fishPointList.Add(fishPoint1);
 					
 					CMD_S_FishTrace fishData = new CMD_S_FishTrace();
-					fishData.dwFishID = FishID[j];
+					fishData.dwFishID = FishID[i * msg.nFishCountEveryCircle + j];
 					fishData.btFishKind = msg.btFishKind;
 					fishData.FishKindGroup1= 0;
 					fishData.FishKindGroup2= 0;
