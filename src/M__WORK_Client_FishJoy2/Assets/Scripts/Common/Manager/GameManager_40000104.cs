@@ -1131,7 +1131,7 @@ namespace Game_40000104
             {
                 Debug.LogError( "玩家坐下，并删除所有的鱼");
             }
-            for (int i = 0; i < m_GameUIManager.FishList.Count; i++)
+            foreach (int i in m_GameUIManager.FishList.Keys.ToList())
             {
                 if (m_GameUIManager.FishList.ContainsKey(i))
                 {
