@@ -773,7 +773,7 @@ public class GameUIManager_40000110 : MonoBehaviour {
     private IEnumerator DaSiHaiDan(Fish_40000110 fishItem, Vector3 targetPos, int totalMoney, int beiLv, List<MoneyPoint> moneyPointList, 
         CMD_S_FishTrace newFishData, Vector3 Vect, float waitimer) {
         fishItem.enabled = false;
-        Destroy(fishItem.gameObject, waitimer);
+        DestroyFish(fishItem, waitimer);
         yield return new WaitForSeconds(waitimer);
         waitimer = 2.5f;
         List<FishPoint> Fish_Poin = new List<FishPoint>();
@@ -1179,7 +1179,7 @@ public class GameUIManager_40000110 : MonoBehaviour {
                 endFishPoint.MoveSpeed = (float)(msg.nSpead * 0.01);
                 fishPointList.Add(endFishPoint);
                 CMD_S_FishTrace fishData = new CMD_S_FishTrace();
-                fishData.dwFishID = FishID[(j)];
+                fishData.dwFishID = FishID[i * msg.nFishCountEveryCircle + j];
                 fishData.btFishKind = msg.btFishKind;
                 fishData.FishKindGroup1 = 0;
                 fishData.FishKindGroup2 = 0;
