@@ -170,6 +170,7 @@ namespace Game_40000108
         }
 
         private UIShowBox UI_ShowBox;
+        private bool IsCreatingShowBox = false;
 
         private Dictionary<int, Texture> BgTexture = new Dictionary<int,Texture>();
 
@@ -1101,7 +1102,7 @@ namespace Game_40000108
                     }
                 }
             }
-            for (int i = 0; i < m_GameManager.FishByteDataList.Count; i++)
+            for (int i = m_GameManager.FishByteDataList.Count - 1; i >= 0; i--)
             {
                 GameManager_40000108.FishDataS data = m_GameManager.FishByteDataList[i];
                 if (data.tempMsg.btFishKind == hitFishMsg.FishKindGroup1)
@@ -1548,7 +1549,7 @@ namespace Game_40000108
                     fishPointList.Add(pointItem);
 
                     CMD_S_FishTrace fishData = new CMD_S_FishTrace();
-                    fishData.dwFishID = FishID[i];
+                    fishData.dwFishID = FishID[i + j * msg.nFishCountEveryCircle];
              
                     fishData.btFishKind = msg.btFishKind;
 
@@ -2100,7 +2101,11 @@ namespace Game_40000108
         {
             if (UI_ShowBox == null)
             {
-                StartCoroutine(CreateShowBox(msg));
+                if (!IsCreatingShowBox)
+                {
+                    IsCreatingShowBox = true;
+                    StartCoroutine(CreateShowBox(msg));
+                }
                 return;
             }
             UI_ShowBox.ShowBoxMsg(msg, delegate()
@@ -2118,6 +2123,7 @@ namespace Game_40000108
             CurrentBoxObj.transform.localScale = Vector3.one;
             assets.assetBundle.Unload(false);
             UI_ShowBox = CurrentBoxObj.GetComponent<UIShowBox>();
+            IsCreatingShowBox = false;
             if (UI_ShowBox != null)
             {
                 ShowBoxMsg(msg);
