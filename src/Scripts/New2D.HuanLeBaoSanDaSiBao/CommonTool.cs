@@ -33,7 +33,8 @@ namespace Game_12200100
     {
         get
         {
-            version_App = "1.0.0520.100";
+            if (version_App == string.Empty)
+                version_App = "1.0.0520.100";
             return version_App;
         }
     }
@@ -89,6 +90,7 @@ namespace Game_12200100
         sw.Flush();
         fs.Position = 0;
         fs.Write(ms.GetBuffer(), 0, (int)ms.Length);
+        fs.SetLength(ms.Length);
         fs.Flush();
 
         ms.Dispose();
