@@ -167,6 +167,10 @@ namespace Game_12200100
                 {
                     Main_View.PlayIconBlinksByIndex(iconIndex, blinkCount);
                 }
+                TweenPosition startTp = TweenPosition.Begin(Move_Car, carPointList[Index].moveSpeed, carPointList[Index].transform.localPosition);
+                startTp.method = UITweener.Method.Linear;
+                Index += 1;
+                startTp.SetOnFinished(new EventDelegate.Callback(MoveCar));
                     return;
             }
 
@@ -238,7 +242,7 @@ namespace Game_12200100
         #region car speed
         private void Start()
         {
-            CarCurState = 0;
+            CarCurState = 3;
         }
 
         private void Update()
