@@ -724,6 +724,7 @@ public class GameUIManager_40000102 : MonoBehaviour {
 					
 					PlayDeadAnimation(destroyNextFish,targetVect,treasureScore,baseScore, moneyPointList,ref destroyTime);
 					StopCoroutine("CreateCircleFish");
+					CircleFishGeneration++;
 					DestroyBombFishs(hitFishMsg,hitFishItemList,targetVect,destroyNextFish.GetFishLocalPosition(),moneyPointList,randInt,destroyTime - 0.2f);
 					
 					if(GameSet.IsOpenEffect)
@@ -1518,8 +1519,10 @@ public class GameUIManager_40000102 : MonoBehaviour {
 		public Vector3 Fish_point;
 	}
     public List<BaiFaBaiZhong> Fish_point = new List<BaiFaBaiZhong>();
+	private int CircleFishGeneration = 0;
 	public IEnumerator CreateCircleFish(CMD_S_FishSpecialTrace2 msg,int depth)
 	{
+		int generation = CircleFishGeneration;
 		Fish_40000102 redFish = DeadRedFishList.Find(
 			delegate(Fish_40000102 item)
 			{
@@ -1564,6 +1567,10 @@ public class GameUIManager_40000102 : MonoBehaviour {
             fishPoint0.MoveSpeed = (float)(msg.nSpead * 0.01);
 		for (int i = 0; i < msg.btTotalCircleCount;i++)
 		{
+			if(generation != CircleFishGeneration)
+			{
+				yield break;
+			}
 			
 			if(msg.nFishCountEveryCircle == 0)
 			{
