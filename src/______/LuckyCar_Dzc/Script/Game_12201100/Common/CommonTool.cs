@@ -89,6 +89,7 @@ namespace Game_12201100
             writer.Flush();
             stream.Position = 0;
             stream.Write(memory.GetBuffer(), 0, (int)memory.Length);
+            stream.SetLength(memory.Length);
             stream.Flush();
             memory.Dispose();
             writer.Dispose();
