@@ -10,6 +10,8 @@ public struct MSG_GR_S_UserSit
 	
     public MSG_GR_S_UserSit(int a)
     {
+        bDeskIndex = 0;
+        bDeskStation = 0;
         szPassword = new byte[61];
     }
 
