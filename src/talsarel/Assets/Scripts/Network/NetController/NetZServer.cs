@@ -29,8 +29,9 @@ public class NetZServer : MonoBehaviour
     {
         for (int i = 0; i < 10 && ZServerMessageList.Count > 0; i++)
         {
-            HandleZServerData(ZServerMessageList[0]);//每次处理完一个数据包后删除
-            ZServerMessageList.RemoveAt(0);
+            byte[] msgData = ZServerMessageList[0];
+            ZServerMessageList.RemoveAt(0);//每次先从队列删除一个数据包再处理
+            HandleZServerData(msgData);
         }
         if (IsCloseServerSocket)
         {
