@@ -29,7 +29,7 @@ public class UISP_Camera : MonoBehaviour
         if (thisCamera != null)
         {
             float tar = (float)Screen.width/(float)Screen.height;
-            if(tar > 1.7f && tar < 1.8f)
+            if(tar >= 1.62f)
             {
                 thisCamera.orthographicSize = L16_9;
                 CURRENT_ASPECT = ASPECT_RATIO.L16_9;
