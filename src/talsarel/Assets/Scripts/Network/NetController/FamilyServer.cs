@@ -23,22 +23,25 @@ public class FamilyServer : MonoBehaviour
         {
             for (int i = 0; i < 10; i++)
             {
-                HandleZServerData(FServerMessageList[0]);//每次处理完一个数据包后删除
-                FServerMessageList.RemoveAt(0);
+                byte[] msgData = FServerMessageList[0];
+                FServerMessageList.RemoveAt(0);//每次先从队列删除一个数据包再处理
+                HandleZServerData(msgData);
             }
         }
         else if (FServerMessageList.Count > 5)
         {
             for (int i = 0; i < 5; i++)
             {
-                HandleZServerData(FServerMessageList[0]); //每次处理完一个数据包后删除
-                FServerMessageList.RemoveAt(0);
+                byte[] msgData = FServerMessageList[0];
+                FServerMessageList.RemoveAt(0);//每次先从队列删除一个数据包再处理
+                HandleZServerData(msgData);
             }
         }
         else if (FServerMessageList.Count > 0)
         {
-            HandleZServerData(FServerMessageList[0]); //每次处理完一个数据包后删除
-            FServerMessageList.RemoveAt(0);
+            byte[] msgData = FServerMessageList[0];
+            FServerMessageList.RemoveAt(0);//每次先从队列删除一个数据包再处理
+            HandleZServerData(msgData);
         }
         if (IsCloseServerSocket)
         {

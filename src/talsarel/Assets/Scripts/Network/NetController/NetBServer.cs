@@ -17,8 +17,9 @@ public class NetBServer : MonoBehaviour
     {
         if (BServerMessageList.Count > 0)
         {
-            HandleBServerData(BServerMessageList[0]); //每次处理完一个数据包后删除
-            BServerMessageList.RemoveAt(0);
+            byte[] msgData = BServerMessageList[0];
+            BServerMessageList.RemoveAt(0);//每次先从队列删除一个数据包再处理
+            HandleBServerData(msgData);
         }
     }
 
