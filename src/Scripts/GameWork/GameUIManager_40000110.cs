@@ -864,6 +864,7 @@ public class GameUIManager_40000110 : MonoBehaviour {
             GameManager_40000110.FishDataS tempFishBytes = GameManager_40000110.Instance.FishByteDataList[i];
             if (tempFishBytes.tempMsg.btFishKind == hitFishMsg.FishKindGroup1) {
                 GameManager_40000110.Instance.FishByteDataList.Remove(GameManager_40000110.Instance.FishByteDataList[i]);
+                i--;
             }
         }
     }
