@@ -32,7 +32,8 @@ namespace Game_12201100
         {
             get
             {
-                version_App = "1.0.0520.100";
+                if (version_App == string.Empty)
+                    version_App = "1.0.0520.100";
                 return version_App;
             }
         }
