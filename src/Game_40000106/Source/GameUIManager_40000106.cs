@@ -648,6 +648,7 @@ namespace Game_40000106
 						PlayDeadAnimation(hitFish,moneyPos,baoMoney,fishBeiLv1,moneyPointList,ref destroyTime);
 						
 						StopCoroutine("CreateCircleFish");
+						CircleFishGeneration++;
 						StartCoroutine(DestroyBombFishs(hitFishMsg,hitFishItemList, moneyPos,hitFish.GetFishLocalPosition(), moneyPointList, effectType,destroyTime));
 
 						GameObject particleObj1 = Instantiate(Dic_Assets_Particle["Particle_Boom"]) as GameObject;
@@ -1240,9 +1241,11 @@ namespace Game_40000106
 				yield return null;
 			}
 		}
+		private int CircleFishGeneration = 0;
 		//经典，百发百中
 		public IEnumerator CreateCircleFish (CMD_S_FishSpecialTrace2 msg,int depth)
 		{
+			int generation = CircleFishGeneration;
 			//是否有红鱼死亡
 			Fish_40000106 redFish = DeadRedFishList.Find(item=>{
 				return item.FishData.dwFishID == msg.dwFishID;
@@ -1275,6 +1278,9 @@ namespace Game_40000106
 			fishPoint0.MoveSpeed = msg.nSpead*0.01f;
 			
 			for (int i = 0; i < msg.btTotalCircleCount; i++) {
+				if(generation != CircleFishGeneration){
+					yield break;
+				}
 				if(msg.nFishCountEveryCircle == 0)
 					continue;
 

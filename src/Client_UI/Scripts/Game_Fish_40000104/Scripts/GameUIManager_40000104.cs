@@ -1165,6 +1165,7 @@ namespace Game_40000104
                         PlayDeadAnimation(hitFish, PlayerGroups[playerDirection], beiLv26, baseMultipleNumber26, moneyPointList, ref effectTime);
 
                         StopCoroutine("CreateCircleFish");
+                        CircleFishGeneration++;
                         StartCoroutine(CreateXiao(hitFish.gameObject.transform.position, "Particle_IceFrozen_DSY", 0, 5));
                         StartCoroutine(QuanPingZhaDan(hitFishMsg, hitFishItemList, PlayerGroups[playerDirection], hitFish.GetFishLocalPosition(), moneyPointList, effectType, effectTime));
                         break;
@@ -2593,11 +2594,13 @@ namespace Game_40000104
                 yield return null;
             }
         }
+        private int CircleFishGeneration = 0;
         /// <summary>
         /// 杀死了十字架鱼  特定类型生成鱼阵
         /// </summary>
         public IEnumerator CreateCircleFish(CMD_S_FishSpecialTrace2 msg, int depth)
         {
+            int generation = CircleFishGeneration;
             Fish_40000104 redFish = DeadRedFishList.Find(item => item.FishData.dwFishID == msg.dwFishID);
             int temp = 0;
             while (redFish != null)
@@ -2640,6 +2643,10 @@ namespace Game_40000104
 
             for (int i = 0; i < msg.btTotalCircleCount; i++)//圆数量
             {
+                if (generation != CircleFishGeneration)
+                {
+                    yield break;
+                }
                 if (msg.nFishCountEveryCircle == 0)
                 {
                     continue;

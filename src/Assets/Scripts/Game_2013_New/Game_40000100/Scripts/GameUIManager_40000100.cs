@@ -907,6 +907,7 @@ namespace Game_40000100
                             PlaySplitAnimation(fishItem, effctType);//爆炸动画
 
                             StopCoroutine("CreateCircleFish");
+                            CircleFishGeneration++;
                             DestroyBombFishs(hitFishMsg, hitFishItemList, targetPos, fishItem.GetFishLocalPosition(), moneyPointList, effctType, fishDeadTime - 0.2f);//杀死范围中的鱼，播放死亡动画
 
                             break;
@@ -1598,8 +1599,10 @@ namespace Game_40000100
         {
         }
 
+        private int CircleFishGeneration = 0;
         public IEnumerator CreateCircleFish(CMD_S_FishSpecialTrace2 msg, int depth)
         {
+            int generation = CircleFishGeneration;
             Fish_40000100 redFish = DeadRedFishList.Find(delegate(Fish_40000100 item){
                 return item.FishData.dwFishID == msg.dwFishID;
             });
@@ -1647,6 +1650,10 @@ namespace Game_40000100
 
             for( int i = 0; i < msg.btTotalCircleCount; i++ )
             {
+                if (generation != CircleFishGeneration)
+                {
+                    yield break;
+                }
                 if(msg.nFishCountEveryCircle == 0)
                 {
                     continue;
