@@ -156,6 +156,7 @@ namespace Game_40000106
 		private List<Fish_40000106> DeadRedFishList = new List<Fish_40000106>();
 
 		private UIShowBox UI_ShowBox;
+		private bool IsCreatingShowBox = false;
 
 		public bool isSpeed = false;//加速射击
 
@@ -1645,6 +1646,8 @@ namespace Game_40000106
 
 		public void ShowBoxMsg(string msg)
 		{
+			if(IsCreatingShowBox)
+				return;
 			if(UI_ShowBox == null)
 				StartCoroutine(CreateShowBox(msg));
 			else
@@ -1654,6 +1657,7 @@ namespace Game_40000106
 		}
 		private IEnumerator CreateShowBox(string msg)
 		{
+			IsCreatingShowBox = true;
 			WWW assets = new WWW (CommonManager.GetAssetBundleFilePath (0,true, "/Prefab/NGUI/ShowMsgBox.u3d"));
 			yield return assets;
 			CurrentBoxObj = Instantiate(assets.assetBundle.mainAsset) as GameObject;
@@ -1665,6 +1669,7 @@ namespace Game_40000106
 			assets.assetBundle.Unload(false);
 			
 			UI_ShowBox = CurrentBoxObj.GetComponent<UIShowBox>();
+			IsCreatingShowBox = false;
 			ShowBoxMsg(msg);
 		}
 

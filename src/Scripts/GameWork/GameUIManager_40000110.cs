@@ -120,6 +120,7 @@ public class GameUIManager_40000110 : MonoBehaviour {
     public AudioClip AudioClip_SwitchSilo;
     public AudioClip AudioClip_BigEffect;
     UIShowBox UI_ShowBox;
+    bool IsCreatingShowBox = false;
 
     private int OldBGAudioIndex = -1;
 
@@ -1615,6 +1616,10 @@ public class GameUIManager_40000110 : MonoBehaviour {
 
     public IEnumerator ShowBoxMsg(string msg) {
         if (UI_ShowBox == null) {
+            if (IsCreatingShowBox) {
+                yield break;
+            }
+            IsCreatingShowBox = true;
             WWW assets = new WWW(CommonManager.GetAssetBundleFilePath(NetWServer.Instance.CurrentRoomInfo.uNameID, true, "/Prefab/NGUI/ShowMsgBox.u3d"));
             yield return assets;
 
@@ -1623,6 +1628,7 @@ public class GameUIManager_40000110 : MonoBehaviour {
             CurrentBoxObj.transform.localPosition = Vector3.zero;
             CurrentBoxObj.transform.localScale = Vector3.one;
             UI_ShowBox = CurrentBoxObj.GetComponent<UIShowBox>();
+            IsCreatingShowBox = false;
             assets.assetBundle.Unload(false);
         }
         UI_ShowBox.ShowBoxMsg(msg, () => { }, false, false, false);

@@ -174,6 +174,7 @@ namespace Game_40000104
         /// 信息提示对话框
         /// </summary>
         private UIShowBox UI_ShowBox;
+        private bool IsCreatingShowBox = false;
 
         /// <summary>
         /// 当前的盒子组件
@@ -3281,6 +3282,11 @@ namespace Game_40000104
         {
             if (UI_ShowBox == null)
             {
+                if (IsCreatingShowBox)
+                {
+                    yield break;
+                }
+                IsCreatingShowBox = true;
                 using (WWW assets = new WWW(CommonManager.GetAssetBundleFilePath(NetWServer.Instance.CurrentRoomInfo.uNameID, true, "/Prefab/NGUI/ShowMsgBox.u3d")))
                 {
                     yield return assets;
@@ -3289,6 +3295,7 @@ namespace Game_40000104
                     CurrentBoxObj.transform.localPosition = Vector3.zero;
                     CurrentBoxObj.transform.localScale = Vector3.one;
                     UI_ShowBox = CurrentBoxObj.GetComponent<UIShowBox>();
+                    IsCreatingShowBox = false;
                     assets.assetBundle.Unload(false);
                 }
             }

@@ -117,6 +117,7 @@ namespace Game_40000100
         private AudioClip AudioClip_BigEffect;
         
         private UIShowBox UI_ShowBox;
+        private bool IsCreatingShowBox = false;
 
         private List<Fish_40000100> DeadRedFishList = new List<Fish_40000100>();
 
@@ -2261,7 +2262,13 @@ namespace Game_40000100
         {
             if (UI_ShowBox == null)
             {
+                if (IsCreatingShowBox)
+                {
+                    yield break;
+                }
+                IsCreatingShowBox = true;
                 yield return StartCoroutine(CreateShowBox());
+                IsCreatingShowBox = false;
                 
             }
 
