@@ -250,6 +250,18 @@ public class Game40000104Tests
     }
 
     [Fact]
+    public void AFormationsSceneStateShowsItsNoteAndClearsTheSea()
+    {
+        using (Run run = Play(Before("W every 3 after 180 1 until 102 1: 180 2 0 Game_40000104.CMD_S_GameScene btStatus=1")))
+        {
+            run.WaitFor("Obj_YuZhenNote", 10);
+            run.Do("wait 0.1");
+
+            Assert.DoesNotContain("Parent_Fish/Fish_", run.Show());
+        }
+    }
+
+    [Fact]
     public void TheSettlementShowsTheServersWinAndTheCaughtFishAndItsExitLeavesForTheDesks()
     {
         using (Run run = Play())
