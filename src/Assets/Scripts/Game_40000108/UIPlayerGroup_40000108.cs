@@ -329,6 +329,8 @@ namespace Game_40000108
             if (isBig)
             {
                 // 显示大的
+                Transform _LblNumber = UILbl_BigMoneyReward.transform.FindChild("Label_Num");
+                _LblNumber.GetComponent<UILabel>().text = totalMoney.ToString();
                 GameObject _GoldAni = Instantiate(Obj_BigMoneyReward) as GameObject;
                 _GoldAni.transform.parent = Obj_BigMoneyReward.transform.parent;
                 _GoldAni.transform.localScale = Obj_BigMoneyReward.transform.localScale;
@@ -340,8 +342,6 @@ namespace Game_40000108
                     tween.ResetToBeginning();
                     tween.PlayForward();
                 }
-                Transform _LblNumber = UILbl_BigMoneyReward.transform.FindChild("Label_Num");
-                _LblNumber.GetComponent<UILabel>().text = totalMoney.ToString();
                 Destroy(_GoldAni, 5f);
             }
             else

@@ -288,6 +288,7 @@ namespace Game_40000110
             if (isBig)
             {
 
+                UILbl_BigMoneyReward.transform.FindChild("Label_Num").GetComponent<UILabel>().text = totalMoney.ToString();
                 GameObject copyObj = Instantiate(Obj_BigMoneyReward) as GameObject;
                 copyObj.transform.parent = Obj_BigMoneyReward.transform.parent;
                 copyObj.transform.localScale = Obj_BigMoneyReward.transform.localScale;
@@ -299,7 +300,6 @@ namespace Game_40000110
                     TpControl.ResetToBeginning();
                     TpControl.PlayForward();
                 }
-                UILbl_BigMoneyReward.transform.FindChild("Label_Num").GetComponent<UILabel>().text = totalMoney.ToString();
                 Destroy(copyObj, 5f);
             }
             else
